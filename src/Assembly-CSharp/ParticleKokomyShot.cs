@@ -1,0 +1,89 @@
+using System;
+using UnityEngine;
+using ObjectManager;
+using Util;
+
+public class ParticleKokomyShot : ParticleCommon
+{
+	private const string className = "ParticleKokomyShot";
+	
+	public tk2dSprite shot;
+	
+	private const float PlayTimeMax = 0.8f;
+	private float playTime;
+	
+	private Color32 baseColor;
+	private Vector3 baseScale;
+	private Vector3 rotateSpeed = new Vector3(0f, 0f, -720f);
+	
+	private void Start()
+	{
+		this.baseScale = this.shot.scale;
+		this.baseColor = this.shot.color;
+		this.particleID = 36;
+		
+		StartParticle();
+	}
+	
+	public override void setInfo(GameObject targetObjectValue, int type)
+	{
+		this.targetObject = targetObjectValue;
+		
+		if(this.targetObject.GetComponent<CharNpcController>() != null)
+		{
+			transform.position = new Vector3(targetObject.transform.position.x + 0.1f, targetObject.transform.position.y, targetObject.transform.position.z);
+		}
+		else
+		{
+			transform.position = new Vector3(targetObject.transform.position.x + 0.1f, targetObject.transform.position.y, targetObject.transform.position.z);
+		}
+		this.Type = type;
+	}
+	
+	private void LateUpdate()
+	{
+		switch(this.state)
+		{
+		case 1: break;
+		case 2:
+			if(this.playTime >= PlayTimeMax)
+			{
+				this.setState(4);
+			}
+			else
+			{
+				this.playTime += Time.deltaTime;
+				this.shot.color -= new Color(0, 0, 0, 1f*Time.deltaTime);
+				this.shot.transform.Rotate(this.rotateSpeed*Time.deltaTime);
+			}
+			break;
+		case 3: break;
+		case 4: break;
+		}
+	}
+	
+	public override void setState(int indexState)
+	{
+		this.state = indexState;
+		
+		switch(this.state)
+		{
+		case 0:
+			this.setState(2);
+			break;
+		case 1: break;
+		case 2:
+			if(UnityEngine.Random.Range(0, 2) != 0)
+			{
+				
+			}
+			this.shot.color = this.baseColor;
+			this.playTime = 0f;
+			break;
+		case 3: break;
+		case 4:
+			particleManager.deleteParticle(this.particleID, this.transform);
+			break;
+		}
+	}
+}

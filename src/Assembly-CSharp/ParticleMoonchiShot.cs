@@ -1,0 +1,95 @@
+using System;
+using UnityEngine;
+using ObjectManager;
+using Util;
+
+public class ParticleMoonchiShot : ParticleCommon
+{
+	public tk2dSprite shot;
+	public tk2dSprite smog;
+	
+	private const float PlayTimeMax = 1f;
+	private float playTime;
+	
+	private Color baseColorShot;
+	private Color baseColorSmog;
+	private Vector3 baseScale;
+	private Vector3 startScale = new Vector3(0f, 0f, 0f);
+	private Vector3 scaleSpeed = new Vector3(4f, 4f, 4f);
+	private Vector3 rotateSpeed = new Vector3(0f, 0f, 720f);
+	
+	private void Start()
+	{
+		this.baseColorShot = this.shot.color;
+		this.baseColorSmog = this.smog.color;
+		this.baseScale = this.smog.scale;
+		this.particleID = 18;
+		
+		StartParticle();
+	}
+	
+	private void LateUpdate()
+	{
+		switch(this.state)
+		{
+		case 1: break;
+		case 2:
+			if(this.playTime >= PlayTimeMax)
+			{
+				this.setState(4);
+			}
+			else
+			{
+				this.playTime += Time.deltaTime;
+			}
+			if(this.shot.color.a > 0)
+			{
+				this.shot.color -= new Color(0, 0, 0, 2f*Time.deltaTime);
+				this.shot.transform.Rotate(this.rotateSpeed*Time.deltaTime);
+			}
+			
+			if(this.shot.color.a < 150)
+			{
+				if(this.smog.scale.x >= this.baseScale.x)
+				{
+					this.smog.color -= new Color(0, 0, 0, 3f*Time.deltaTime);
+					this.smog.scale += this.scaleSpeed/4f*Time.deltaTime;
+				}
+				else
+				{
+					this.smog.scale += this.scaleSpeed*Time.deltaTime;
+				}
+			}
+			break;
+		case 3: break;
+		case 4: break;
+		}
+	}
+	
+	public override void setState(int indexState)
+	{
+		this.state = indexState;
+		
+		switch(this.state)
+		{
+		case 0:
+			this.setState(2);
+			break;
+		case 1: break;
+		case 2:
+			if(UnityEngine.Random.Range(0, 2) != 0)
+			{
+				
+			}
+			this.shot.color = this.baseColorShot;
+			this.smog.color = this.baseColorSmog;
+			this.smog.scale = this.startScale;
+			this.playTime = 0f;
+			break;
+		case 3: break;
+		case 4:
+			particleManager.deleteParticle(this.particleID, this.transform);
+			break;
+		}
+	}
+}

@@ -1,0 +1,70 @@
+using System;
+using UnityEngine;
+using ObjectManager;
+using Util;
+
+public class ParticlePiloShot01 : ParticleCommon
+{
+	public tk2dSprite shot;
+	
+	private const float PlayTimeMax = 0.2f;
+	private float playTime;
+	
+	private Color32 baseColor;
+	private Vector3 baseScale;
+	
+	private void Start()
+	{
+		this.baseScale = this.shot.scale;
+		this.baseColor = this.shot.color;
+		this.particleID = 33;
+		
+		StartParticle();
+	}
+	
+	private void LateUpdate()
+	{
+		switch(this.state)
+		{
+		case 1: break;
+		case 2:
+			if(this.playTime >= PlayTimeMax)
+			{
+				this.setState(4);
+			}
+			else
+			{
+				this.playTime += Time.deltaTime;
+				this.shot.color -= new Color(0, 0, 0, 2f*Time.deltaTime);
+			}
+			break;
+		case 3: break;
+		case 4: break;
+		}
+	}
+	
+	public override void setState(int indexState)
+	{
+		this.state = indexState;
+		
+		switch(this.state)
+		{
+		case 0:
+			this.setState(2);
+			break;
+		case 1: break;
+		case 2:
+			if(UnityEngine.Random.Range(0, 2) != 0)
+			{
+				
+			}
+			this.shot.color = this.baseColor;
+			this.playTime = 0f;
+			break;
+		case 3: break;
+		case 4:
+			particleManager.deleteParticle(this.particleID, this.transform);
+			break;
+		}
+	}
+}

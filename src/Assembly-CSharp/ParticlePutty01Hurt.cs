@@ -1,0 +1,121 @@
+using System;
+using UnityEngine;
+using ObjectManager;
+using Util;
+
+public class ParticlePutty01Hurt : ParticleCommon
+{
+	private const string className = "ParticlePutty01Hurt";
+	
+	public tk2dClippedSprite hurt;
+	
+	private const float PlayTimeMax = 0.2f;
+	private float playTime;
+	
+	private Color32 baseColor;
+	private Vector3 baseScale;
+	
+	public override int Type
+	{
+		get
+		{
+			return this.type;
+		}
+		set
+		{
+			this.type = value;
+			
+			switch(this.type)
+			{
+			case 0:
+				this.hurt.scale = new Vector3(0.7f, 0.7f, 0.7f);
+				break;
+			case 1:
+				this.hurt.scale = new Vector3(0.7f, 0.7f, 0.7f);
+				break;
+			case 2:
+				this.hurt.scale = new Vector3(0.8f, 0.8f, 0.8f);
+				break;
+			case 3:
+				this.hurt.scale = new Vector3(0.9f, 0.9f, 0.9f);
+				break;
+			case 4:
+				this.hurt.scale = new Vector3(1f, 1f, 1f);
+				break;
+			case 5:
+				this.hurt.scale = new Vector3(1.1f, 1.1f, 1.1f);
+				break;
+			}
+		}
+	}
+	
+	private void Start()
+	{
+		this.baseScale = this.hurt.scale;
+		this.baseColor = this.hurt.color;
+		this.particleID = 28;
+		
+		StartParticle();
+	}
+	
+	public override void setInfo(GameObject targetObjectValue, int type)
+	{
+		this.targetObject = targetObjectValue;
+		
+		if(this.targetObject.GetComponent<CharNpcController>() != null)
+		{
+			transform.position = targetObject.transform.position;
+		}
+		else
+		{
+			transform.position = targetObject.transform.position;
+		}
+		this.Type = type;
+	}
+	
+	private void LateUpdate()
+	{
+		switch(this.state)
+		{
+		case 1: break;
+		case 2:
+			if(this.playTime >= PlayTimeMax)
+			{
+				this.setState(4);
+			}
+			else
+			{
+				this.playTime += Time.deltaTime;
+				this.hurt.color -= new Color(0, 0, 0, 2f*Time.deltaTime);
+			}
+			break;
+		case 3: break;
+		case 4: break;
+		}
+	}
+	
+	public override void setState(int indexState)
+	{
+		this.state = indexState;
+		
+		switch(this.state)
+		{
+		case 0:
+			this.setState(2);
+			break;
+		case 1: break;
+		case 2:
+			if(UnityEngine.Random.Range(0, 2) != 0)
+			{
+				
+			}
+			this.hurt.color = this.baseColor;
+			this.playTime = 0f;
+			break;
+		case 3: break;
+		case 4:
+			particleManager.deleteParticle(this.particleID, this.transform);
+			break;
+		}
+	}
+}

@@ -1,0 +1,115 @@
+using UnityEngine;
+
+public class ParticlePutty03Hurt : ParticleCommon
+{
+	private const string className = "ParticlePutty03Hurt";	
+	private const float PlayTimeMax = 0.2f;
+	
+	/* 변수 */
+	public tk2dClippedSprite hurt;
+	private float playTime;
+	private Color32 baseColor;	
+	private Vector3 baseScale;	
+
+	public override int Type
+	{
+		get {return type;}
+		set
+		{
+			type = value;
+			
+			switch(type){
+				case 0:
+					hurt.scale = new Vector3(0.7f,0.7f,0.7f);
+					break;
+				case 1:
+					hurt.scale = new Vector3(0.7f,0.7f,0.7f);
+					break;
+				case 2:
+					hurt.scale = new Vector3(0.8f,0.8f,0.8f);
+					break;
+				case 3:
+					hurt.scale = new Vector3(0.9f,0.9f,0.9f);
+					break;
+				case 4:
+					hurt.scale = new Vector3(1.0f,1.0f,1.0f);
+					break;
+				case 5:
+					hurt.scale = new Vector3(1.1f,1.1f,1.1f);
+					break;
+				}
+		}
+	}
+	
+	private void Start()
+	{
+		baseScale = hurt.scale;
+		baseColor = hurt.color;
+		
+		particleID = PARTICLE_ID.ParticlePutty03Hurt;
+		
+		StartParticle();
+	}
+	
+	public override void setInfo(GameObject targetObjectValue, int type)
+	{
+		targetObject = targetObjectValue;
+		if(targetObject.GetComponent<CharNpcController>()!= null)
+			transform.position = targetObject.transform.position;			
+		else
+			transform.position = targetObject.transform.position;
+				
+		Type = type;
+	}	
+	
+	void LateUpdate()
+	{
+		switch(state)
+		{
+		case 1:
+			break;
+		case 2:
+			if(playTime >= PlayTimeMax)
+			{
+				setState(4);
+				return;
+			}
+			
+			playTime += Time.deltaTime;
+			hurt.color = hurt.color - new Color(0f,0f,0f,2f* Time.deltaTime);
+			break;
+		case 3:
+			break;
+		case 4:
+			break;
+		}
+	}	
+	
+	public override void setState(int indexState)
+	{
+		state = indexState;
+		
+		switch(state)
+		{
+		case 0:
+			setState(2);
+			break;
+		case 1:
+			break;
+		case 2:
+			if(Random.Range(0,2) == 0)	
+			{
+			}	
+			hurt.color = baseColor;
+			
+			playTime = 0f;
+			break;
+		case 3:
+			break;
+		case 4:
+			particleManager.deleteParticle(particleID, transform);			
+			break;
+		}	
+	}
+	
+}

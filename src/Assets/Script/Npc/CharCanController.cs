@@ -1,0 +1,73 @@
+using UnityEngine;
+
+public class CharCanController : CharNpcController {
+
+	private const string className = "CharCanController";
+
+	public GameObject[]		frontSizePosit;
+	
+	public override int TypeID {
+		get {
+			return typeID;
+		}
+		set {
+			base.TypeID = value;
+			
+			// 프론트 사이즈 바꾸기
+			front.transform.position = frontSizePosit[typeID - 1].transform.position;
+		}
+	}
+	
+	// Use this for initialization
+	void Awake () {
+		
+		InitNpc();
+		
+		npcID = 0;
+		charInfo = GameDataManager.getNpcInfo(0);
+		
+	}
+	
+	void Start () {
+		
+		StartHero();
+		setState(0);
+	}
+	
+	public override void enableNpc()
+	{
+		base.enableNpc();
+		setState(0);
+	}
+	
+	public override void disableNpc()
+	{
+		base.disableNpc();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+	
+	void LateUpdate() 
+	{
+		LateUpdateHero();
+	}
+	
+	public override void setState(int indexState)
+	{
+		base.setState(indexState);
+	}
+	
+	public override void fireBullet()
+	{
+		if(checkHero())
+		{
+			soundManager.playEffect(33);
+			particleManager.createParticle(ParticleController.PARTICLE_CAN, front, typeID);
+			heroList[targetHero].setHurt(levelInfo.Level, 
+										 levelInfo.Ap);
+		}
+				
+	}
+}

@@ -1,0 +1,72 @@
+using UnityEngine;
+
+public class CharCockroachController : CharNpcController {
+	
+	private const string className = "CharCockroachController";
+	
+	public GameObject[]   frontSizePosit;
+	
+	public override int TypeID {
+		get {
+			return typeID;
+		}
+		set {
+			base.TypeID = value;
+			
+			// 프론트 사이즈 바꾸기
+			front.transform.position = frontSizePosit[typeID].transform.position;
+		}
+	}
+	
+	// Use this for initialization
+	void Awake () {
+		
+		InitNpc();
+		
+		npcID = 8;
+		charInfo = GameDataManager.getNpcInfo(8);
+	}
+	
+	void Start () {
+		
+		StartHero();
+		setState(0);
+	}
+	
+	public override void enableNpc()
+	{
+		base.enableNpc();
+		setState(0);
+	}
+	
+	public override void disableNpc()
+	{
+		base.disableNpc();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+	
+	void LateUpdate() 
+	{
+		LateUpdateHero();
+	}
+	
+	public override void setState(int indexState)
+	{
+		base.setState(indexState);
+	}
+	
+	public override void fireBullet()
+	{
+		if(checkHero())
+		{
+			soundManager.playEffect	(50);
+			particleManager.createParticle(ParticleController.PARTICLE_COCKROACH, heroList[targetHero].hurtPositObj);
+			heroList[targetHero].setHurt(levelInfo.Level, 
+										 levelInfo.Ap);
+		}
+				
+	}
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class BgAbuController : BgChController {
+
+	private const string className="BgAbuController";
+	
+	public GameObject prob02;
+	public GameObject prob03;
+	
+	public Texture2D[] texture;
+	public Material material;
+	private int heroLevelID;
+	
+	void Awake () {
+		refreshCharacter();
+	}
+	
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	public override void refreshCharacter(){
+	
+		heroLevelID=GameDataManager.getFriendID(0,GameDataManager.getHeroLevel(0));
+		switch(heroLevelID){
+		
+			case 15:
+				prob02.SetActiveRecursively(false);
+				prob03.SetActiveRecursively(false);
+				material.SetTexture("_MainTex",texture[0]);
+			break;
+			case 16:
+				prob02.SetActiveRecursively(true);
+				prob03.SetActiveRecursively(false);
+				material.SetTexture("_MainTex",texture[1]);
+			break;
+			case 17:
+				prob02.SetActiveRecursively(false);
+				prob03.SetActiveRecursively(true);
+				material.SetTexture("_MainTex",texture[2]);
+			break;
+		
+		}
+	
+	}
+	
+}

@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class BgKokomyController : BgChController {
+
+	private const string className="BgKokomyController";
+	
+	public GameObject prob01;
+	public GameObject prob02;
+	public GameObject prob03;
+	
+	public Texture2D[] texture;
+	public Material material;
+	private int heroLevelID;
+	
+	void Awake () {
+		refreshCharacter();
+	}
+	
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	public override void refreshCharacter(){
+	
+		heroLevelID=GameDataManager.getFriendID(2,GameDataManager.getHeroLevel(2));
+		switch(heroLevelID){
+		
+			case 6:
+				prob01.SetActiveRecursively(false);
+				prob02.SetActiveRecursively(false);
+				prob03.SetActiveRecursively(false);
+				material.SetTexture("_MainTex",texture[0]);
+			break;
+			case 7:
+				prob01.SetActiveRecursively(true);
+				prob02.SetActiveRecursively(true);
+				prob03.SetActiveRecursively(false);
+				material.SetTexture("_MainTex",texture[1]);
+			break;
+			case 8:
+				prob01.SetActiveRecursively(false);
+				prob02.SetActiveRecursively(false);
+				prob03.SetActiveRecursively(true);
+				material.SetTexture("_MainTex",texture[2]);
+			break;
+		
+		}
+	
+	}
+	
+}

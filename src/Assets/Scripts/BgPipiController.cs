@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class BgPipiController : BgChController {
+
+	private const string className="BgPipiController";
+	
+	public GameObject prob02;
+	public GameObject prob03;
+	
+	public Texture2D[] texture;
+	public Material material;
+	
+	private int heroLevelID;
+	
+	void Awake () {
+		refreshCharacter();
+	}
+	
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	public override void refreshCharacter(){
+	
+		heroLevelID=GameDataManager.getFriendID(4,GameDataManager.getHeroLevel(4));
+		switch(heroLevelID){
+		
+			case 3:
+				prob02.SetActiveRecursively(false);
+				prob03.SetActiveRecursively(false);
+				material.SetTexture("_MainTex",texture[0]);
+			break;
+			case 4:
+				prob02.SetActiveRecursively(true);
+				prob03.SetActiveRecursively(false);
+				material.SetTexture("_MainTex",texture[1]);
+			break;
+			case 5:
+				prob02.SetActiveRecursively(false);
+				prob03.SetActiveRecursively(true);
+				material.SetTexture("_MainTex",texture[2]);
+			break;
+		
+		}
+	
+	}
+	
+}

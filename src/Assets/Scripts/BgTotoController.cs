@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class BgTotoController : BgChController {
+
+	private const string className="BgTotoController";
+	
+	public GameObject prob03;
+	
+	public Texture2D[] texture;
+	public Material material;
+	
+	private int heroLevelID;
+	
+	void Awake () {
+		refreshCharacter();
+	}
+	
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	public override void refreshCharacter(){
+	
+		heroLevelID=GameDataManager.getFriendID(6,GameDataManager.getHeroLevel(6));
+		switch(heroLevelID){
+		
+			case 9:
+				prob03.SetActiveRecursively(false);
+				material.SetTexture("_MainTex",texture[0]);
+			break;
+			case 10:
+				prob03.SetActiveRecursively(false);
+				material.SetTexture("_MainTex",texture[1]);
+			break;
+			case 11:
+				prob03.SetActiveRecursively(true);
+				material.SetTexture("_MainTex",texture[2]);
+			break;
+		
+		}
+	
+	}
+	
+}

@@ -1,0 +1,122 @@
+using UnityEngine;
+
+public class BulletTommyHero1: BulletHeroController {
+    #region const
+    private const string className = "BulletTommyHero1";
+    private const float maskDistance = 0.3f;
+    private const float attackTimeMax = 0.8f;
+    #endregion
+
+    private Vector3 moveDistance;
+
+    public GameObject bulletObj;
+    public GameObject bullet01Obj;
+    public GameObject maskUp;
+    public GameObject maskDown;
+
+    private Vector3 rotateSpeed = new Vector3(0f, 0f, 720f);
+
+    private Vector3 basePosit;
+    private float attackTime = 0;
+
+    private Vector3 baseBulletObj;
+
+    private Vector3 maskMoveSpeed = new Vector3(0f, 1f, 0f);
+
+    #region default
+
+    // Use this for initialization
+    void Start () {
+        baseBulletObj = bulletObj.transform.position;
+        basePosit = trans.position;
+        bulletID = 7;
+
+        getRange();
+        moveSpeed = new Vector3(1.8f, 0f, 0f);
+    }
+
+    private void getRange() {
+        if (attackRange <= 0f) {
+            attackRange = GameDataManager.getTommyInfo (5).AttackRange;
+            attackArea = GameDataManager.getFriendInfo (5).AttackArea;
+            Util.print(className, "getRange:::" + attackRange);
+        }
+    }
+
+    // Update is called once per frame
+    void Update () {
+    }
+
+    void LateUpdate () {
+        switch (state) {
+        case 1:
+            break;
+        case 2:
+            if (maskUp.transform.position.y - bulletObj.transform.position.y < maskDistance) {
+                maskUp.transform.position += maskMoveSpeed * Time.deltaTime;
+            }
+            if (bulletObj.transform.position.y - maskDown.transform.position.y < maskDistance) {
+                maskDown.transform.position -= maskMoveSpeed * Time.deltaTime;
+            }
+            if (attackTime >= attackTimeMax) {
+                setState(3);
+            } else {
+                attackTime += Time.deltaTime;
+                bullet01Obj.transform.Rotate(rotateSpeed * Time.deltaTime);
+            }
+            break;
+        case 3:
+            if (maskUp.transform.position.y - bulletObj.transform.position.y > 0f) {
+                maskUp.transform.position -= maskMoveSpeed * Time.deltaTime;
+            } else {
+                maskUp.transform.position = bulletObj.transform.position;
+                setState(4);
+            }
+            if (bulletObj.transform.position.y - maskDown.transform.position.y > 0f) {
+                maskDown.transform.position += maskMoveSpeed * Time.deltaTime;
+            } else {
+                maskDown.transform.position = bulletObj.transform.position;
+            }
+            break;
+        case 4:
+            break;
+        }
+    }
+    #endregion
+
+    #region public
+    override public void setState(int indexState) {
+        switch (indexState) {
+        case 0:
+            break;
+        case 1:
+            attackTime = 0f;
+            bulletObj.transform.position = trans.position;
+            maskUp.transform.position = trans.position - new Vector3(-maskDistance, 0f, 0f);
+            maskDown.transform.position = trans.position - new Vector3(-maskDistance, 0f, 0f);
+
+            getRange ();
+            GameObject[] npcList = enemyManager.getTargetNpcList (trans.position.x, attackRange, maskDistance);
+            if (npcList != null && npcList.Length > 0) {
+                Util.print(className, "npcList cont:::" + npcList.Length);
+                CharNpcController npc;
+                for (int i=0; i<npcList.Length; i++) {
+                    npc = npcList [i].GetComponent<CharNpcController> ();
+                    if (npc != null) {
+                        npc.setHurt(attackerLevel, attackPower, 1f);
+                        particleManager.createParticle(10, npc.Front);
+                    }
+                }
+            }
+            break;
+        case 3:
+            maskUp.transform.position = bulletObj.transform.position + new Vector3(-maskDistance, 0.1f, 0f);
+            maskDown.transform.position = bulletObj.transform.position + new Vector3(-maskDistance, -0.1f, 0f);
+            break;
+        case 4:
+            break;
+        }
+        base.setState(indexState);
+    }
+    #endregion
+}

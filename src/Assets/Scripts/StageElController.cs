@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class StageElController : StageChController {
+	
+	private new const string className = "StageElController";
+	
+	public GameObject prob02;
+	public GameObject prob03;
+	
+	public Texture2D[] texture;
+	public Material material;
+	
+	private int heroLevelID;
+	
+	public override void refreshCharacter(){
+		heroLevelID = GameDataManager.getFriendID(HeroID.EL, GameDataManager.getHeroLevel(HeroID.EL));
+		
+		Util.print(className, "refreshCharacter():" + heroLevelID);
+		
+		switch (heroLevelID) {
+			case 18:
+				prob02.SetActiveRecursively(false);
+				prob03.SetActiveRecursively(false);
+				
+				material.SetTexture("_MainTex", texture[0]);
+				break;
+				
+			case 19:
+				prob02.SetActiveRecursively(true);
+				prob03.SetActiveRecursively(false);
+				
+				material.SetTexture("_MainTex", texture[1]);
+				break;
+			
+			case 20:
+				prob02.SetActiveRecursively(false);
+				prob03.SetActiveRecursively(true);
+				
+				material.SetTexture("_MainTex", texture[2]);
+				break;
+		}
+	}
+}

@@ -1,0 +1,101 @@
+using UnityEngine;
+
+public class PopupPurchaseMsgController : PopupController
+{
+	const string className = "PopupPurchaseMsgController";
+
+	public const int POPUP_SUCCESS = 0;
+	public const int POPUP_FAIL = 1;
+
+	public tk2dTextMesh[] successList;
+	public tk2dTextMesh[] failList;
+	public tk2dTextMesh addMsgText;
+
+	private int popup = 0;
+	private int language = 0;
+
+	public GameObject popupBack;
+
+	//---------------------------------------------------------
+	void Awake()
+	{
+		trans = transform;
+		hidePosit = trans.position;
+		showPosit = hidePosit + new Vector3(0, -2, 0);
+		popupBack.SetActiveRecursively(false);
+		setState(STATE_POPUP_INIT);
+	}
+
+	void Start()
+	{
+		language = GameDataManager.getLanguage();
+	}
+
+	void LateUpdate()
+	{
+		LateUpdatePopup();
+	}
+
+	//---------------------------------------------------------
+	public override void stateStart()
+	{
+		popupBack.SetActiveRecursively(true);
+		trans.position = hidePosit;
+		iTween.MoveTo( gameObject, iTween.Hash( "position", showPosit, "easeType", "easeOutExpo", "time", 1.0f, "delay", 0, "oncompletetarget", gameObject, "onComplete", "moveComplete", "onCompleteParams", "" + state ) );
+	}
+
+	//---------------------------------------------------------
+	public override void stateEnd()
+	{
+		popupBack.SetActiveRecursively(false);
+		trans.position = showPosit;
+		iTween.MoveTo( gameObject, iTween.Hash( "position", hidePosit, "easeType", "easeOutExpo", "time", 1.0f, "delay", 0, "oncompletetarget", gameObject, "onComplete", "moveComplete", "onCompleteParams", "" + state ) );
+	}
+
+	//---------------------------------------------------------
+	public override void moveComplete(string index)
+	{
+		Util.print( className, "moveComplete()"+index );
+		int indexValue = int.Parse(index);
+		switch(indexValue)
+		{
+		case STATE_POPUP_START :
+			break;
+		case STATE_POPUP_END :
+			break;
+		}
+	}
+
+	//---------------------------------------------------------
+	public override void pressButtonOk()
+	{
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		base.pressButtonOk();
+		setState(STATE_POPUP_END);
+	}
+
+	//---------------------------------------------------------
+	public void setPopup(int indexPopup, string addMsg)
+	{
+		popup = indexPopup;
+
+		switch(popup)
+		{
+		case POPUP_SUCCESS :
+			GameDataManager.setPurchaseUser(true);
+			successList[language].renderer.enabled = true;
+			failList[language].renderer.enabled = false;
+			break;
+		case POPUP_FAIL :
+			successList[language].renderer.enabled = false;
+			failList[language].renderer.enabled = true;
+			break;
+		}
+
+		addMsgText.text = addMsg;
+		addMsgText.Commit();
+
+		stateStart();
+	}
+	//---------------------------------------------------------
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/**
+ * ParticleAbu01
+ * 
+ * 3
+ */
+
+public class ParticleAbu01 : ParticleCommon
+{
+	private const string className = "ParticleAbu01";
+	
+	// Use this for initialization
+	void Start ()
+	{
+		particleID = 3;
+		StartParticle();
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	}	
+}
