@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using ObjectManager;
-using Util;
 
 public class ParticleKokomyShot2 : ParticleCommon
 {

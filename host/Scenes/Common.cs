@@ -1,0 +1,36 @@
+// What every scene shares: the persistent "bgm" and "sound" prefabs (blank clips) and the cameras.
+using UnityEngine;
+
+namespace Host
+{
+	public static class Common
+	{
+		public const int EffectCount = 66;
+
+		[Resources]
+		static void Register()
+		{
+			Engine.RegisterResource("bgm", () => Engine.MakePrefab(() => {
+				GameObject go = Make.Obj("bgm");
+				Make.Add<AudioSource>(go);
+				Make.Add<BgmController>(go).bgmList = Make.Array(2, i => Make.Audio("bgm_" + i, 60f));
+				return go;
+			}));
+			Engine.RegisterResource("sound", () => Engine.MakePrefab(() => {
+				GameObject go = Make.Obj("sound");
+				GameSoundManager sound = Make.Add<GameSoundManager>(go);
+				sound.effectList = Make.Array(EffectCount, i => Make.Audio("effect_" + i));
+				sound.effectSource = Make.Add<AudioSource>(Make.Obj("effect", go));
+				sound.loopSource = Make.Add<AudioSource>(Make.Obj("loop", go));
+				return go;
+			}));
+		}
+
+		// The main camera and the UI camera that the scripts look up.
+		public static Camera Cameras()
+		{
+			Make.Camera("Main Camera", "MainCamera", 1.6f);
+			return Make.Camera("UI_Camera", "Untagged", 1.6f);
+		}
+	}
+}

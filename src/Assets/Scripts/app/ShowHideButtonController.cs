@@ -1,0 +1,9 @@
+using UnityEngine;
+
+// a PlayButtonController without the chapter icon
+public class ShowHideButtonController : PlayButtonController
+{
+	void Awake()
+	{
+	}
+}
