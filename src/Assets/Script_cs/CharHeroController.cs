@@ -27,6 +27,7 @@ public class CharHeroController : CharController {
 	public const int STATE_READY_MOVE = 11;
 	public const int STATE_JUMP = 12;
 	public const int STATE_STRUMBLUE = 13;
+	public const int STATE_FAILED = STATE_STRUMBLUE;
 	
 	
 	public const int ANI_IDLE = 0;

@@ -15,6 +15,11 @@ public class GameController : MonoBehaviour {
 	public const int STATE_RETRY = 6;
 	public const int STATE_RESULT = 7;
 	public const int STATE_TUTORIAL = 8;
+	public const int STATE_PLAY = STATE_ON;
+	public const int STATE_GAME = STATE_ON;
+	public const int STATUE_GAME_SINGLE_READY = STATE_ON;
+	public const int STATE_GAME_CLEAR = STATE_CLEAR;
+	public const int STATUE_GAME_ENDING = STATE_OVER;
 	
 	private const int loadingNumMax = 5;
 

@@ -15,6 +15,16 @@ public abstract class ParticleController : MonoBehaviour
     public const int STATE_END = 4;
 	#endregion
 
+    public const int PARTICLE_DAMAGE_TEXT = GameDataManager.PARTICLE_NUMBER;
+    public const int PARTICLE_CAN = GameDataManager.PARTICLE_CAN_SHOT;
+    public const int PARTICLE_HAMBUGER = GameDataManager.PARTICLE_HAMBUGER_SHOT;
+    public const int PARTICLE_DUNG = GameDataManager.PARTICLE_FLY_SHOT;
+    public const int PARTICLE_COCKROACH = GameDataManager.PARTICLE_ROACH_HURT;
+    public const int PARTICLE_CHICKEN1_STUMBLE = GameDataManager.PARTICLE_CHICKEN_HURT;
+    public const int PARTICLE_MOONGCHI_SPLASH = GameDataManager.PARTICLE_MOONGCHI_SHOT;
+    public const int PARTICLE_BOSS_ATTACK7 = GameDataManager.PARTICLE_BOSS_SHOT;
+    public const int PARTICLE_BOSS_APPLE = GameDataManager.PARTICLE_ROACH_EGG;
+
 	// Particle ID
     protected int particleID;
 	// Particle base object

@@ -26,6 +26,7 @@ public class GameDataManager
 	public const int HERO_TOTO = 6;
 	public const int HERO_TS = 7;
 	public const int HERO_TREE = 8;
+	public const int ABU = HERO_ABU;
 		
 	//-------------------------
 	public const int NPC_CAN = 0;
@@ -40,6 +41,9 @@ public class GameDataManager
 	public const int GATE_TRASH_CAN = 10;
 	public const int NPC_BOSS = 9;
 	public const int NPC_NUM = 11;
+	public const int STATE_NPC_MOVE = 0;	// CharNpcController.STATE_MOVE_LEFT
+	public const int STATE_NPC_DIE = 3;		// CharNpcController.STATE_DIE
+	public const int HERO_IDLE_ANI = 0;		// CharHeroController.STATE_IDLE
 
 	//--------------------------
 	public const int ITEM_NONE = -1;
@@ -95,6 +99,9 @@ public class GameDataManager
 	public const int ID_ABU_001 = 15;
 	public const int ID_ABU_002 = 16;
 	public const int ID_ABU_003 = 17;
+	public const int ABU_LV_1 = ID_ABU_001;
+	public const int ABU_LV_2 = ID_ABU_002;
+	public const int ABU_LV_3 = ID_ABU_003;
 	
 	public const int ID_EL_001 = 18;
 	public const int ID_EL_002 = 19;
@@ -325,6 +332,10 @@ public class GameDataManager
 	public const int PARTICLE_LETSGO				= 46;
 	public const int PARTICLE_HAND					= 47;
 	public const int PARTICLE_NUM 					= 48;
+	public const int PARTICLE_LETGSGO				= PARTICLE_LETSGO;
+	public const int HP_PARTICLE					= PARTICLE_NUMBER_HERO;
+	public const int PARTICLE_APPLE_SHARD			= PARTICLE_APPLE_HURT;
+	public const int PARTICLE_SHARD					= PARTICLE_ZOMBIE_SHOT;
 
 
 	//----------------------------------------

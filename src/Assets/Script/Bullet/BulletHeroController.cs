@@ -6,6 +6,11 @@ using UnityEngine;
 /// </summary>
 public class BulletHeroController : BulletController {
 	
+	public const int ABU_1 = GameDataManager.BULLET_ABU_01;
+	public const int ABU_2 = GameDataManager.BULLET_ABU_02;
+	public const int ABU_3 = GameDataManager.BULLET_ABU_03;
+	public const int STATE_FIRE = STATE_ON;
+	
 	public override int Type {
 		get {return type;}
 		set {type = value;}

@@ -12,10 +12,16 @@ public class CharNpcController:CharController
     public const int STATE_ATTACK = 1;
     public const int STATE_HURT = 2;
     public const int STATE_DIE = 3;
+    public const int STATE_NPC_IDLE = STATE_MOVE_LEFT;
+    public const int STATE_NPC_ATTACKING = STATE_ATTACK;
+    public const int STATE_NPC_HURT = STATE_HURT;
+    public const int STATE_NPC_DYING = STATE_DIE;
     // SET STATE ANI
     public const int ANI_WALK = 0;
     public const int ANI_ATTACK = 1;
     public const int ANI_FALLDOWN = 2;
+    public const int ANI_IDLE = ANI_WALK;
+    public const int ANI_HURT = ANI_FALLDOWN;
 
     // hurt state
     public const int HURT_NONE = 0;

@@ -8,6 +8,11 @@ public class PopupController : MonoBehaviour
 	public const int STATE_POPUP_START = 2;
 	public const int STATE_POPUP_ON = 3;
 	public const int STATE_POPUP_END = 4;
+	public const int STATE_INIT = STATE_POPUP_INIT;
+	public const int STATE_SHOW = STATE_POPUP_START;
+	public const int STATE_START = STATE_POPUP_ON;
+	public const int STATE_END = STATE_POPUP_END;
+	public const int STATE_HIDE = STATE_POPUP_END;
 
 	public const int PRESS_OK = 0;
 	public const int PRESS_CANCEL = 1;

@@ -4,6 +4,9 @@ public class ItemInfo {
 	
 	private const string className = "ItemInfo";
 	
+	public const int ITEM_TYPE_APPLE = GameDataManager.ITEM_STAR;
+	public const int ITEM_TYPE_COIN = GameDataManager.ITEM_COIN;
+	
 	private string	id;
 	private	Vector3 startPosit;
 	private	Vector3 topPosit;
