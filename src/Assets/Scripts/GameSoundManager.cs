@@ -39,6 +39,11 @@ public class GameSoundManager : MonoBehaviour
 		loopSource.Stop();
 	}
 
+	public float getAudioClipLength(int id)
+	{
+		return effectList[id].length;
+	}
+
 	public void refreshVolume()
 	{
 		effectSource.volume = GameDataManager.getEffectSoundValue();

@@ -44,6 +44,7 @@ public class GameDataManager
 	public const int STATE_NPC_MOVE = 0;	// CharNpcController.STATE_MOVE_LEFT
 	public const int STATE_NPC_DIE = 3;		// CharNpcController.STATE_DIE
 	public const int HERO_IDLE_ANI = 0;		// CharHeroController.STATE_IDLE
+	public const int EFFECT_ID_ADVANCE_VICTORY = 8;
 
 	//--------------------------
 	public const int ITEM_NONE = -1;

@@ -6,6 +6,18 @@ using System.Collections;
 /// </summary>
 public class CharTSController : CharHeroController {
 	private const string className="CharTSController";
+
+	public const int STATE_HERO_NORMAL = STATE_IDLE;
+	public const int STATE_HERO_MOVE = STATE_MOVE_LEFT;
+	public const int STATE_HERO_ATTACK = STATE_ATTACK_START;
+	public const int STATE_HERO_DIE = STATE_DIE_START;
+	public const int STATE_HERO_HURT = STATE_DIE_END;
+	public const int STATE_HERO_MOVE_STUMBLE = STATE_STRUMBLUE;
+	public const int STATE_ANIOBJ_STOP = ROTATE_IDLE;
+	public const int STATE_ANIOBJ_RIGHT = ROTATE_MOVE_RIGHT;
+	public const int STATE_ANIOBJ_LEFT = ROTATE_MOVE_LEFT;
+	public const int STATE_ANIOBJ_ATTACK = ROTATE_ATTACK_RIGHT;
+	public const int STATE_ANI_MOVE_CANNON = ANI_WALK;
 	
 	//발사 타임 체크변수
 	private float pressFireTimeDuration;
