@@ -85,5 +85,50 @@ namespace Host
 		}
 
 		public static T[] Array<T>(int count, Func<int, T> make) { return Enumerable.Range(0, count).Select(make).ToArray(); }
+
+		// A prefab at this path, built once as an asset when Resources.Load first asks for it.
+		public static void Prefab(string path, Func<GameObject> build) { Engine.RegisterResource(path, () => Engine.MakePrefab(build)); }
+
+		// An object with the component T whose inspector fields get blank parts: each field that T itself declares
+		// (or each one named, "name*n" for an array of n) gets a child named after it with the field's component
+		// (a sprite, text, animator, renderer, or a plain object), a blank material or texture.
+		public static Component Wired(GameObject go, Type type, params string[] fields)
+		{
+			Component c = go.AddComponent(type);
+			string[] names = fields.Length > 0 ? fields : type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly)
+				.Where(f => Part(f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType, "", go) != null).Select(f => f.Name).ToArray();
+			foreach (string spec in names) {
+				string[] p = spec.Split('*');
+				FieldInfo f = type.GetField(p[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (f == null) throw new MissingFieldException(type.Name, p[0]);
+				if (!f.FieldType.IsArray) { f.SetValue(c, Part(f.FieldType, p[0], go)); continue; }
+				Type e = f.FieldType.GetElementType();
+				System.Array a = System.Array.CreateInstance(e, p.Length > 1 ? int.Parse(p[1]) : 3);
+				for (int i = 0; i < a.Length; i++) a.SetValue(Part(e, p[0] + i, go), i);
+				f.SetValue(c, a);
+			}
+			return c;
+		}
+
+		static object Part(Type t, string name, GameObject parent)
+		{
+			if (t == typeof(Material)) return Material(name);
+			if (t == typeof(Texture2D)) return Texture(name);
+			if (t != typeof(GameObject) && t != typeof(Transform) && !typeof(Behaviour).IsAssignableFrom(t) && !typeof(Renderer).IsAssignableFrom(t)) return null;
+			if (name == "") return t;
+			GameObject child = Obj(name, parent);
+			if (t == typeof(GameObject)) return child;
+			if (t == typeof(Transform)) return child.transform;
+			if (t == typeof(tk2dSpriteAnimator)) child.AddComponent<tk2dSprite>();
+			return child.AddComponent(t);
+		}
+
+		// Children along a path "a/b/c" (made where missing); returns the last.
+		public static GameObject Path(GameObject root, string path)
+		{
+			Transform t = root.transform;
+			foreach (string part in path.Split('/')) t = t.Find(part) ?? Obj(part, t.gameObject).transform;
+			return t.gameObject;
+		}
 	}
 }

@@ -28,11 +28,18 @@ public class CharHeroController : CharController {
 	public const int STATE_JUMP = 12;
 	public const int STATE_STRUMBLUE = 13;
 	public const int STATE_FAILED = STATE_STRUMBLUE;
+	public const int STATE_START = STATE_IDLE;
+	public const int STATE_MOVE_STOP = STATE_IDLE;
+	public const int STATE_ATTACK = STATE_ATTACK_MOVE;
+	public const int STATE_ATTACK_ANI = STATE_ATTACK_START;
+	public const int STATE_WIN = STATE_DIE_START;
+	public const int STATE_LOSE = STATE_DIE_END;
 	
 	
 	public const int ANI_IDLE = 0;
 	public const int ANI_WALK = 1;
 	public const int ANI_ATTACK = 2;
+	public const int STATE_001 = ANI_ATTACK;
 	public const int ANI_JUMP = 3;
 	public const int ANI_FALLDOWN = 4;
 	

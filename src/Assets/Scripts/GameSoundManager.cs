@@ -8,7 +8,11 @@ public class GameSoundManager : MonoBehaviour
 	public static int gameItemBuySe = 12;
 	public static int invalid = 16;
 
+	public const string wordPath = "sound/word/";
+
 	public AudioClip[] effectList;
+	public AudioClip[] alphabetList;
+	private AudioClip[] wordList;
 
 	public AudioSource effectSource;
 	public AudioSource loopSource;
@@ -37,6 +41,34 @@ public class GameSoundManager : MonoBehaviour
 	public void playEffectForStop()
 	{
 		loopSource.Stop();
+	}
+
+	// the voice of each word of the stage
+	public void setWordList(WordInfo[] list)
+	{
+		wordList = new AudioClip[list.Length];
+		for( int i = 0; i < list.Length; i++ )
+		{
+			wordList[i] = (AudioClip)Resources.Load(wordPath+list[i].Word);
+		}
+	}
+
+	public void playSoundAlphabet(int id)
+	{
+		playVoice(alphabetList[id]);
+	}
+
+	public void playSoundWord(int index)
+	{
+		playVoice(wordList[index]);
+	}
+
+	private void playVoice(AudioClip clip)
+	{
+		Util.print(className, "playVoice:"+clip.name);
+		effectSource.clip = clip;
+		effectSource.volume = GameDataManager.getEffectSoundValue();
+		effectSource.Play();
 	}
 
 	public float getAudioClipLength(int id)

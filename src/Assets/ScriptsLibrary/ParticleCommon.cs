@@ -6,6 +6,8 @@ using System.Collections.Generic;
 // Refer from ParticleController
 public class ParticleCommon : ParticleController
 {
+    public const int STATE_ATTACK = STATE_COMPLETE;
+
     // Type
     public virtual int Type {
 		get {

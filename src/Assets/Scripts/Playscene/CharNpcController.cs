@@ -758,6 +758,11 @@ public class CharNpcController:CharController
         return hurtBottomFlag;
     }
 
+    public bool setHurtBottom(bool flag, BulletHeroController bullet)
+    {
+        return setHurtBottom(flag, bullet, 0, 0.0f);
+    }
+
     public bool setHurtBottom(bool flag, BulletHeroController bullet, int alevel, float hurtValue)
     {
         bool flagValue = false;

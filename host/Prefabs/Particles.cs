@@ -1,0 +1,46 @@
+// The particle prefabs: particle_list/<GameDataManager.PARTICLE_NAME[id]>, each carrying the class whose particleID
+// is that id, with the sprites, texts and animators its fields name (blank art); and the hero effects that
+// CharHeroController and the enemies load themselves.
+using System;
+using UnityEngine;
+
+namespace Host
+{
+	public static class Particles
+	{
+		// The class of each particle id (5, moongchi_01, has no class of its own: the common particle).
+		static readonly Type[] Classes = {
+			typeof(ParticleTommyStar), typeof(ParticleTommyStarShot), typeof(ParticleToto01), typeof(ParticleAbu01),
+			typeof(ParticleKokomy01), typeof(ParticleCommon), typeof(ParticleTommyRobotShot), typeof(ParticleTommyRobotHurt),
+			typeof(ParticleZombieBulletEnd), typeof(ParticleZombieBulletStart), typeof(ParticleHeroHurt), typeof(ParticleKnightShot),
+			typeof(ParticleKnightHurt), typeof(ParticleDragonShot), typeof(ParticleDragonHurt), typeof(ParticleCanShot),
+			typeof(ParticleBottleShot), typeof(ParticleBottleHurt), typeof(ParticleMoonchiShot), typeof(ParticleAppleHurt),
+			typeof(ParticleHambugerShot), typeof(ParticleChickenHurt), typeof(ParticleRoachHurt), typeof(ParticleFlyShot),
+			typeof(ParticleMosquitoHurt), typeof(ParticleRoachEgg), typeof(ParticleBossShot), typeof(ParticlePuttyShot),
+			typeof(ParticlePutty01Hurt), typeof(ParticlePutty02Hurt), typeof(ParticlePutty03Hurt), typeof(ParticleAbuShot),
+			typeof(ParticleAbuHurt), typeof(ParticlePiloShot01), typeof(ParticlePiloShot02), typeof(ParticlePiloShot03),
+			typeof(ParticleKokomyShot), typeof(ParticleKokomyShot2), typeof(ParticleElApBuff), typeof(ParticleElDpBuff),
+			typeof(ParticleElApShot), typeof(ParticleElDpShot), typeof(ParticlePipiShot), typeof(ParticlePipiHealing),
+			typeof(ParticleNumber), typeof(ParticleNumberHero), typeof(ParticleLetsgo), typeof(ParticleHand)
+		};
+
+		// Effects that are not pooled: shown on a hero or an enemy, or copied where they happen.
+		static readonly string[] Effects = { "particle_healing", "particle_upgrade_01", "particle_buff", "particle_toto_poison" };
+
+		[Resources]
+		static void Register()
+		{
+			for (int i = 0; i < Classes.Length; i++) {
+				string name = GameDataManager.PARTICLE_NAME[i];
+				Type type = Classes[i];
+				Make.Prefab(ParticleManager.particlePath + name, () => {
+					GameObject go = Make.Obj(name);
+					Make.Wired(go, type);
+					return go;
+				});
+			}
+			foreach (string name in Effects)
+				Make.Prefab(ParticleManager.particlePath + name, () => Make.Sprite(name, null, name).gameObject);
+		}
+	}
+}
