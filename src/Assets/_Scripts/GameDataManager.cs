@@ -1482,7 +1482,7 @@ public class GameDataManager
 	//--------------------------------------
 	public static void setStageClearTimeInit()
 	{		
-		for( int i = 0; i < 30; i++ )
+		for( int i = 1; i <= 30; i++ )
 		{
 			PlayerPrefs.SetInt(STAGE_CLEAR_TIME+i, 0);
 		}
