@@ -90,14 +90,16 @@ namespace Host
 			return sb.ToString();
 		}
 
+		static string Alpha(float a) { return a < 1f ? string.Format(CultureInfo.InvariantCulture, " alpha {0:F2}", a) : ""; }
+
 		static void Describe(Transform t, int depth, StringBuilder sb)
 		{
 			GameObject go = t.gameObject;
 			sb.Append(' ', depth * 2).Append(go.name).Append(string.Format(CultureInfo.InvariantCulture, " ({0:F2}, {1:F2})", t.position.x, t.position.y));
 			tk2dTextMesh text = go.GetComponent<tk2dTextMesh>();
-			if (text != null) sb.Append(" \"").Append(text.text).Append('"').Append(text.color.a < 1f ? string.Format(CultureInfo.InvariantCulture, " alpha {0:F2}", text.color.a) : "");
+			if (text != null) sb.Append(" \"").Append(text.text).Append('"').Append(Alpha(text.color.a));
 			tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();
-			if (sprite != null && sprite.spriteName != "") sb.Append(" [").Append(sprite.spriteName).Append(']');
+			if (sprite != null && sprite.spriteName != "") sb.Append(" [").Append(sprite.spriteName).Append(']').Append(Alpha(sprite.color.a));
 			Renderer r = go.GetComponent<Renderer>();
 			if (r != null && r.material != null && r.material.GetTexture("_MainTex") != null) sb.Append(" {").Append(r.material.GetTexture("_MainTex").name).Append('}');
 			if (r != null && !r.enabled) sb.Append(" (hidden)");

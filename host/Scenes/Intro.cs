@@ -8,6 +8,17 @@ namespace Host
 	{
 		static readonly string[] Languages = { "Korea", "English", "China", "Japan" };
 
+		// The four texts of each language (textListKorea, ...) under the controller's object, at the alpha they start with.
+		public static void Texts(Component c, string what, float alpha)
+		{
+			foreach (string language in Languages)
+				Make.Wire(c, "textList" + language, Make.Array(4, i => {
+					tk2dTextMesh t = Make.Text(language.ToLower() + "_text" + (i + 1), c.gameObject, "[" + language + "] " + what + " " + (i + 1), 0, 0.5f - 0.3f * i);
+					t.color = new Color(1, 1, 1, alpha);
+					return t;
+				}));
+		}
+
 		[Scene(Game.FirstScene)]
 		static void Build()
 		{
@@ -15,12 +26,7 @@ namespace Host
 			GameObject intro = Make.Obj("intro");
 			IntroController c = Make.Add<IntroController>(intro);
 			c.sceneName = "scene_main";
-			foreach (string language in Languages)
-				Make.Wire(c, "textList" + language, Make.Array(4, i => {
-					tk2dTextMesh t = Make.Text(language.ToLower() + "_text" + (i + 1), intro, "[" + language + "] intro " + (i + 1), 0, 0.5f - 0.3f * i);
-					t.color = new Color(1, 1, 1, 0);
-					return t;
-				}));
+			Texts(c, "intro", 0);
 			Make.Animation(intro, Make.Clip("intro", 14f,
 				0.5f, "showText1", 2.5f, "hideText1", 3.8f, "showText2", 5.8f, "hideText2",
 				7.1f, "showText3", 9.1f, "hideText3", 10.4f, "showText4", 12.4f, "hideText4", 13.8f, "eventAnimateComplete"));
