@@ -3,6 +3,7 @@ using UnityEngine;
 public class PopupGobuyController : PopupController
 {
 	const string className = "PopupGobuyController";
+	public const int SHOP = STATE_POPUP_START;
 
 	public GameObject popupBack;
 
