@@ -101,6 +101,8 @@ namespace Host
 			Renderer r = go.GetComponent<Renderer>();
 			if (r != null && r.material != null && r.material.GetTexture("_MainTex") != null) sb.Append(" {").Append(r.material.GetTexture("_MainTex").name).Append('}');
 			if (r != null && !r.enabled) sb.Append(" (hidden)");
+			AudioSource a = go.GetComponent<AudioSource>();
+			if (a != null && a.isPlaying) sb.Append(string.Format(CultureInfo.InvariantCulture, " <{0} volume {1:F1}>", a.clip.name, a.volume));
 			sb.Append('\n');
 			foreach (Transform c in t) if (c.gameObject.activeSelf) Describe(c, depth + 1, sb);
 		}
