@@ -57,6 +57,7 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Clear();
 			PlayerPrefs.Reset();
+			GoogleIAB.Reset();
 			Application.loadedLevelName = "";
 		}
 
