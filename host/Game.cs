@@ -76,7 +76,7 @@ namespace Host
 
 		public static void Key(string name) { Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), name)); Engine.Frame(); }
 
-		// The active objects under PATH (or the whole scene) with their positions, texts, sprites and textures.
+		// The active objects under PATH (or the whole scene) with their positions, texts, sprites, bars, textures and playing clips.
 		public static string Show(string path = null)
 		{
 			StringBuilder sb = new StringBuilder();
@@ -98,6 +98,10 @@ namespace Host
 			if (text != null) sb.Append(" \"").Append(text.text).Append('"').Append(text.color.a < 1f ? string.Format(CultureInfo.InvariantCulture, " alpha {0:F2}", text.color.a) : "");
 			tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();
 			if (sprite != null && sprite.spriteName != "") sb.Append(" [").Append(sprite.spriteName).Append(']');
+			tk2dSlicedSprite sliced = go.GetComponent<tk2dSlicedSprite>();
+			if (sliced != null) sb.Append(string.Format(CultureInfo.InvariantCulture, " <{0:F1} x {1:F1}>", sliced.dimensions.x, sliced.dimensions.y));
+			Animation anim = go.GetComponent<Animation>();
+			if (anim != null) foreach (AnimationState s in anim) if (s.enabled) sb.Append(" ~").Append(s.name);
 			Renderer r = go.GetComponent<Renderer>();
 			if (r != null && r.material != null && r.material.GetTexture("_MainTex") != null) sb.Append(" {").Append(r.material.GetTexture("_MainTex").name).Append('}');
 			if (r != null && !r.enabled) sb.Append(" (hidden)");

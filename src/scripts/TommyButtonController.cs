@@ -170,6 +170,7 @@ public class TommyButtonController : MonoBehaviour {
 			coinScore -= tommyInfo.Price;
 			GameDataManager.setCoinScore(coinScore);
 			GameDataManager.setTommyBuy(tommyID, true);
+			refreshFriendInfo();
 			flag = true;
 		} else {
 			flag = false;
