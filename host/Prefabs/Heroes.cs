@@ -1,6 +1,6 @@
 // The heroes' prefabs: Tommy's six forms (tommy/tommy01..06: the bones CharTSController looks up and the clips idle,
-// move, attack, die, victory whose events reach TS through AnimationAction), the friends' props (probs/) and Pilo's
-// umbrella textures (friendmap/); and the models of the friends and the tree that scene_game places (blank art).
+// move, attack, die, victory whose events reach TS through AnimationAction) and Pilo's umbrella textures (friendmap/);
+// and the models of the friends that scene_game places (blank art). The props (probs/) are Friend.Probs.
 using UnityEngine;
 
 namespace Host
@@ -12,13 +12,6 @@ namespace Host
 			"Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Neck/Bip001 Head/Bip001 HeadNub",
 			"Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Neck/Bip001 L Clavicle/Bip001 L UpperArm/Bip001 L Forearm/Bip001 L Hand",
 			"Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Neck/Bip001 Head/Bone001"
-		};
-
-		static readonly string[] Props = {
-			"abu_prob_01", "abu_prob_02", "abu_prob_03", "abu_cap_02", "abu_cap_03", "el_prob_02", "el_prob_03", "el_cap_02",
-			"el_cap_03", "kokomy_prob_01", "kokomy_prob_02", "kokomy_prob_03", "kokomy_prob_04", "kokomy_prob_05",
-			"kokomy_prob_06", "pilo_prob_02", "pilo_prob_03", "pipi_cap_02", "pipi_cap_03", "putty_prob_01", "putty_prob_02",
-			"putty_prob_03", "toto_prob_01"
 		};
 
 		[Resources]
@@ -33,7 +26,6 @@ namespace Host
 					foreach (string bone in Bones) Make.Path(go, bone);
 					return go;
 				});
-			foreach (string prop in Props) Make.Prefab("probs/" + prop, () => Make.Sprite(prop, null, prop).gameObject);
 			for (int open = 1; open <= 2; open++)
 				for (int level = 1; level <= 3; level++) {
 					string name = "Pilo_umbrella_0" + open + "_0" + level;
