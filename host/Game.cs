@@ -92,6 +92,16 @@ namespace Host
 
 		static string Alpha(float a) { return a < 1f ? string.Format(CultureInfo.InvariantCulture, " alpha {0:F2}", a) : ""; }
 
+		// The screen pixel whose click reaches this point through the camera that the game's taps use.
+		static string ClickAt(Vector3 p)
+		{
+			GameObject ui = GameObject.Find("UI_Camera");
+			Camera cam = ui != null ? ui.camera : Camera.main;
+			float h = cam.orthographicSize, w = h * Screen.width / Screen.height;
+			Vector3 c = cam.transform.position;
+			return string.Format(CultureInfo.InvariantCulture, " (click {0:F0} {1:F0})", ((p.x - c.x) / w + 1) / 2 * Screen.width, ((p.y - c.y) / h + 1) / 2 * Screen.height);
+		}
+
 		static void Describe(Transform t, int depth, StringBuilder sb)
 		{
 			GameObject go = t.gameObject;
@@ -107,6 +117,7 @@ namespace Host
 			Renderer r = go.GetComponent<Renderer>();
 			if (r != null && r.material != null && r.material.GetTexture("_MainTex") != null) sb.Append(" {").Append(r.material.GetTexture("_MainTex").name).Append('}');
 			if (r != null && !r.enabled) sb.Append(" (hidden)");
+			if (go.GetComponent<BoxCollider>() != null) sb.Append(ClickAt(t.position));
 			AudioSource a = go.GetComponent<AudioSource>();
 			if (a != null && a.isPlaying) sb.Append(string.Format(CultureInfo.InvariantCulture, " <{0} volume {1:F1}>", a.clip.name, a.volume));
 			sb.Append('\n');

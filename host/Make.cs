@@ -91,12 +91,14 @@ namespace Host
 
 		// An object with the component T whose inspector fields get blank parts: each field that T itself declares
 		// (or each one named, "name*n" for an array of n) gets a child named after it with the field's component
-		// (a sprite, text, animator, renderer, or a plain object), a blank material or texture.
+		// (a sprite, text, animator, renderer, or a plain object), a blank material or texture; an array of vectors
+		// (speeds of the parts) is as long as the others, at zero.
 		public static Component Wired(GameObject go, Type type, params string[] fields)
 		{
 			Component c = go.AddComponent(type);
 			string[] names = fields.Length > 0 ? fields : type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly)
-				.Where(f => Part(f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType, "", go) != null).Select(f => f.Name).ToArray();
+				.Where(f => f.FieldType == typeof(Vector3[]) || Part(f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType, "", go) != null)
+				.Select(f => f.Name).ToArray();
 			foreach (string spec in names) {
 				string[] p = spec.Split('*');
 				FieldInfo f = type.GetField(p[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -104,7 +106,7 @@ namespace Host
 				if (!f.FieldType.IsArray) { f.SetValue(c, Part(f.FieldType, p[0], go)); continue; }
 				Type e = f.FieldType.GetElementType();
 				System.Array a = System.Array.CreateInstance(e, p.Length > 1 ? int.Parse(p[1]) : 3);
-				for (int i = 0; i < a.Length; i++) a.SetValue(Part(e, p[0] + i, go), i);
+				if (e != typeof(Vector3)) for (int i = 0; i < a.Length; i++) a.SetValue(Part(e, p[0] + i, go), i);
 				f.SetValue(c, a);
 			}
 			return c;

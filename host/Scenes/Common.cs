@@ -20,10 +20,15 @@ namespace Host
 				GameObject go = Make.Obj("sound");
 				GameSoundManager sound = Make.Add<GameSoundManager>(go);
 				sound.effectList = Make.Array(EffectCount, i => Make.Audio("effect_" + i));
+				sound.alphabetList = Make.Array(GameDataManager.ALPHABET_NUM, i => Make.Audio("voice_" + GameDataManager.ALPHABET_BIG_NAME[i]));
 				sound.effectSource = Make.Add<AudioSource>(Make.Obj("effect", go));
 				sound.loopSource = Make.Add<AudioSource>(Make.Obj("loop", go));
 				return go;
 			}));
+			foreach (WordInfo word in GameDataManager.getWordInfoList()) {
+				string name = word.Word;
+				Engine.RegisterResource(GameSoundManager.wordPath + name, () => Make.Audio("voice_" + name));
+			}
 		}
 
 		// The main camera and the UI camera that the scripts look up.

@@ -91,7 +91,7 @@ public class PopupRetryController : PopupController
 		if(hasCoin >= decrease)
 		{
 			GameDataManager.setCoinScore(hasCoin-decrease);
-			GameObject.Find("infodeskright").GetComponent<ScoreController>().refreshCoin();
+			GameObject.Find("infodeskright").GetComponent<ScoreController>().addCoinScore(-decrease);
 			base.pressButtonRetry();
 			Time.timeScale = 1.0f;
 			setState(STATE_POPUP_END);
