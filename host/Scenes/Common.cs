@@ -23,6 +23,7 @@ namespace Host
 				sound.alphabetList = Make.Array(GameDataManager.ALPHABET_NUM, i => Make.Audio("voice_" + GameDataManager.ALPHABET_BIG_NAME[i]));
 				sound.effectSource = Make.Add<AudioSource>(Make.Obj("effect", go));
 				sound.loopSource = Make.Add<AudioSource>(Make.Obj("loop", go));
+				sound.voiceSource = Make.Add<AudioSource>(Make.Obj("voice", go));
 				return go;
 			}));
 			foreach (WordInfo word in GameDataManager.getWordInfoList()) {

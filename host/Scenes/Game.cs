@@ -175,6 +175,8 @@ namespace Host
 			MissionBoardController mission = (MissionBoardController)Make.Wired(board, typeof(MissionBoardController),
 				"particle_mission_index", "particle_mission", "alphabetList*" + LetterCount, "wordSprite");
 			mission.categoryData = Make.Array(6, i => new tk2dSpriteCollectionData { name = "category" + (i + 1) });
+			mission.wordSprite.transform.localPosition = new Vector3(-0.8f, 0, 0);
+			for (int i = 0; i < LetterCount; i++) mission.alphabetList[i].transform.localPosition = new Vector3(-0.5f + 0.2f * i, 0, 0);
 		}
 	}
 }

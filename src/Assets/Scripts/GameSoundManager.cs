@@ -16,6 +16,7 @@ public class GameSoundManager : MonoBehaviour
 
 	public AudioSource effectSource;
 	public AudioSource loopSource;
+	public AudioSource voiceSource;
 
 	void Awake()
 	{
@@ -63,12 +64,13 @@ public class GameSoundManager : MonoBehaviour
 		playVoice(wordList[index]);
 	}
 
+	// on its own source: the card-flip sound that follows a letter does not cut it
 	private void playVoice(AudioClip clip)
 	{
 		Util.print(className, "playVoice:"+clip.name);
-		effectSource.clip = clip;
-		effectSource.volume = GameDataManager.getEffectSoundValue();
-		effectSource.Play();
+		voiceSource.clip = clip;
+		voiceSource.volume = GameDataManager.getEffectSoundValue();
+		voiceSource.Play();
 	}
 
 	public float getAudioClipLength(int id)
