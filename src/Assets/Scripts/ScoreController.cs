@@ -142,6 +142,12 @@ public class ScoreController : MonoBehaviour {
 	}
 
 
+	// leaving the stage saves what the 10 s wait has not
+	void OnDestroy()
+	{
+		GameDataManager.setCoinScore(coinValue);
+	}
+
 	public void refreshCoin()
 	{
 		if(updateFlag)

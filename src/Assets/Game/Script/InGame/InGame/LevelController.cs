@@ -95,6 +95,11 @@ public class LevelController : MonoBehaviour {
 		}
 	}
 	
+	// leaving the stage saves what the 10 s wait has not
+	private void	OnDestroy(){
+		GameDataManager.setHeroExp(levelExp);
+	}
+	
 	public	void	addExpValue(long expValue){
 		if((levelExp + expValue) >= levelExpMax){
 			if(levelNum < Def.HERO_LEVEL_MAX[chapter-1]){
