@@ -35,12 +35,25 @@ namespace Host
 				Type type = Classes[i];
 				Make.Prefab(ParticleManager.particlePath + name, () => {
 					GameObject go = Make.Obj(name);
-					Make.Wired(go, type);
+					Group(Make.Wired(go, type));
 					return go;
 				});
 			}
 			foreach (string name in Effects)
 				Make.Prefab(ParticleManager.particlePath + name, () => Make.Sprite(name, null, name).gameObject);
+		}
+
+		// The rings and sparks of a group effect (Pipi's aura, El's shots) sit in the group that is sized by type and
+		// turns, and each grows (and moves and turns) at its own speed.
+		static void Group(Component c)
+		{
+			if (!Make.HasField(c, "groupObj")) return;
+			Transform root = c.transform, group = root.Find("groupObj");
+			for (int s = 0; s < 3; s++) root.Find("shot" + s).parent = group;
+			Make.Wire(c, "scaleSpeeds", Make.Array(3, s => Vector3.one * 0.5f * (s + 1)));
+			if (!Make.HasField(c, "moveSpeeds")) return;
+			Make.Wire(c, "moveSpeeds", Make.Array(3, s => new Vector3(Mathf.Cos(2.1f * s), Mathf.Sin(2.1f * s), 0) * 0.5f));
+			Make.Wire(c, "rotateSpeeds", Make.Array(3, s => new Vector3(0, 0, 180f)));
 		}
 	}
 }

@@ -75,6 +75,7 @@ public class ParticleManager : MonoBehaviour {
 				break;
 			}
 		}
+		Util.print(className, "createParticle:"+particleid+":reuse:"+flag);
 		if(flag)
 		{
 			return;

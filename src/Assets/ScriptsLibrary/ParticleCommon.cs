@@ -24,7 +24,7 @@ public class ParticleCommon : ParticleController
 		// Initialize
 		this.particleTime = 0.8f;
         this.particleManager = (ParticleManager)GameObject.Find("Game").GetComponent<ParticleManager>();
-        this.setState(STATE_ON);
+        this.setState(STATE_INIT);
     }
 	
 	// Particle effect
@@ -48,7 +48,7 @@ public class ParticleCommon : ParticleController
     public override void enableParticle()
     {
         gameObject.SetActiveRecursively(true);
-        setState(STATE_ON);
+        setState(STATE_INIT);
     }
 
 	// Inactivate the effect
