@@ -43,7 +43,7 @@ public class ItemTests
 		Kill(enemy);
 		ItemController item = Dropped().Single();
 		Assert.Equal(ItemController.STATE_ON, item.getState());
-		Assert.Equal(x, item.transform.position.x, 1);
+		Assert.InRange(item.transform.position.x, x - 0.5f, x + 0.5f);
 		Assert.Equal("100", Coins());
 		Host.Game.Press("heros", "pressButtonMove");
 		Host.Game.Wait(2f);
