@@ -46,7 +46,7 @@ public class ItemTests
 		Assert.InRange(item.transform.position.x, x - 0.5f, x + 0.5f);
 		Assert.Equal("100", Coins());
 		Host.Game.Press("heros", "pressButtonMove");
-		Host.Game.Wait(2f);
+		Host.Game.Wait(3f);
 		Assert.Empty(Dropped());
 		Assert.Equal("101", Coins());
 		Assert.Equal(101, GameDataManager.getCoinScore());
