@@ -1,6 +1,6 @@
 // The enemy prefabs: npclist/<GameDataManager.NPC_NAME[id]>, each carrying its class, its model (aniObj: the clips
-// walk, attack, falldown and the boss's attack2, whose events reach the enemy through AnimationNpcAction), its top and
-// front, and the parts its fields name (blank art).
+// walk with its steps, attack, falldown and the boss's attack2, whose events reach the enemy through
+// AnimationNpcAction), its top and front, and the parts its fields name (blank art).
 using System;
 using System.Linq;
 using UnityEngine;
@@ -16,7 +16,7 @@ namespace Host
 			new object[] { typeof(CharCanController), "frontSizePosit*5" },
 			new object[] { typeof(CharMoongchiController), "effectAni", "bulletPositObj", "frontSizePosit*5" },
 			new object[] { typeof(CharBottleController), "attackPositObj", "frontSizePosit*5" },
-			new object[] { typeof(CharAppleController), "attackPositObj" },
+			new object[] { typeof(CharAppleController), "attackPositObj", "frontSizePosit*5" },
 			new object[] { typeof(CharHambugerController), "attackPositObj", "shotPositObj", "frontSizePosit*5" },
 			new object[] { typeof(CharChickenController), "frontSizePosit*5" },
 			new object[] { typeof(CharDungController), "frontSizePosit*5", "attackPositObj" },
@@ -48,7 +48,7 @@ namespace Host
 		{
 			GameObject model = Make.Obj("model", npc);
 			model.AddComponent<SkinnedMeshRenderer>();
-			Make.Animation(model, Make.Clip("walk", 1f), Make.Clip("attack", 0.8f, 0.4f, "eventAttack"), Make.Clip("falldown", 1f));
+			Make.Animation(model, Make.Clip("walk", 1f, 0.25f, "eventMoveLeft", 0.75f, "eventMoveRight"), Make.Clip("attack", 0.8f, 0.4f, "eventAttack"), Make.Clip("falldown", 1f));
 			if (boss) model.animation.AddClip(Make.Clip("attack2", 1f, 0.5f, "eventAttack2"), "attack2");
 			model.AddComponent<AnimationNpcAction>();
 			return model;

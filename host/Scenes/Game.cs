@@ -34,7 +34,7 @@ namespace Host
 
 			GameObject game = Make.Obj("Game");
 			game.AddComponent<GameController>();
-			GameObject lines = Make.Obj("npcLines", null, 5f, -2.6f);
+			GameObject lines = Make.Obj("npcLines", null, 5f, 0);
 			game.AddComponent<EnemyManager>().linesObj = Make.Array(LineCount, i => Make.Obj("line" + i, lines, 0, 0.1f * i, 0.01f * i));
 			game.AddComponent<BulletManager>();
 			game.AddComponent<ParticleManager>();

@@ -144,7 +144,6 @@ public class BulletBottle01Controller : BulletNpcController {
 			trans.eulerAngles = new Vector3(0, 0, 270);
 			startTime = Time.time;
 			particleManager.createParticle(16, gameObject, type);
-			setState(BulletController.STATE_ON);
 			break;
 		case STATE_ON:
 			break;

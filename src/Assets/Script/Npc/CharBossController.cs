@@ -299,7 +299,7 @@ public class CharBossController : CharNpcController {
 				switch(itemID)
 				{
 					case ItemInfo.ITEM_TYPE_APPLE:
-						if(npcID == 8)
+						if(npcID == 9)
 						{
 							if(typeID == 0)
 							{
@@ -403,6 +403,7 @@ public class CharBossController : CharNpcController {
 	public override void fireBullet()
 	{
 		soundManager.playEffect(43);
+		makeTargetHero();
 		
 		for(int i = 0; i < targetPositList.Length; i++)
 		{

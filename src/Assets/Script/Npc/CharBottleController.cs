@@ -116,7 +116,7 @@ public class CharBottleController : CharNpcController {
 				
 			// 아니라면 똥피하자
 			distX = myPosX - heroList[8].transform.position.x;
-			if(heroList[8].attackAvailable() && distX > 0 )
+			if(heroList[8].attackAvailable() && distX > 0 && distX <= tempRange)
 			{
 				if(distX <= tempRange)
 				{

@@ -110,7 +110,7 @@ public class CharHambugerController : CharNpcController {
 
 			// 아니라면 똥피하자
 			distX = myPosX - heroList[8].transform.position.x;
-			if(heroList[8].attackAvailable() && distX > 0 )
+			if(heroList[8].attackAvailable() && distX > 0 && distX <= tempRange)
 			{
 				if(distX <= tempRange)
 				{

@@ -208,7 +208,7 @@ public class CharMoongchiController : CharNpcController {
 			{
 			
 				distX = myPosX - heroList[8].transform.position.x;
-				if(heroList[8].attackAvailable() && distX > 0 )
+				if(heroList[8].attackAvailable() && distX > 0 && distX <= tempRange)
 				{
 					if(distX <= tempRange)
 					{

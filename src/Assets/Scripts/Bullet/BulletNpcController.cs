@@ -85,7 +85,7 @@ public class BulletNpcController : BulletController {
         case 3:
             break;
         case 4: //delete
-            bulletManager.deleteBulletHero(bulletID, trans);
+            bulletManager.deleteBulletNpc(bulletID, trans);
             break;
         }
     }

@@ -166,6 +166,12 @@ public class GateNpcController : CharNpcController
 				}
 		}
 		
+		// Pilo's stun hits with the 2-argument form: the gate has no levelInfo for the base one
+		public override void setHurt (int alevel, float hurtValue)
+		{
+				this.setHurt (alevel, hurtValue, 1, 0);
+		}
+		
 		public override void setHurt (int alevel, float hurtValue, float division, float backOffDistance)
 		{
 		if (state == NPCSTATE.DIE) {
