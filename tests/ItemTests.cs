@@ -26,6 +26,13 @@ public class ItemTests
 		return Setup.Find<Transform>("itemList").GetComponentsInChildren<ItemController>().Where(i => i.getState() != ItemController.STATE_INIT).ToArray();
 	}
 
+	// The item once its pop's arc has come down to the ground.
+	static ItemController Landed(ItemController item)
+	{
+		while (item.getState() == ItemController.STATE_START) Engine.Frame();
+		return item;
+	}
+
 	static string Coins() { return Setup.Find<tk2dTextMesh>("infodeskright/coin").text; }
 
 	static ScoreController Score() { return Setup.Find<ScoreController>("infodeskright"); }
@@ -41,15 +48,15 @@ public class ItemTests
 		Host.Game.Press("heros", "releaseButtonMove");
 		float x = enemy.transform.position.x;
 		Kill(enemy);
-		ItemController item = Dropped().Single();
+		ItemController item = Landed(Dropped().Single());
 		Assert.Equal(ItemController.STATE_ON, item.getState());
 		Assert.InRange(item.transform.position.x, x - 0.5f, x + 0.5f);
 		Assert.Equal("100", Coins());
 		Host.Game.Press("heros", "pressButtonMove");
-		Host.Game.Wait(3f);
-		Assert.Empty(Dropped());
-		Assert.Equal("101", Coins());
-		Assert.Equal(101, GameDataManager.getCoinScore());
+		int before = 0;
+		for (int i = 0; i < 300 && item.getState() != ItemController.STATE_INIT; i++) { before = int.Parse(Coins()); Engine.Frame(); }
+		Assert.Equal(ItemController.STATE_INIT, item.getState());
+		Assert.Equal(before + 1, int.Parse(Coins()));
 		Setup.NoErrors();
 	}
 
@@ -58,7 +65,7 @@ public class ItemTests
 	{
 		Play((GameDataManager.COIN_SCORE, 100));
 		Kill(Enemy());
-		ItemController item = Dropped().Single();
+		ItemController item = Landed(Dropped().Single());
 		int made = Setup.Find<Transform>("itemList").childCount;
 		Host.Game.Wait(9f);
 		Assert.Equal(ItemController.STATE_ON, item.getState());

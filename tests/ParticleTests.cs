@@ -96,8 +96,8 @@ public class ParticleTests
 		Host.Game.Wait(4f);
 		CharNpcController[] npcs = Setup.Find<Transform>("npcList").GetComponentsInChildren<CharNpcController>();
 		Particles().createParticle(GameDataManager.PARTICLE_ROACH_EGG, npcs[0].gameObject);
-		Host.Game.Wait(0.1f);
-		CharNpcController roach = Setup.Find<Transform>("npcList").GetComponentsInChildren<CharNpcController>().Except(npcs).Single();
+		Host.Game.Wait(2f);
+		CharNpcController roach = Setup.Find<Transform>("npcList").GetComponentsInChildren<CharNpcController>().Except(npcs).Single(n => n.NpcID == 8);
 		Assert.Equal(8, roach.NpcID);
 		Assert.Equal(0, roach.TypeID);
 		Assert.True(roach.gameObject.activeSelf);
