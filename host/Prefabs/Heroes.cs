@@ -1,5 +1,6 @@
 // The heroes' prefabs: Tommy's six forms (tommy/tommy01..06: the bones CharTSController looks up and the clips idle,
-// move, attack, die, victory whose events reach TS through AnimationAction) and Pilo's umbrella textures (friendmap/);
+// move, attack, victory, die, in the order of the hero clips (3 jump, 4 falldown), whose events reach TS through
+// AnimationAction) and Pilo's umbrella textures (friendmap/);
 // and the models of the friends that scene_game places (blank art). The props (probs/) are Friend.Probs.
 using UnityEngine;
 
@@ -22,7 +23,7 @@ namespace Host
 					GameObject go = Model(path.Substring(path.IndexOf('/') + 1), null,
 						Make.Clip("idle", 1f), Make.Clip("move", 0.6f, 0.15f, "eventMoveLeft", 0.45f, "eventMoveRight"),
 						Make.Clip("attack", 0.6f, 0.15f, "eventHeroAttackAniPause", 0.3f, "eventAttack", 0.6f, "eventHeroAttackAniComplete"),
-						Make.Clip("die", 1f), Make.Clip("victory", 1f));
+						Make.Clip("victory", 1f), Make.Clip("die", 1f));
 					foreach (string bone in Bones) Make.Path(go, bone);
 					return go;
 				});

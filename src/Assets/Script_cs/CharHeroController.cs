@@ -1370,7 +1370,7 @@ public class CharHeroController : CharController {
 			attackNum = 0;
 			particleManager.createParticle(42, hurtPositObj, indexGrowUp);
 		}
-		particle_healing.SetActiveRecursively(false);
+		particle_healing.SetActiveRecursively(flag);
 	}
 	
 	public void setParticleBuff(bool flag)

@@ -33,6 +33,7 @@ public class BulletTommyHero1: BulletHeroController {
 
         getRange();
         moveSpeed = new Vector3(1.8f, 0f, 0f);
+        StartBullet();
     }
 
     private void getRange() {

@@ -233,13 +233,13 @@ public class CharTSController : CharHeroController {
 
 			}
 			break;
-		case 3:	// 사망
+		case ANI_FALLDOWN:	// 사망
 			aniObj.animation.Stop();//turret_gun 이 흔들림을 방지하기 위함
 			aniObj.animation.wrapMode = WrapMode.Once;//end 한번만 하기 위함
 			aniObj.animation.CrossFade (aniList[stateAni]);
 			StartCoroutine(completeAni(state,aniObj.animation[aniList[stateAni]].length));
 			break;
-		case 4:	// 승리
+		case ANI_JUMP:	// 승리
 			soundManager.playEffect(GameDataManager.EFFECT_ID_ADVANCE_VICTORY);
 			aniObj.animation.Stop();//turret_gun 이 흔들림을 방지하기 위함
 			aniObj.animation.wrapMode = WrapMode.Once;//end 한번만 하기 위함

@@ -26,6 +26,7 @@ public class BulletTommyHero3 : BulletHeroController
         bulletID = 9;
         getRange();
         moveSpeed = new Vector3(1.8f, 0, 0);
+        StartBullet();
     }
 
     void getRange()
