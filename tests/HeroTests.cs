@@ -97,6 +97,13 @@ public class HeroTests
 		Host.Game.Press("heros", "releaseButtonMove");
 		Assert.False(Made("particleList", "particle_letsgo"));
 		Assert.True(Until(() => Made("particleList", "particle_letsgo"), 20.1f));
+
+		// The party stops at its limit before the gate, which the friends then fight (Pilo's stun included).
+		GateNpcController gate = Find<GateNpcController>("gate");
+		Host.Game.Press("heros", "pressButtonMove");
+		Until(() => { foreach (CharNpcController n in Enemies().Where(n => n.transform.position.x < 5f)) n.setHurt(1, 1e6f, 1, 0); return false; }, 30f);
+		Assert.Equal(GameObject.Find("rightPositHero").transform.position.x - TS().charinfo.AttackRange, TS().Trans.position.x, 1);
+		Assert.True(gate.HP < GameDataManager.getGateInfo(1, 0).HP);
 		Setup.NoErrors();
 	}
 

@@ -64,9 +64,10 @@ public class HeroController : MonoBehaviour {
 		}
 	}
 
+	// the friends and TS (El buffs TS too: its case 7; TS fires with the buff), without the tree
 	public CharHeroController[] getHerosList() {
-		CharHeroController[] list = new CharHeroController[FRIEND_NUM];
-		System.Array.Copy(heroList, list, FRIEND_NUM);
+		CharHeroController[] list = new CharHeroController[GameDataManager.HERO_TS + 1];
+		System.Array.Copy(heroList, list, list.Length);
 		return list;
 	}
 
