@@ -117,6 +117,9 @@ namespace Host
 			Renderer r = go.GetComponent<Renderer>();
 			if (r != null && r.material != null && r.material.GetTexture("_MainTex") != null) sb.Append(" {").Append(r.material.GetTexture("_MainTex").name).Append('}');
 			if (r != null && !r.enabled) sb.Append(" (hidden)");
+			if (t.localScale.x != 1f) sb.Append(string.Format(CultureInfo.InvariantCulture, " scale {0:F2}", t.localScale.x));
+			tk2dClippedSprite clipped = go.GetComponent<tk2dClippedSprite>();
+			if (clipped != null && clipped.ClipRect.width < 1f) sb.Append(string.Format(CultureInfo.InvariantCulture, " clip {0:F2}", clipped.ClipRect.width));
 			if (go.GetComponent<BoxCollider>() != null) sb.Append(ClickAt(t.position));
 			AudioSource a = go.GetComponent<AudioSource>();
 			if (a != null && a.isPlaying) sb.Append(string.Format(CultureInfo.InvariantCulture, " <{0} volume {1:F1}>", a.clip.name, a.volume));

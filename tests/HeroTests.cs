@@ -24,7 +24,8 @@ public class HeroTests
 	}
 
 	// Something made from the pool under Game/CONTAINER (a bullet or a particle, shown now or earlier).
-	static bool Made(string container, string name) { return Find<Transform>(container).Cast<Transform>().Any(t => t.name == name + "(Clone)"); }
+	static GameObject Pooled(string container, string name) { return Find<Transform>(container).Cast<Transform>().FirstOrDefault(t => t.name == name + "(Clone)")?.gameObject; }
+	static bool Made(string container, string name) { return Pooled(container, name) != null; }
 
 	static CharNpcController[] Enemies() { return Find<Transform>("npcList").GetComponentsInChildren<CharNpcController>().Where(n => n.gameObject.activeSelf).ToArray(); }
 
@@ -48,7 +49,7 @@ public class HeroTests
 			Assert.False(Made("bulletList", bullets[form]));
 			Host.Game.Press("heros", "releaseButtonFire");
 			Host.Game.Wait(2f);
-			Assert.True(Made("bulletList", bullets[form]), bullets[form]);
+			Assert.False(Pooled("bulletList", bullets[form]).activeSelf, bullets[form]);
 			Assert.True(nearest.HP < hp, bullets[form]);
 			Assert.Equal(CharHeroController.STATE_IDLE, TS().getState());
 			Assert.Equal("idle", Clip(TS()));
@@ -112,9 +113,8 @@ public class HeroTests
 	{
 		foreach (int level in new[] { 0, 10 }) {
 			Play(("ABU_LEVEL", level), ("KOKOMY_LEVEL", level), ("PUTTY_LEVEL", level), ("TOTO_LEVEL", level));
-			int tier = level == 0 ? 0 : 1;
-			string[] bullets = { new[] { "bullet_abu_01", "bullet_abu_02" }[tier], new[] { "bullet_kokomy_01", "bullet_kokomy_03" }[tier],
-				new[] { "bullet_putty_01", "bullet_putty_02" }[tier], new[] { "bullet_toto_01", "bullet_toto_02" }[tier] };
+			string[] bullets = level == 0 ? new[] { "bullet_abu_01", "bullet_kokomy_01", "bullet_putty_01", "bullet_toto_01" }
+				: new[] { "bullet_abu_02", "bullet_kokomy_03", "bullet_putty_02", "bullet_toto_02" };
 			Friend(GameDataManager.HERO_ABU).setHurt(1, 20f);
 			// El's buff on a teammate, Pipi's healing over the weakest, Pilo's umbrella opening on a hit.
 			Func<bool>[] signs = { () => Party().getHerosListAll().Any(h => h.BuffFlag), () => GameObject.Find("particle_healing(Clone)") != null,
