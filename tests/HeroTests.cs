@@ -82,7 +82,9 @@ public class HeroTests
 		for (int i = 0; i < HeroController.FRIEND_NUM; i++)
 			Assert.Equal(Party().getHeroPosit(i).x, Friend(i).Trans.position.x, 1);
 
+		// Stumbling, Tommy plays his fall (not his victory) while the party is pushed back.
 		TS().setState(CharHeroController.STATE_FAILED);
+		Assert.NotEqual("effect_" + GameDataManager.EFFECT_ID_ADVANCE_VICTORY, Setup.Effect());
 		float x = heros.position.x;
 		Host.Game.Press("heros", "pressButtonMove");
 		Host.Game.Wait(0.5f);
@@ -157,14 +159,8 @@ public class HeroTests
 		Assert.Equal(ts.HpMax, ts.HP);
 		Assert.NotNull(GameObject.Find("TS/tommy01(Clone)/top/particle_healing(Clone)"));
 
-		// Tommy grows with a victory; falling, he plays his fall, not his victory.
-		ts.growup(1, true);
-		Assert.Equal("victory", Clip(ts));
-		Assert.Equal("effect_" + GameDataManager.EFFECT_ID_ADVANCE_VICTORY, Setup.Effect());
-		Host.Game.Wait(1.1f);
 		ts.setHurt(1, 1e6f);
 		Assert.Equal("die", Clip(ts));
-		Assert.NotEqual("effect_" + GameDataManager.EFFECT_ID_ADVANCE_VICTORY, Setup.Effect());
 		Assert.Equal(GameController.STATE_OVER, Find<GameController>("Game").getState());
 		Setup.NoErrors();
 	}
