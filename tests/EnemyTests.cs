@@ -235,7 +235,8 @@ public class EnemyTests
 		Host.Game.Press("heros", "releaseButtonMove");
 		string[] volley = { "bullet_boss_can", "bullet_boss_bottle", "bullet_boss_moongchi", "bullet_boss_apple", "bullet_boss_hambuger", "bullet_boss_chicken" };
 		bool volleyed = false, stumbled = false;
-		Assert.True(Until(60f, () => (volleyed |= volley.All(Shown)) & (stumbled |= Shown("bullet_boss_stumble"))));
+		// (the party kept alive by potions meanwhile)
+		Assert.True(Until(60f, () => { Party().usePotion(); return (volleyed |= volley.All(Shown)) & (stumbled |= Shown("bullet_boss_stumble")); }));
 
 		boss.setHurt(1, 1e6f, 1, 0);
 		int kills = Party().KillMonsterNum;

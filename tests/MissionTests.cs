@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using UnityEngine;
 using Xunit;
@@ -96,7 +97,7 @@ public class MissionTests
 		Host.Game.Wait(0.6f);
 		Assert.Equal("O_off N_off E_off", Letters());
 
-		CharHeroController[] friends = Setup.Find<HeroController>("heros").getHerosList();
+		CharHeroController[] friends = Setup.Find<HeroController>("heros").getHerosList().Take(GameDataManager.HERO_TS).ToArray();
 		foreach (CharHeroController f in friends) f.setHurt(1, 1e6f);
 		card = SpellWord()[1];
 		friend = Friend(card);

@@ -9,7 +9,8 @@ namespace Host
 {
 	public static class GameScene
 	{
-		public const float WorldSize = 4f, UiSize = 1f;
+		// The game's code lands what falls (drops, eggs, lobs) at y 0: the ground, seen near the bottom of the world.
+		public const float WorldSize = 4f, UiSize = 1f, Ground = 2.5f;
 
 		// The popups by PopupListController's ids, and their classes.
 		static readonly Type[] Popups = {
@@ -22,14 +23,14 @@ namespace Host
 			typeof(CharAbuController), typeof(CharElController), typeof(CharKokomyController), typeof(CharPiloController),
 			typeof(CharPipi1Controller), typeof(CharPuttyController), typeof(CharTotoController)
 		};
-		static readonly float[,] Places = { { -0.5f, 0.3f }, { -1f, -0.3f }, { -0.9f, 0.5f }, { 0.5f, -0.3f }, { -0.3f, -0.5f }, { -0.7f, 0.1f }, { 0.3f, 0.4f } };
+		static readonly float[,] Places = { { -0.5f, 0.3f }, { -1f, -0.3f }, { -0.2f, 0.5f }, { 0.5f, -0.3f }, { -0.9f, -0.5f }, { -0.7f, 0.1f }, { 0.3f, 0.4f } };
 
 		public const int LineCount = 15, CardCount = 5, HeroCardCount = 3, LetterCount = 7, TutorialSteps = 8;
 
 		[Scene("scene_game")]
 		static void Build()
 		{
-			Make.Camera("Main Camera", "MainCamera", WorldSize);
+			Make.Camera("Main Camera", "MainCamera", WorldSize).transform.position = new Vector3(0, Ground, -10);
 			Camera ui = Make.Camera("UI_Camera", "Untagged", UiSize);
 
 			GameObject game = Make.Obj("Game");
@@ -41,10 +42,10 @@ namespace Host
 			game.AddComponent<ItemManager>();
 
 			BuildPopups();
-			Make.Obj("leftPositHero", null, -5f, -2f);
-			Make.Obj("rightPositHero", null, 0f, -2f);
-			Make.Obj("heroReadyPosit", null, -7.5f, -2f);
-			Make.Obj("letsgoPosit", null, 0f, 1f);
+			Make.Obj("leftPositHero", null, -5f, 0);
+			Make.Obj("rightPositHero", null, 0f, 0);
+			Make.Obj("heroReadyPosit", null, -7.5f, 0);
+			Make.Obj("letsgoPosit", null, 0f, 3f);
 			BuildParty();
 			GameObject attackStart = Make.Obj("particle_hero_attack_start", GameObject.Find("TS"));
 			Make.Sprite("attack_star", attackStart, "attack_star");
@@ -76,7 +77,7 @@ namespace Host
 		// "heros" carries TS and the friends' places; the friends walk to them; the tree stands at the left.
 		static void BuildParty()
 		{
-			GameObject heros = Make.Obj("heros", null, -4.5f, -2f);
+			GameObject heros = Make.Obj("heros", null, -4.5f, 0);
 			HeroController party = heros.AddComponent<HeroController>();
 			party.heroList = new CharHeroController[HeroController.HERO_NUM];
 			party.heroPositList = new GameObject[HeroController.HERO_NUM];
@@ -97,7 +98,7 @@ namespace Host
 			party.heroList[GameDataManager.HERO_TS] = Hero(ts.AddComponent<CharTSController>());
 			party.heroPositList[GameDataManager.HERO_TS] = ts;
 
-			GameObject tree = Make.Obj("tree", null, -5f, -1.6f);
+			GameObject tree = Make.Obj("tree", null, -5f, 0.4f);
 			CharTreeController treeHero = tree.AddComponent<CharTreeController>();
 			treeHero.treeSprite = Make.Sprite("treeSprite", tree, "");
 			Make.Obj("top", treeHero.treeSprite.gameObject, 0, 0.6f);
@@ -117,7 +118,7 @@ namespace Host
 		// The enemies' trash-can gate on the right: its parts (left, body, top, back, right; three of them animated).
 		static void BuildGate()
 		{
-			GameObject gate = Make.Obj("gate", null, 5f, -2f);
+			GameObject gate = Make.Obj("gate", null, 5f, 0);
 			Make.Obj("npc_front", gate, -0.3f, 0);
 			GateNpcController c = (GateNpcController)Make.Wired(gate, typeof(GateNpcController), "particle_coin", "gateList*5");
 			c.topObj = Make.Obj("top", gate, 0, 0.8f);
