@@ -151,14 +151,6 @@ namespace UnityEngine
 				}
 			return null;
 		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject root in Engine.Roots())
-				foreach (Transform t in root.transform.SelfAndDescendants())
-					if (t.gameObject.tag == tag && t.gameObject.activeInHierarchy) return t.gameObject;
-			return null;
-		}
 	}
 
 	public class Component : Object
@@ -346,7 +338,6 @@ namespace UnityEngine
 		}
 
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		// A direct child by name, or a path "a/b/c" of children.

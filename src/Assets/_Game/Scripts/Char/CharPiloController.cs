@@ -104,7 +104,7 @@ public class CharPiloController : CharHeroController
 					break;
 				}
 				targetNpcController.setState (2);
-                targetNpcController.setHurt(levelInfo.Level, attackPower, 1, 0);
+                targetNpcController.setHurt(levelInfo.Level, attackPower);
 				particleManager.createParticle (21, targetNpcController.topObj, targetNpcController.TypeID);
 			} else {
                 targetNpcController.setHurt(levelInfo.Level, attackPower, 1);
