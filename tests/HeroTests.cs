@@ -37,7 +37,7 @@ public class HeroTests
 		string[] bullets = { "bullet_tommy_star", "bullet_tommy_knight", "bullet_tommy_dragon", "bullet_tommy_zombie", "bullet_tommy_robot", "bullet_tommy_hero2" };
 		for (int form = 0; form < bullets.Length; form++) {
 			Play((GameDataManager.TOMMY_SELECT, form));
-			for (int i = 0; i < HeroController.FRIEND_NUM; i++) Friend(i).gameObject.SetActive(false);
+			for (int i = 0; i < GameDataManager.HERO_TS; i++) Friend(i).gameObject.SetActive(false);
 			Host.Game.Press("heros", "pressButtonMove");
 			Assert.True(Until(() => TS().checkFindNpcTommy(), 30f));
 			Host.Game.Press("heros", "releaseButtonMove");
@@ -79,7 +79,7 @@ public class HeroTests
 		Host.Game.Press("heros", "releaseButtonMove");
 		Assert.Equal(-4.5f + 2f * TS().charinfo.MoveSpeed.x, heros.position.x, 1);
 		Host.Game.Wait(3f);
-		for (int i = 0; i < HeroController.FRIEND_NUM; i++)
+		for (int i = 0; i < GameDataManager.HERO_TS; i++)
 			Assert.Equal(Party().getHeroPosit(i).x, Friend(i).Trans.position.x, 1);
 
 		// Stumbling, Tommy plays his fall (not his victory) while the party is pushed back.

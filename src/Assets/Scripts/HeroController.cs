@@ -7,7 +7,6 @@ public class HeroController : MonoBehaviour {
 	private const string className = "HeroController";
 
 	public const int HERO_NUM = 9;
-	public const int FRIEND_NUM = 7;
 
 	// each hero by its id: friends 0..6, TS 7, tree 8
 	public CharHeroController[] heroList;
