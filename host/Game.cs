@@ -120,6 +120,7 @@ namespace Host
 			if (t.localScale.x != 1f) sb.Append(string.Format(CultureInfo.InvariantCulture, " scale {0:F2}", t.localScale.x));
 			tk2dClippedSprite clipped = go.GetComponent<tk2dClippedSprite>();
 			if (clipped != null && clipped.ClipRect.width < 1f) sb.Append(string.Format(CultureInfo.InvariantCulture, " clip {0:F2}", clipped.ClipRect.width));
+			if (clipped != null && clipped.ClipRect.height < 1f) sb.Append(string.Format(CultureInfo.InvariantCulture, " clip height {0:F2}", clipped.ClipRect.height));
 			if (go.GetComponent<BoxCollider>() != null) sb.Append(ClickAt(t.position));
 			AudioSource a = go.GetComponent<AudioSource>();
 			if (a != null && a.isPlaying) sb.Append(string.Format(CultureInfo.InvariantCulture, " <{0} volume {1:F1}>", a.clip.name, a.volume));

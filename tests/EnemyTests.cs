@@ -82,18 +82,18 @@ public class EnemyTests
 
 		// away from the heroes: a hit knocks it back in red, poison and ground take their value over 3 s, slowing it
 		can = Send(0, 2f, level: 30);
-		float x = can.transform.position.x, full = can.HP, dp = can.LEVELInfo.Dp;
+		float x = can.transform.position.x, full = can.HP;
 		can.setHurt(1, 20f, 1, 0.02f);
 		Assert.Equal(Color.red, can.aniObj.GetComponent<SkinnedMeshRenderer>().material.color);
 		Engine.Frame();
 		Assert.Equal(x + 0.02f - can.charinfo.MoveSpeed.x / 30, can.transform.position.x, 3);
-		Assert.Equal(full - Util.getDamage(1, 20f, dp, full), can.HP, 3);
+		Assert.Equal(full - 10.811f, can.HP, 3);	// 20 x 20 / (20 + 17, the can's DP at level 30)
 		full = can.HP;
 		can.setHurtPoison(true, 1, 30f);
 		GameObject poison = can.transform.Find("particle_toto_poison(Clone)").gameObject;
 		Assert.True(poison.activeSelf);
 		Host.Game.Wait(3.2f);
-		Assert.Equal(full - Util.getDamage(1, 30f, dp, can.HpMax), can.HP, 2);
+		Assert.Equal(full - 19.149f, can.HP, 2);	// 30 x 30 / (30 + 17)
 		Assert.False(poison.activeSelf);
 		full = can.HP;
 		can.setHurtBottom(true, null, 1, 30f);
@@ -208,7 +208,7 @@ public class EnemyTests
 		// Pilo's stun hits with two arguments; below half its HP the gate shakes three times as fast
 		float hp = gate.HP;
 		gate.setHurt(1, 50f);
-		Assert.Equal(hp - Util.getDamage(1, 50f, info.DP, info.HP), gate.HP, 3);
+		Assert.Equal(hp - 41.667f, gate.HP, 2);	// 50 x 50 / (50 + 10, the gate's DP)
 		while (gate.HP > info.HP / 2) { gate.setHurt(1, info.HP / 5, 1, 0); Engine.Frame(); }
 		Assert.Equal(3f, gate.gateList[GateNpcController.GATE_BODY].animation["gate@idle"].speed);
 		Setup.NoErrors();

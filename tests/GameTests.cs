@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -29,7 +30,7 @@ public class GameTests
 		Assert.Equal(GameController.STATE_ON, Game().getState());
 		Assert.Equal(2f, PopupY("popupStart"), 3);
 		Host.Game.Wait(4f);
-		Assert.NotEmpty(Setup.Find<Transform>("npcList"));
+		Assert.Contains(Setup.Find<Transform>("npcList").Cast<Transform>(), t => t.gameObject.activeSelf);
 		Setup.NoErrors();
 	}
 

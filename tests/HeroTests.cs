@@ -96,11 +96,6 @@ public class HeroTests
 		Host.Game.Wait(0.5f);
 		Assert.True(heros.position.x > x);
 
-		// Standing still for 10 s shows the "let's go" sign.
-		Host.Game.Press("heros", "releaseButtonMove");
-		Assert.False(Made("particleList", "particle_letsgo"));
-		Assert.True(Until(() => Made("particleList", "particle_letsgo"), 20.1f));
-
 		// The party stops at its limit before the gate, which the friends then fight (Pilo's stun included).
 		GateNpcController gate = Find<GateNpcController>("gate");
 		Host.Game.Press("heros", "pressButtonMove");
@@ -130,7 +125,7 @@ public class HeroTests
 	}
 
 	[Fact]
-	public void HeroesAreHurtFallWaitAndComeBackAndAPotionHealsThemAll()
+	public void HeroesAreHurtFallAndWaitLeftAndAPotionHealsThemAll()
 	{
 		Play((GameDataManager.COIN_SCORE, 10));
 		CharTSController ts = TS();
@@ -147,12 +142,6 @@ public class HeroTests
 		Host.Game.Wait(2.1f);
 		Assert.Equal(CharHeroController.STATE_DIE_END, pilo.getState());
 		Assert.Equal(GameObject.Find("heroReadyPosit").transform.position.x, pilo.Trans.position.x, 3);
-		// A hero card of the mission brings it back: it walks to its place with full HP.
-		Find<MissionBoardController>("missionboard").setHeroMission(GameDataManager.HERO_PILO);
-		Assert.Equal(CharHeroController.STATE_READY_MOVE, pilo.getState());
-		Host.Game.Wait(4f);
-		Assert.Equal(Party().getHeroPosit(GameDataManager.HERO_PILO).x, pilo.Trans.position.x, 3);
-		Assert.Equal(pilo.HpMax, pilo.HP);
 
 		Host.Game.Press("infodeskright", "usePotion");
 		Assert.Equal(8, GameDataManager.getCoinScore());

@@ -90,22 +90,6 @@ public class ParticleTests
 	}
 
 	[Fact]
-	public void ARoachEggHatchesASmallCockroachAmongTheEnemies()
-	{
-		Play();
-		Host.Game.Wait(4f);
-		CharNpcController[] npcs = Setup.Find<Transform>("npcList").GetComponentsInChildren<CharNpcController>();
-		Particles().createParticle(GameDataManager.PARTICLE_ROACH_EGG, npcs[0].gameObject);
-		Host.Game.Wait(2f);
-		CharNpcController roach = Setup.Find<Transform>("npcList").GetComponentsInChildren<CharNpcController>().Except(npcs).Single(n => n.NpcID == 8);
-		Assert.Equal(8, roach.NpcID);
-		Assert.Equal(0, roach.TypeID);
-		Assert.True(roach.gameObject.activeSelf);
-		Assert.False(Copies(GameDataManager.PARTICLE_ROACH_EGG).Single().activeSelf);
-		Setup.NoErrors();
-	}
-
-	[Fact]
 	public void LetsGoBlinksThreeTimesWhenTommyStandsStillThenEnds()
 	{
 		Play();

@@ -82,11 +82,10 @@ namespace Host
 			back.sceneName = "scene_main";
 			back.addHidePosit = new Vector3(0, 1f, 0);
 
-			// What the scene's list did as it opened: each card gets its id.
-			Make.Add<SceneStart>(Make.Obj("cards")).run = () => {
-				for (int i = 0; i < friendCards.Length; i++) friendCards[i].setFriendID((int)Friends[i][0]);
-				for (int i = 0; i < tommyCards.Length; i++) tommyCards[i].setTommyID(i);
-			};
+			// The scene's list: its Start hands each card its id.
+			FriendListController list = Make.Add<FriendListController>(Make.Obj("cards"));
+			list.friendList = friendCards;
+			list.tommyList = tommyCards;
 		}
 
 		// A card's level, name and price texts, its AP/DP/HP bars and its model, wired by field name.
@@ -123,12 +122,5 @@ namespace Host
 			prop.transform.parent = model.transform;
 			return prop;
 		}
-	}
-
-	// Runs the scene's own start once its objects have woken.
-	public class SceneStart : MonoBehaviour
-	{
-		public Action run;
-		void Start() { run(); }
 	}
 }

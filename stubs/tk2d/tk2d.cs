@@ -60,11 +60,9 @@ public class tk2dTextMesh : MonoBehaviour
 	public void Commit() { }
 }
 
-// Plays its sprite's frames (blank art): it only records whether it plays.
+// Plays its sprite's frames (blank art): nothing to draw.
 public class tk2dSpriteAnimator : MonoBehaviour
 {
-	public bool Playing { get; private set; }
-
-	public void Play() { Playing = true; }
-	public void Stop() { Playing = false; }
+	public void Play() { }
+	public void Stop() { }
 }

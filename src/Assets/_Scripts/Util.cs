@@ -17,11 +17,6 @@ public class Util
 	public static string[] getInfoText(string path)
 	{
 		TextAsset textAsset = (TextAsset)Resources.Load(path);
-		if( textAsset == null )
-		{
-			print(className, "can't find "+path);
-			return new string[0];
-		}
 
 		ArrayList list = new ArrayList();
 		foreach( string line in textAsset.text.Split('\n') )

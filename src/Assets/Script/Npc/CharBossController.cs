@@ -299,7 +299,7 @@ public class CharBossController : CharNpcController {
 				switch(itemID)
 				{
 					case ItemInfo.ITEM_TYPE_APPLE:
-						if(npcID == 9)
+						if(npcID == 8)
 						{
 							if(typeID == 0)
 							{
