@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -103,7 +104,7 @@ public class EnemyTests
 		Assert.Equal(x - 0.75f * 0.5f * can.charinfo.MoveSpeed.x, can.transform.position.x, 3);
 		Host.Game.Wait(2.7f);
 		Assert.False(can.getHurtBottom());
-		Assert.True(can.HP < full);
+		Assert.Equal(full - 19.149f, can.HP, 2);	// a third of it each second, three times
 
 		// its death: its reward drops, Tommy gets its exp, it goes back to the pool
 		int items = Drops();
@@ -238,11 +239,11 @@ public class EnemyTests
 		// (the party kept alive by potions meanwhile)
 		Assert.True(Until(60f, () => { Party().usePotion(); return (volleyed |= volley.All(Shown)) & (stumbled |= Shown("bullet_boss_stumble")); }));
 
+		// (the kills counted up to the frame of its death: the friends may fell another enemy meanwhile)
 		boss.setHurt(1, 1e6f, 1, 0);
-		int kills = Party().KillMonsterNum;
-		Host.Game.Wait(1.1f);
+		int kills = 0;
+		Assert.True(Until(1.1f, () => { bool clear = Game().getState() == GameController.STATE_CLEAR; if (!clear) kills = Party().KillMonsterNum; return clear; }));
 		Assert.Equal(kills + 1, Party().KillMonsterNum);
-		Assert.Equal(GameController.STATE_CLEAR, Game().getState());
 		Setup.NoErrors();
 	}
 
@@ -259,6 +260,12 @@ public class EnemyTests
 		Assert.InRange(rows[0], 450, 570);
 		Assert.InRange(rows[1], 250, 350);
 		Assert.InRange(rows[2], 150, 240);
+
+		// the tables' dotted numbers read the same where a comma separates decimals
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try { Assert.Equal(3.8f, GameDataManager.getStageWave(1, 10).getWaveInfo(0f).Next); }
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	[Fact]

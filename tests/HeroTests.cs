@@ -66,6 +66,13 @@ public class HeroTests
 		Host.Game.Wait(0.3f);
 		Assert.True(Made("bulletList", "bullet_tommy_hero1"));
 		Assert.Null(GameObject.Find("particle_hero_attack_start"));
+
+		// A shot at something that is no enemy (a friend's place) flies on to its range.
+		string[] shots = { "bullet_tommy_star", "bullet_tommy_knight", "bullet_tommy_robot" };
+		foreach (int id in new[] { GameDataManager.BULLET_TOMMY_STAR, GameDataManager.BULLET_TOMMY_KNIGHT, GameDataManager.BULLET_TOMMY_ROBOT })
+			Find<BulletManager>("Game").createBulletHero(id, 0, 1, 10f, TS().Trans.position, GameObject.Find("posit_pilo"));
+		Host.Game.Wait(4f);
+		Assert.All(Find<Transform>("bulletList").Cast<Transform>().Where(t => shots.Contains(t.name.Replace("(Clone)", ""))), t => Assert.False(t.gameObject.activeSelf));
 		Setup.NoErrors();
 	}
 

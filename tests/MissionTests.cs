@@ -50,6 +50,11 @@ public class MissionTests
 		Assert.Equal(1, Setup.Find<MissionBoardController>("missionboard").WordClearNum);
 		Assert.Equal(-0.75f, GameObject.Find("characterList").transform.position.y, 3);
 		Setup.NoErrors();
+
+		// each chapter has its own words for the stage
+		Setup.Boot("scene_game", (GameDataManager.TUTORIAL, GameDataManager.TUTORIAL_OFF), (GameDataManager.CHAPTER, 2));
+		Host.Game.Wait(4f);
+		Assert.Equal("gold", Setup.Find<tk2dSprite>("missionboard/wordSprite").spriteName);
 	}
 
 	[Fact]

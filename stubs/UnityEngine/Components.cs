@@ -274,11 +274,12 @@ namespace UnityEngine
 		void Send(List<AnimationEvent> events) { foreach (AnimationEvent e in events) if (this) gameObject.SendMessage(e.functionName); }
 	}
 
-	// Reads a local file named by path or file:// address; other addresses fail with an error.
+	// Reads a local file named by path or file:// address, done at once; other addresses fail with an error.
 	public class WWW : IDisposable
 	{
 		public string text { get; private set; }
 		public string error { get; private set; }
+		public bool isDone { get { return true; } }
 
 		public WWW(string url)
 		{

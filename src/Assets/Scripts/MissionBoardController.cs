@@ -78,7 +78,7 @@ public class MissionBoardController : MonoBehaviour {
 		showPosit = calistController.transform.position;
 		hidePosit = chlistController.transform.position;
 
-		setStageWordList(1, GameDataManager.getStage());
+		setStageWordList(chapter, GameDataManager.getStage());
 		setWordInfo(wordList[indexWord]);
 	}
 
@@ -194,11 +194,14 @@ public class MissionBoardController : MonoBehaviour {
 				heroList[heroID].setState(HERO_STATE_DEAD);
 				switch(multiplyID)
 				{
-				case 1:
+				case 0:
 					heroList[heroID].growup(1, false);
 					break;
-				case 2:
+				case 1:
 					heroList[heroID].growup(2, false);
+					break;
+				case 2:
+					heroList[heroID].growup(3, false);
 					break;
 				case 3:
 					heroList[heroID].growup(6, false);

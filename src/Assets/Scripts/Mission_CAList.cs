@@ -34,7 +34,8 @@ public class CAListController : MonoBehaviour {
 	
 	public void setWordInfo(WordInfo word){
 		currentWord = word;
-		alphabetSprite.spriteId = alphabetSprite.GetSpriteIdByName(alphabet.CardName);
+		if(alphabet != null)
+			alphabetSprite.spriteId = alphabetSprite.GetSpriteIdByName(alphabet.CardName);
 	}
 	
 	public void setInfo(CardAlphabet card){

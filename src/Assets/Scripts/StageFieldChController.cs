@@ -49,6 +49,7 @@ public class StageFieldChController : MonoBehaviour {
 	
 	public void setStateAniTree(int indexStateAni){
 		stateAni = indexStateAni;
+		StopAllCoroutines();
 		
 		aniObj.animation.wrapMode = WrapMode.PingPong;
 		aniObj.animation.CrossFade(aniList[stateAni]);

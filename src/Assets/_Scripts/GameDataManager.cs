@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 public class GameDataManager 
 {
@@ -691,9 +692,9 @@ public class GameDataManager
 				
 				levelInfoList[i] = new LevelInfo(item[0],
 				                                 int.Parse(item[1]),
-				                                 float.Parse(item[2]),
-				                                 float.Parse(item[3]),
-				                                 float.Parse(item[4]),
+				                                 float.Parse(item[2], CultureInfo.InvariantCulture),
+				                                 float.Parse(item[3], CultureInfo.InvariantCulture),
+				                                 float.Parse(item[4], CultureInfo.InvariantCulture),
 				                                 int.Parse(item[5])
 				                                 ,long.Parse(item[6])
 				                                 ,int.Parse(item[7]));
@@ -786,13 +787,13 @@ public class GameDataManager
 				
 				tommyInfoList[i] = new CharInfo(item[0],
 				                                item[1],
-				                                float.Parse(item[2]),
-				                                float.Parse(item[3]),
-				                                float.Parse(item[4]),
-				                                float.Parse(item[5]),
-				                                float.Parse(item[6]),
-				                                float.Parse(item[7]),
-				                                float.Parse(item[8]),
+				                                float.Parse(item[2], CultureInfo.InvariantCulture),
+				                                float.Parse(item[3], CultureInfo.InvariantCulture),
+				                                float.Parse(item[4], CultureInfo.InvariantCulture),
+				                                float.Parse(item[5], CultureInfo.InvariantCulture),
+				                                float.Parse(item[6], CultureInfo.InvariantCulture),
+				                                float.Parse(item[7], CultureInfo.InvariantCulture),
+				                                float.Parse(item[8], CultureInfo.InvariantCulture),
 				                                int.Parse(item[9]));
 						
 			}		
@@ -816,13 +817,13 @@ public class GameDataManager
 				
 				npcInfoList[i] = new CharInfo(item[0],
 				                              item[1],
-				                              float.Parse(item[2]),
-				                              float.Parse(item[3]),
-				                              float.Parse(item[4]),
-				                              float.Parse(item[5]),
-				                              float.Parse(item[6]),
-				                              float.Parse(item[7]),
-				                              float.Parse(item[8]),
+				                              float.Parse(item[2], CultureInfo.InvariantCulture),
+				                              float.Parse(item[3], CultureInfo.InvariantCulture),
+				                              float.Parse(item[4], CultureInfo.InvariantCulture),
+				                              float.Parse(item[5], CultureInfo.InvariantCulture),
+				                              float.Parse(item[6], CultureInfo.InvariantCulture),
+				                              float.Parse(item[7], CultureInfo.InvariantCulture),
+				                              float.Parse(item[8], CultureInfo.InvariantCulture),
 				                              item[9]);
 			}		
 		}
@@ -893,8 +894,8 @@ public class GameDataManager
 				gateInfoList[i] = new GateInfo(item[0],
 				                              item[1],
 				                              int.Parse(item[2]),
-				                              float.Parse(item[3]),
-				                              float.Parse(item[4]),
+				                              float.Parse(item[3], CultureInfo.InvariantCulture),
+				                              float.Parse(item[4], CultureInfo.InvariantCulture),
 				                              int.Parse(item[5]));
 				
 			}		
@@ -920,15 +921,15 @@ public class GameDataManager
 				
 				friendInfoList[i] = new CharFriendInfo(item[0],
 				                                    item[1],
-				                                    float.Parse(item[2]),
-				                                    float.Parse(item[3]),
-				                                    float.Parse(item[4]),
-				                                    float.Parse(item[5]),
-				                                    float.Parse(item[6]),
-				                                    float.Parse(item[7]),
-				                                    float.Parse(item[8]),
-				                                    float.Parse(item[9]),
-				                                    float.Parse(item[10])
+				                                    float.Parse(item[2], CultureInfo.InvariantCulture),
+				                                    float.Parse(item[3], CultureInfo.InvariantCulture),
+				                                    float.Parse(item[4], CultureInfo.InvariantCulture),
+				                                    float.Parse(item[5], CultureInfo.InvariantCulture),
+				                                    float.Parse(item[6], CultureInfo.InvariantCulture),
+				                                    float.Parse(item[7], CultureInfo.InvariantCulture),
+				                                    float.Parse(item[8], CultureInfo.InvariantCulture),
+				                                    float.Parse(item[9], CultureInfo.InvariantCulture),
+				                                    float.Parse(item[10], CultureInfo.InvariantCulture)
 				                                    );
 				
 			}		
@@ -955,13 +956,13 @@ public class GameDataManager
 			item[i].Chapter			= int.Parse(info[2]);
 			item[i].Stage			= int.Parse(info[3]);
 			item[i].Wave			= int.Parse(info[4]);
-			item[i].Start			= float.Parse(info[5]);
-			item[i].Next			= float.Parse(info[6]);
-			item[i].End				= float.Parse(info[7]);
+			item[i].Start			= float.Parse(info[5], CultureInfo.InvariantCulture);
+			item[i].Next			= float.Parse(info[6], CultureInfo.InvariantCulture);
+			item[i].End				= float.Parse(info[7], CultureInfo.InvariantCulture);
 			item[i].Monster			= info[8];
 			item[i].Level			= int.Parse(info[9]);
 			item[i].Size			= int.Parse(info[10]);
-			item[i].Percent			= float.Parse(info[11]);
+			item[i].Percent			= float.Parse(info[11], CultureInfo.InvariantCulture);
 		}
 		
 		stageWave = new StageWave();
@@ -987,7 +988,7 @@ public class GameDataManager
 				item[i].ID 			= info[0];
 				item[i].Item 		= info[1];
 				item[i].Count		= int.Parse(info[2]);
-				item[i].Percent		= float.Parse(info[3]);
+				item[i].Percent		= float.Parse(info[3], CultureInfo.InvariantCulture);
 			}
 			
 			rewardGroup = new RewardGroup();
@@ -1212,6 +1213,7 @@ public class GameDataManager
 	public static string loadTextUseWWW(string file)
 	{
 		WWW dataReader = new WWW (file);
+		while(!dataReader.isDone) {}
 		string text = dataReader.text;
 		dataReader.Dispose();
 

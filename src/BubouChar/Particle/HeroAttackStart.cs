@@ -88,7 +88,7 @@ public class HeroAttackStart : MonoBehaviour
 			gameObject.SetActiveRecursively(true);
 			attackTime = 0f;
 			starSprite.scale = baseScale;
-			setStep(1);
+			setStep(STEP_1);
 			break;
 		case STATE_ATTACK:
 			break;

@@ -58,7 +58,7 @@ public class BulletKnightController : BulletHeroController {
 			}
 			
 			if(targetObject != null && targetObject.active) {
-				if(npcController.getState() != 3) {
+				if(npcController != null && npcController.getState() != 3) {
 					if(trans.position.x >= npcController.Front.transform.position.x) {
 						// 敵に攻撃！
 						if(npcController != null) {
@@ -119,7 +119,7 @@ public class BulletKnightController : BulletHeroController {
 			bullet.ClipRect = startRect;
 			break;
 		case 4:
-			if(targetObject != null) {
+			if(targetObject != null && npcController != null) {
 				particleManager.createParticle(12, npcController.Front);
 			}
 			break;

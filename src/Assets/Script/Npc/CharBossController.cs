@@ -386,7 +386,7 @@ public class CharBossController : CharNpcController {
 				{
 					boolResult = true;
 				
-					if(index < targetPositList.Length - 1)
+					if(index < targetPositList.Length)
 					{
 						targetPositList[index] = heroList[realIdx].gameObject;
 						index++;

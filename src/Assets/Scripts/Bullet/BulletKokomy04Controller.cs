@@ -107,7 +107,7 @@ public class BulletKokomy04Controller : BulletHeroController {
             attackCheckTime = 0f;
             break;
         case 3:
-            sprite.ClipRect = new Rect(0f, 0f, 1f, 0f);
+            sprite.ClipRect = new Rect(0f, 0f, 1f, 1f);
             break;
         case 4: //delete
             bulletManager.deleteBulletHero(bulletID, trans);

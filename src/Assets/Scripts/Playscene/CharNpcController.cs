@@ -551,7 +551,7 @@ public class CharNpcController:CharController
 
             hurtBottomTime += Time.deltaTime;
 
-            if (hurtBottomNum <= hurtBottomTime)
+            if (hurtBottomNum <= hurtBottomTime && hurtBottomNum < hurtBottomTimeMax)
             {
                 hurtBottomNum += 1;
                 setHurt(attackerLevel, hurtBottomValue, hurtBottomTimeMax);

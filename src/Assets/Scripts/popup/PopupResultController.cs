@@ -76,7 +76,7 @@ public class PopupResultController : PopupController
 		GameDataManager.setStageClearTime(GameDataManager.getStage(), infoDeskRight.PlayTimeState);
 		multiSprite.SetSprite(multiName[infoDeskRight.PlayTimeState]);
 
-		clearTime.text = "" + playTimeMin + ":" + playTimeSec;
+		clearTime.text = "" + playTimeMin + ":" + playTimeSec.ToString("00");
 		clearTime.Commit();
 
 		trans.position = hidePosit;

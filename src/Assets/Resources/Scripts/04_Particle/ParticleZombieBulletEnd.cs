@@ -33,7 +33,7 @@ public class ParticleZombieBulletEnd : ParticleCommon
 			}
 			else
 			{
-				sprite.color = sprite.color - new Color32(0,0,0, (byte)(128 * Time.deltaTime));
+				sprite.color = sprite.color - new Color(0,0,0, 128 * Time.deltaTime / 255f);
 				
 			}
 			break;

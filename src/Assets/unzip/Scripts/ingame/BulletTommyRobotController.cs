@@ -32,7 +32,7 @@ public class BulletTommyRobotController : BulletHeroController
             trans.position += moveDistance;
             if(targetObject!=null && targetObject.active)
             {
-                if(npcController.getState()!=3)
+                if(npcController!=null && npcController.getState()!=3)
                 {			//고양이가 살아있을때만 데미지를 준다..
                     if(trans.position.x >= npcController.Front.transform.position.x)
                     {
@@ -100,7 +100,7 @@ public class BulletTommyRobotController : BulletHeroController
                 particleManager.createParticle(6, aniSprite.gameObject);
                 break;
             case 4:
-                if (targetObject != null) {
+                if (targetObject != null && npcController != null) {
                     particleManager.createParticle(7, npcController.Front);
                 } else {
                     particleManager.createParticle(7, gameObject);

@@ -34,7 +34,7 @@ public class BulletTommyStarController : BulletHeroController
             starSprite.transform.Rotate (-rotateSpeed *Time.deltaTime);
             if(targetObject!=null && targetObject.active)
             {
-                if(npcController.getState()!=3)
+                if(npcController!=null && npcController.getState()!=3)
                 {			//고양이가 살아있을때만 데미지를 준다..
                     if(trans.position.x >= npcController.Front.transform.position.x)
                     {
@@ -103,7 +103,7 @@ public class BulletTommyStarController : BulletHeroController
                 particleManager.createParticle (1, gameObject); 
                 break;
             case 4:
-                if(targetObject!=null)
+                if(targetObject!=null && npcController!=null)
                 {
                     particleManager.createParticle (0, npcController.Front); 
                 }

@@ -36,7 +36,7 @@ public class StageWave {
 				if(i == wavelist.Length-1){
 					waveValue = wavelist[i].Wave;
 					endPosit = i;
-					for(int j=i; j>0; j--){
+					for(int j=i; j>=0; j--){
 						if(wavelist[j].Wave == waveValue){
 							startPosit = j;
 						}else{
