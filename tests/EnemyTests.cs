@@ -188,9 +188,11 @@ public class EnemyTests
 		hp = ts.HP;
 		bullets.createBulletNpc(3, 0, 5, 20f, ts.TopObj.transform.position, ts.gameObject);
 		GameObject fly = GameObject.Find("bullet_fly(Clone)");
+		Engine.Frame();
+		float bite = hp - ts.HP;
 		Host.Game.Wait(3.5f);
 		Assert.False(fly.activeSelf);
-		Assert.True(ts.HP < hp);
+		Assert.Equal(hp - 3 * bite, ts.HP, 2);
 		Setup.NoErrors();
 	}
 

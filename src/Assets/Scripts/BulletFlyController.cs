@@ -42,7 +42,7 @@ public class BulletFlyController : BulletNpcController {
 					setState(STATE_END);
 				} else {
 					hurtPoisonTime += Time.deltaTime;
-					if (hurtPoisonNum <= hurtPoisonTime) {
+					if (hurtPoisonNum <= hurtPoisonTime && hurtPoisonNum < hurtPoisonTimeMax) {
 						hurtPoisonNum++;
 						if (charHeroController != null) { 
 							charHeroController.setHurt(attackerLevel, attackPower, hurtPoisonTimeMax);
