@@ -46,7 +46,7 @@ public class ParticleMoonchiShot : ParticleCommon
 				this.shot.transform.Rotate(this.rotateSpeed*Time.deltaTime);
 			}
 			
-			if(this.shot.color.a < 150)
+			if(this.shot.color.a < 150/255f)
 			{
 				if(this.smog.scale.x >= this.baseScale.x)
 				{

@@ -46,7 +46,7 @@ public class ParticleAbuHurt : ParticleCommon
 				shot.color -= new Color(0, 0, 0, 2 * Time.deltaTime);
 				shot.transform.Rotate(rotateSpeed * Time.deltaTime);
 			}
-			if (shot.color.a < 150) {
+			if (shot.color.a < 150/255f) {
 				if (smog.scale.x >= baseScale.x) {
 					smog.color -= new Color(0, 0, 0, 3 * Time.deltaTime);
 					smog.scale += scaleSpeed / 4 * Time.deltaTime;
