@@ -16,8 +16,6 @@ namespace Host
 			return go;
 		}
 
-		public static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
-
 		public static tk2dSprite Sprite(string name, GameObject parent, string spriteName, float x = 0, float y = 0)
 		{
 			tk2dSprite s = Obj(name, parent, x, y).AddComponent<tk2dSprite>();

@@ -12,18 +12,18 @@ namespace Host
 		{
 			Engine.RegisterResource("bgm", () => Engine.MakePrefab(() => {
 				GameObject go = Make.Obj("bgm");
-				Make.Add<AudioSource>(go);
-				Make.Add<BgmController>(go).bgmList = Make.Array(2, i => Make.Audio("bgm_" + i, 60f));
+				go.AddComponent<AudioSource>();
+				go.AddComponent<BgmController>().bgmList = Make.Array(2, i => Make.Audio("bgm_" + i, 60f));
 				return go;
 			}));
 			Engine.RegisterResource("sound", () => Engine.MakePrefab(() => {
 				GameObject go = Make.Obj("sound");
-				GameSoundManager sound = Make.Add<GameSoundManager>(go);
+				GameSoundManager sound = go.AddComponent<GameSoundManager>();
 				sound.effectList = Make.Array(EffectCount, i => Make.Audio("effect_" + i));
 				sound.alphabetList = Make.Array(GameDataManager.ALPHABET_NUM, i => Make.Audio("voice_" + GameDataManager.ALPHABET_BIG_NAME[i]));
-				sound.effectSource = Make.Add<AudioSource>(Make.Obj("effect", go));
-				sound.loopSource = Make.Add<AudioSource>(Make.Obj("loop", go));
-				sound.voiceSource = Make.Add<AudioSource>(Make.Obj("voice", go));
+				sound.effectSource = Make.Obj("effect", go).AddComponent<AudioSource>();
+				sound.loopSource = Make.Obj("loop", go).AddComponent<AudioSource>();
+				sound.voiceSource = Make.Obj("voice", go).AddComponent<AudioSource>();
 				return go;
 			}));
 			foreach (WordInfo word in GameDataManager.getWordInfoList()) {

@@ -18,7 +18,7 @@ namespace Host
 		{
 			Common.Cameras();
 			GameObject bg = Make.Obj("bg");
-			EndingController c = Make.Add<EndingController>(bg);
+			EndingController c = bg.AddComponent<EndingController>();
 			c.sceneName = "scene_main";
 			Intro.Texts(c, "ending", 1);
 			c.logo = Make.Sprite("logo", bg, "logo", 0, 0.5f);
@@ -27,7 +27,7 @@ namespace Host
 			Make.Animation(bg, Make.Clip("ending", 16f,
 				0.5f, "showText1", 2.5f, "hideText1", 3.8f, "showText2", 5.8f, "hideText2", 7.1f, "showText3", 9.1f, "hideText3",
 				10.4f, "showText4", 12.4f, "hideText4", 13.7f, "showText5", 15.8f, "eventAnimateComplete"));
-			Make.Add<AnimationActionEvent>(bg).targetObj = bg;
+			bg.AddComponent<AnimationActionEvent>().targetObj = bg;
 
 			foreach (object[] p in Popups) {
 				GameObject popup = Make.Obj((string)p[0], null, 0, 2f);

@@ -45,7 +45,7 @@ namespace Host
 			GameObject friends = Make.Obj("friends", null, 0, 0.8f);
 			FriendButtonController[] friendCards = Make.Array(Friends.Length, i => {
 				int id = (int)Friends[i][0];
-				FriendButtonController card = Make.Add<FriendButtonController>(Make.Obj(GameDataManager.HERO_NAME[id].ToLower(), friends, -2.1f + 0.6f * i, 0));
+				FriendButtonController card = Make.Obj(GameDataManager.HERO_NAME[id].ToLower(), friends, -2.1f + 0.6f * i, 0).AddComponent<FriendButtonController>();
 				GameObject model = Card(card, "friendLevelTxt");
 				StageChController ch = (StageChController)model.AddComponent((Type)Friends[i][1]);
 				ch.aniObj = model;
@@ -65,7 +65,7 @@ namespace Host
 
 			GameObject tommies = Make.Obj("tommies", null, 0, -0.6f);
 			TommyButtonController[] tommyCards = Make.Array(GameDataManager.TOMMY_PREFEB_NAME.Length, i => {
-				TommyButtonController card = Make.Add<TommyButtonController>(Make.Obj(GameDataManager.TOMMY_PREFEB_NAME[i].Substring(6), tommies, -1.5f + 0.6f * i, 0));
+				TommyButtonController card = Make.Obj(GameDataManager.TOMMY_PREFEB_NAME[i].Substring(6), tommies, -1.5f + 0.6f * i, 0).AddComponent<TommyButtonController>();
 				Card(card, "tommyLevelTxt");
 				card.productCase = Make.Sprite("case", card.gameObject, "");
 				return card;
@@ -75,15 +75,15 @@ namespace Host
 			field.AddComponent<StageFieldChController>().aniObj = field;
 
 			GameObject popup = Make.Obj("popupUpgradeMax", null, 0, 2f);
-			Make.Add<PopupUpgradeRockController>(popup).popupBack = Make.Sprite("popup_back", popup, "popup_back").gameObject;
+			popup.AddComponent<PopupUpgradeRockController>().popupBack = Make.Sprite("popup_back", popup, "popup_back").gameObject;
 			Make.Text("message", popup, "upgrade max");
 
-			ShowHideButtonController back = Make.Add<ShowHideButtonController>(Make.Obj("go_back", null, -1.8f, 0.9f));
+			ShowHideButtonController back = Make.Obj("go_back", null, -1.8f, 0.9f).AddComponent<ShowHideButtonController>();
 			back.sceneName = "scene_main";
 			back.addHidePosit = new Vector3(0, 1f, 0);
 
 			// The scene's list: its Start hands each card its id.
-			FriendListController list = Make.Add<FriendListController>(Make.Obj("cards"));
+			FriendListController list = Make.Obj("cards").AddComponent<FriendListController>();
 			list.friendList = friendCards;
 			list.tommyList = tommyCards;
 		}

@@ -24,13 +24,13 @@ namespace Host
 		{
 			Common.Cameras();
 			GameObject intro = Make.Obj("intro");
-			IntroController c = Make.Add<IntroController>(intro);
+			IntroController c = intro.AddComponent<IntroController>();
 			c.sceneName = "scene_main";
 			Texts(c, "intro", 0);
 			Make.Animation(intro, Make.Clip("intro", 14f,
 				0.5f, "showText1", 2.5f, "hideText1", 3.8f, "showText2", 5.8f, "hideText2",
 				7.1f, "showText3", 9.1f, "hideText3", 10.4f, "showText4", 12.4f, "hideText4", 13.8f, "eventAnimateComplete"));
-			Make.Add<AnimationActionEvent>(intro).targetObj = intro;
+			intro.AddComponent<AnimationActionEvent>().targetObj = intro;
 			Make.Sprite("btn_skip", intro, "skip", 1.5f, -0.8f);
 			Make.Sprite("btn_easteregg", intro, "easteregg", -1.5f, -0.8f);
 		}

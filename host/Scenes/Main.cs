@@ -28,10 +28,10 @@ namespace Host
 			Camera uiCamera = Common.Cameras();
 			Make.Obj("board", null, 0, 0.6f).AddComponent<BoardController>();
 			GameObject ui = Make.Obj("UI_MAIN");
-			MainController main = Make.Add<MainController>(ui);
+			MainController main = ui.AddComponent<MainController>();
 			main.objList = Make.Array(Buttons.Length, i => {
 				GameObject b = Make.Obj((string)Buttons[i][0], ui, -1.5f + 0.75f * i, -0.9f);
-				PlayButtonController p = (bool)Buttons[i][2] ? Make.Add<PlayButtonController>(b) : Make.Add<ShowHideButtonController>(b);
+				PlayButtonController p = (bool)Buttons[i][2] ? b.AddComponent<PlayButtonController>() : b.AddComponent<ShowHideButtonController>();
 				p.sceneName = (string)Buttons[i][1];
 				p.uiCamera = uiCamera;
 				p.addHidePosit = new Vector3(0, -1f, 0);
@@ -58,7 +58,7 @@ namespace Host
 
 			string[] devButtons = { "dev_tommy_level", "dev_clear_stage", "dev_coin" };
 			for (int i = 0; i < devButtons.Length; i++) {
-				DevController dev = Make.Add<DevController>(Make.Obj(devButtons[i], null, 2f, 0.9f - 0.2f * i));
+				DevController dev = Make.Obj(devButtons[i], null, 2f, 0.9f - 0.2f * i).AddComponent<DevController>();
 				dev.mode = i;
 				dev.infotext = Make.Text("infotext", dev.gameObject, "");
 			}

@@ -16,7 +16,7 @@ namespace Host
 			GameObject back = Make.Sprite("stage_back", null, "popup_back").gameObject;
 			back.SetActive(false);
 			GameObject content = Make.Obj("Content");
-			Make.Add<StageListController>(content).popupBack = back;
+			content.AddComponent<StageListController>().popupBack = back;
 			GameObject particle = Engine.MakePrefab(() => Make.Obj("particle_buy"));
 			for (int p = 0; p < 3; p++) {
 				GameObject page = Make.Obj("page0" + (p + 1), content, PageWidth * p);
@@ -30,26 +30,26 @@ namespace Host
 					door.AddComponent<StageButtonController>();
 				}
 				if (p == 0) continue;
-				StageCaseController c = Make.Add<StageCaseController>(Make.Obj("case" + (p + 1), page));
+				StageCaseController c = Make.Obj("case" + (p + 1), page).AddComponent<StageCaseController>();
 				c.caseID = p + 1;
 				c.costTxt = Make.Text("cost", c.gameObject, "");
 				c.particleBuy = particle;
 			}
 			GameObject board = Make.Obj("scoreboard", null, 1.8f, 1.3f);
-			Make.Add<CoinController>(board).coinTxt = Make.Text("coin", board, "");
+			board.AddComponent<CoinController>().coinTxt = Make.Text("coin", board, "");
 			GameObject gobuyBack = Make.Sprite("gobuy_back", null, "popup_back").gameObject;
-			Make.Add<PopupGobuyController>(Make.Obj("popupGobuy", null, 0, 2f)).popupBack = gobuyBack;
-			PopupTutorialStageController tutorial = Make.Add<PopupTutorialStageController>(Make.Obj("popupTutorialStage", null, 0, 2f));
+			Make.Obj("popupGobuy", null, 0, 2f).AddComponent<PopupGobuyController>().popupBack = gobuyBack;
+			PopupTutorialStageController tutorial = Make.Obj("popupTutorialStage", null, 0, 2f).AddComponent<PopupTutorialStageController>();
 			tutorial.stepList = Make.Array(2, i => {
 				GameObject step = Make.Obj("step0" + (i + 1), tutorial.gameObject);
 				step.AddComponent<TutorialStepContoller>();
 				return step;
 			});
-			ShowHideButtonController goBack = Make.Add<ShowHideButtonController>(Make.Obj("go_back", null, -2.2f, 1.3f));
+			ShowHideButtonController goBack = Make.Obj("go_back", null, -2.2f, 1.3f).AddComponent<ShowHideButtonController>();
 			goBack.sceneName = "scene_main";
 			goBack.addHidePosit = new Vector3(0, 1f, 0);
 			// last: its Start shows the tutorial's first step after the popup's Start has hidden them all
-			Make.Add<StageUIController>(Make.Obj("UI_STAGE")).popupTutorialStage = tutorial;
+			Make.Obj("UI_STAGE").AddComponent<StageUIController>().popupTutorialStage = tutorial;
 		}
 	}
 }
