@@ -1197,7 +1197,7 @@ public class CharHeroController : CharController {
 		float amountOfDamage = Util.getDamage(attackerLevel, hurtValue, levelInfo.Dp, levelInfo.Hp) / division;
 		if (amountOfDamage >= 1)
 		{
-			particleManager.createParticle(45, topObj, (amountOfDamage > hp) ? (int)(-hp) : (int)(-amountOfDamage));
+			particleManager.createParticle(GameDataManager.PARTICLE_NUMBER_HERO, topObj, (amountOfDamage > hp) ? (int)(-hp) : (int)(-amountOfDamage));
 		}
 		if (visibleHpText) {
 			damageText.text = amountOfDamage.ToString();
@@ -1241,7 +1241,7 @@ public class CharHeroController : CharController {
 		Util.print(className, "setHealing::" + healingValue);
 		if (healingValue >= 1)
 		{
-			particleManager.createParticle(45, topObj, (int)healingValue);
+			particleManager.createParticle(GameDataManager.PARTICLE_NUMBER_HERO, topObj, (int)healingValue);
 		}
 		hp += healingValue;
 		
@@ -1301,11 +1301,11 @@ public class CharHeroController : CharController {
 		this.buffDefenseValue = buffDefenseValue;
 		if (buffAttackValue > 0 && buffDefenseValue <= 0)
 		{
-			particleManager.createParticle(38, hurtPositObj, indexGrowUp);
+			particleManager.createParticle(GameDataManager.PARTICLE_EL_BUFF_AP, hurtPositObj, indexGrowUp);
 		}
 		else if (buffAttackValue <= 0 && buffDefenseValue > 0)
 		{
-			particleManager.createParticle(39, hurtPositObj, indexGrowUp);
+			particleManager.createParticle(GameDataManager.PARTICLE_EL_BUFF_DP, hurtPositObj, indexGrowUp);
 		}
 		setParticleBuff(true);
 		refreshHpBar();
@@ -1368,7 +1368,7 @@ public class CharHeroController : CharController {
 		{
 			particleTime = 0;
 			attackNum = 0;
-			particleManager.createParticle(42, hurtPositObj, indexGrowUp);
+			particleManager.createParticle(GameDataManager.PARTICLE_PIPI_SHOT, hurtPositObj, indexGrowUp);
 		}
 		particle_healing.SetActiveRecursively(flag);
 	}

@@ -161,7 +161,7 @@ public class BulletAbu02Controller : BulletHeroController
 			ani.transform.eulerAngles = new Vector3(0f,0f,60f);
 			startTime = Time.time;
 			
-			particleManager.createParticle(31,gameObject);
+			particleManager.createParticle(GameDataManager.PARTICLE_ABU_SHOT,gameObject);
 			
 			setState(2);
 			break;
@@ -185,7 +185,7 @@ public class BulletAbu02Controller : BulletHeroController
 				}
 			}
 			soundManager.playEffect(SoundEffect.AbuBullet3Bomb);
-			particleManager.createParticle(32,gameObject);
+			particleManager.createParticle(GameDataManager.PARTICLE_ABU_HURT,gameObject);
 			
 			bulletManager.deleteBulletHero(bulletID,trans);
 			break;

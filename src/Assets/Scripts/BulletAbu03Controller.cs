@@ -162,7 +162,7 @@ public class BulletAbu03Controller : BulletHeroController
 			ani.transform.eulerAngles = new Vector3(0f,0f,60f);
 			startTime = Time.time;
 			
-			particleManager.createParticle(31,gameObject);
+			particleManager.createParticle(GameDataManager.PARTICLE_ABU_SHOT,gameObject);
 			
 			setState(2);
 			break;
@@ -186,7 +186,7 @@ public class BulletAbu03Controller : BulletHeroController
 				}
 			}
 			soundManager.playEffect(SoundEffect.AbuBullet3Bomb);
-			particleManager.createParticle(32,gameObject);
+			particleManager.createParticle(GameDataManager.PARTICLE_ABU_HURT,gameObject);
 			
 			bulletManager.deleteBulletHero(bulletID,trans);
 			break;

@@ -157,7 +157,7 @@ public class BulletBossAppleController : BulletNpcController
 				}
 			}
 			
-			particleManager.createParticle(17,gameObject);
+			particleManager.createParticle(GameDataManager.PARTICLE_BOTTLE_HURT,gameObject);
 			
 			bulletManager.deleteBulletNpc(bulletID,trans);
 			break;

@@ -155,7 +155,7 @@ public class BulletBossCanController : BulletNpcController
 				}
 			}
 			
-			particleManager.createParticle(17,gameObject);
+			particleManager.createParticle(GameDataManager.PARTICLE_BOTTLE_HURT,gameObject);
 			
 			bulletManager.deleteBulletNpc(bulletID,trans);
 			break;

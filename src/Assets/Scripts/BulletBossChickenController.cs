@@ -128,7 +128,7 @@ public class BulletBossChickenController : BulletNpcController {
 					}
 				}
 			}
-			particleManager.createParticle(17, gameObject);
+			particleManager.createParticle(GameDataManager.PARTICLE_BOTTLE_HURT, gameObject);
 			bulletManager.deleteBulletNpc(bulletID, trans);
 			break;
 		}

@@ -124,7 +124,7 @@ public class BulletBossMoongchiController : BulletNpcController {
 					}
 				}
 			}
-			particleManager.createParticle(17, gameObject);
+			particleManager.createParticle(GameDataManager.PARTICLE_BOTTLE_HURT, gameObject);
 			bulletManager.deleteBulletNpc(bulletID, trans);
 			break;
 		}

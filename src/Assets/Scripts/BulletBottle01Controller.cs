@@ -143,7 +143,7 @@ public class BulletBottle01Controller : BulletNpcController {
 		case STATE_START:
 			trans.eulerAngles = new Vector3(0, 0, 270);
 			startTime = Time.time;
-			particleManager.createParticle(16, gameObject, type);
+			particleManager.createParticle(GameDataManager.PARTICLE_BOTTLE_SHOT, gameObject, type);
 			break;
 		case STATE_ON:
 			break;
@@ -164,7 +164,7 @@ public class BulletBottle01Controller : BulletNpcController {
 					}
 				}
 			}
-			particleManager.createParticle(17, gameObject);
+			particleManager.createParticle(GameDataManager.PARTICLE_BOTTLE_HURT, gameObject);
 			bulletManager.deleteBulletNpc(bulletID, trans);
 			break;
 		}

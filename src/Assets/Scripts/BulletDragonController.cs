@@ -59,7 +59,7 @@ public class BulletDragonController : BulletHeroController {
 			break;
 		case STATE_START:
 			playTime = 0f;
-			particleManager.createParticle(13, gameObject);
+			particleManager.createParticle(GameDataManager.PARTICLE_DRAGON_SHOT, gameObject);
 			break;
 		case STATE_ON:
 			aniSprite.transform.renderer.enabled = false;
@@ -71,7 +71,7 @@ public class BulletDragonController : BulletHeroController {
 					CharNpcController aNPC = npcList[i].GetComponent<CharNpcController>();
 					if (aNPC != null) {
 						aNPC.setHurt(attackerLevel, attackPower, 1f, 0.2f); 
-						particleManager.createParticle(14, aNPC.Front);
+						particleManager.createParticle(GameDataManager.PARTICLE_DRAGON_HURT, aNPC.Front);
 					}
 				}
 			}

@@ -113,14 +113,14 @@ public class BulletKnightController : BulletHeroController {
 		case 0:
 			break;
 		case 1:
-			particleManager.createParticle(11, gameObject);
+			particleManager.createParticle(GameDataManager.PARTICLE_KNIGHT_SHOT, gameObject);
 			break;
 		case 2:
 			bullet.ClipRect = startRect;
 			break;
 		case 4:
 			if(targetObject != null && npcController != null) {
-				particleManager.createParticle(12, npcController.Front);
+				particleManager.createParticle(GameDataManager.PARTICLE_KNIGHT_HURT, npcController.Front);
 			}
 			break;
 		}

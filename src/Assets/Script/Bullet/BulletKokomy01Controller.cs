@@ -145,12 +145,12 @@ public class BulletKokomy01Controller : BulletHeroController {
 			}
 			
 			// パーティクル
-			particleManager.createParticle(1, gameObject);
+			particleManager.createParticle(GameDataManager.PARTICLE_TOMMY_STAR_SHOT, gameObject);
 			setState(2);
 			break;
 		case 4:
 			soundManager.playEffect(53);
-			particleManager.createParticle(4, gameObject);
+			particleManager.createParticle(GameDataManager.PARTICLE_KOKOMY_01, gameObject);
 			
 			bulletManager.deleteBulletHero(bulletID, trans);
 			bulletManager.createBulletHero(6, 0, attackerLevel, attackPower

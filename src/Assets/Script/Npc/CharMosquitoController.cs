@@ -238,7 +238,7 @@ public class CharMosquitoController : CharNpcController
 				Util.print(className, "setFeedUpHp::::"+feedPower);
 				if (state == NPCSTATE.DIE) return;
                   
-				this.particleManager.createParticle (44, topObj, (int)feedPower);
+				this.particleManager.createParticle (GameDataManager.PARTICLE_NUMBER, topObj, (int)feedPower);
         
 				this.hp += feedPower;
 				if (this.hp >= this.hpMax * 5) {

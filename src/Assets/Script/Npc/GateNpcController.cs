@@ -182,7 +182,7 @@ public class GateNpcController : CharNpcController
         
 				float gap = Util.getDamage (this.attackerLevel, hurtValue,this.gateInfo.DP, this.gateInfo.HP)/division;
 
-				this.particleManager.createParticle (44, this.topObj, gap > this.hp ? (int)-this.hp : (int)-gap);
+				this.particleManager.createParticle (GameDataManager.PARTICLE_NUMBER, this.topObj, gap > this.hp ? (int)-this.hp : (int)-gap);
                   
 				if (visibleHpText) {
 						this.damageText.text = gap.ToString ();

@@ -55,13 +55,13 @@ public class BulletPilo01Controller : BulletHeroController {
     override public void setState(int indexState) {
         switch (indexState) {
         case 0:
-            particleManager.createParticle(1, gameObject);
+            particleManager.createParticle(GameDataManager.PARTICLE_TOMMY_STAR_SHOT, gameObject);
             break;
         case 4:
             if (targetObject != null) {
-                particleManager.createParticle(2, targetObject);
+                particleManager.createParticle(GameDataManager.PARTICLE_TOTO_01, targetObject);
             } else {
-                particleManager.createParticle(2, gameObject);
+                particleManager.createParticle(GameDataManager.PARTICLE_TOTO_01, gameObject);
             }
             break;
         }

@@ -99,13 +99,13 @@ public class BulletPutty01Controller : BulletHeroController {
         case 0:
             break;
         case 1:
-            particleManager.createParticle(27, gameObject);
+            particleManager.createParticle(GameDataManager.PARTICLE_PUTTY_SHOT, gameObject);
             break;
         case 4:
             if (targetObject != null) {
-                particleManager.createParticle(28, targetObject, type);
+                particleManager.createParticle(GameDataManager.PARTICLE_PUTTY01_HURT, targetObject, type);
             } else {
-                particleManager.createParticle(28, gameObject, type);
+                particleManager.createParticle(GameDataManager.PARTICLE_PUTTY01_HURT, gameObject, type);
             }
             break;
         }

@@ -99,13 +99,13 @@ public class BulletPutty03Controller : BulletHeroController {
         case 0:
             break;
         case 1:
-            particleManager.createParticle(27, gameObject);
+            particleManager.createParticle(GameDataManager.PARTICLE_PUTTY_SHOT, gameObject);
             break;
         case 4:
             if (targetObject != null) {
-                particleManager.createParticle(30, targetObject, type);
+                particleManager.createParticle(GameDataManager.PARTICLE_PUTTY03_HURT, targetObject, type);
             } else {
-                particleManager.createParticle(30, gameObject, type);
+                particleManager.createParticle(GameDataManager.PARTICLE_PUTTY03_HURT, gameObject, type);
             }
             break;
         }

@@ -60,9 +60,9 @@ public class BulletSuckController : BulletHeroController {
             break;
         case 4:
             if (targetObject != null) {
-                particleManager.createParticle(24, targetObject);
+                particleManager.createParticle(GameDataManager.PARTICLE_MOSQUITO_HURT, targetObject);
             } else {
-                particleManager.createParticle(24, gameObject);
+                particleManager.createParticle(GameDataManager.PARTICLE_MOSQUITO_HURT, gameObject);
             }
             break;
         }

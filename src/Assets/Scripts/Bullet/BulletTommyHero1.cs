@@ -105,7 +105,7 @@ public class BulletTommyHero1: BulletHeroController {
                     npc = npcList [i].GetComponent<CharNpcController> ();
                     if (npc != null) {
                         npc.setHurt(attackerLevel, attackPower, 1f);
-                        particleManager.createParticle(10, npc.Front);
+                        particleManager.createParticle(GameDataManager.PARTICLE_HERO_HURT, npc.Front);
                     }
                 }
             }

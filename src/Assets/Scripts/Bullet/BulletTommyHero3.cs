@@ -121,7 +121,7 @@ public class BulletTommyHero3 : BulletHeroController
                         if(npcController!=null)
                         {
                             npcController.setHurt(attackerLevel,attackPower,5);
-                            particleManager.createParticle(10,npcController.Front);
+                            particleManager.createParticle(GameDataManager.PARTICLE_HERO_HURT,npcController.Front);
                         }
                     }
                 }

@@ -97,13 +97,13 @@ public class BulletTommyRobotController : BulletHeroController
                 break;
             case 1:
                 aniSprite.Play();
-                particleManager.createParticle(6, aniSprite.gameObject);
+                particleManager.createParticle(GameDataManager.PARTICLE_ROBOT_SHOT, aniSprite.gameObject);
                 break;
             case 4:
                 if (targetObject != null && npcController != null) {
-                    particleManager.createParticle(7, npcController.Front);
+                    particleManager.createParticle(GameDataManager.PARTICLE_ROBOT_HURT, npcController.Front);
                 } else {
-                    particleManager.createParticle(7, gameObject);
+                    particleManager.createParticle(GameDataManager.PARTICLE_ROBOT_HURT, gameObject);
                 }
                 break;
         }

@@ -100,16 +100,16 @@ public class BulletTommyStarController : BulletHeroController
             case 0:
                 break;
             case 1:
-                particleManager.createParticle (1, gameObject); 
+                particleManager.createParticle (GameDataManager.PARTICLE_TOMMY_STAR_SHOT, gameObject); 
                 break;
             case 4:
                 if(targetObject!=null && npcController!=null)
                 {
-                    particleManager.createParticle (0, npcController.Front); 
+                    particleManager.createParticle (GameDataManager.PARTICLE_TOMMY_STAR, npcController.Front); 
                 }
                 else
                 {
-                    particleManager.createParticle (0, gameObject); 
+                    particleManager.createParticle (GameDataManager.PARTICLE_TOMMY_STAR, gameObject); 
                 }
                 break;
         }

@@ -199,7 +199,7 @@ public class BulletZombieController : BulletHeroController
 					}
 				}
 			}
-			particleManager.createParticle(8,gameObject);
+			particleManager.createParticle(GameDataManager.PARTICLE_ZOMBIE_HURT,gameObject);
 
 			bulletManager.deleteBulletHero(bulletID,trans);
 			break;

@@ -729,7 +729,7 @@ public class CharNpcController:CharController
                     {
                         for (int j = 0; j < info.Count; j++)
                         {
-                            particleManager.createParticle(25, gameObject);
+                            particleManager.createParticle(GameDataManager.PARTICLE_ROACH_EGG, gameObject);
                         }
                     }
                 }
@@ -817,7 +817,7 @@ public class CharNpcController:CharController
 
         if (damage >= 1.0f)
         {
-            particleManager.createParticle(44, topObj, (damage > hp) ? -(int)hp : -(int)damage);
+            particleManager.createParticle(GameDataManager.PARTICLE_NUMBER, topObj, (damage > hp) ? -(int)hp : -(int)damage);
         }
 
         if (visibleHpText)
@@ -858,7 +858,7 @@ public class CharNpcController:CharController
         float damage = Util.getDamage(attackerLevel, hurtValue, levelInfo.Dp, levelInfo.Hp);
         if (damage >= 1.0f)
         {
-            particleManager.createParticle(44, topObj, (damage > hp) ? -(int)hp : -(int)damage);
+            particleManager.createParticle(GameDataManager.PARTICLE_NUMBER, topObj, (damage > hp) ? -(int)hp : -(int)damage);
         }
 
         if (visibleHpText)

@@ -250,10 +250,10 @@ public class CharElController : CharHeroController {
 				break;
 			}
 			if(attackValue>0){
-				particleManager.createParticle (40, buffPositObj,indexGrowUp);
+				particleManager.createParticle (GameDataManager.PARTICLE_EL_SHOT_AP, buffPositObj,indexGrowUp);
 			}
 			else if(defenseValue>0){
-				particleManager.createParticle (41, buffPositObj,indexGrowUp);
+				particleManager.createParticle (GameDataManager.PARTICLE_EL_SHOT_DP, buffPositObj,indexGrowUp);
 			}
 			heroList[indexTargetHero].setBuff(attackValue,defenseValue);
 		}

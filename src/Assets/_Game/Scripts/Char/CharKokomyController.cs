@@ -95,8 +95,8 @@ public class CharKokomyController : CharHeroController
 		checkNpcForFire ();
 		if (targetNpcController != null) {
 			soundManager.playEffect (SoundManager.EF_64);
-			particleManager.createParticle (36, attackPositObj);
-			particleManager.createParticle (37, targetNpcController.Front);
+			particleManager.createParticle (GameDataManager.PARTICLE_KOKOMY_SHOT, attackPositObj);
+			particleManager.createParticle (GameDataManager.PARTICLE_KOKOMY_SHOT2, targetNpcController.Front);
 			int bulletType = 0;
 			float bulletPositY = 0;
 			switch (heroLevelID) {

@@ -94,18 +94,18 @@ public class CharPiloController : CharHeroController
 			if (checkFireBullet (levelInfo.Level, targetNpcController.getNpcLevel ())) {
 				switch(heroLevelID){
 				case 0:
-					particleManager.createParticle (33, attackPositObj);
+					particleManager.createParticle (GameDataManager.PARTICLE_PILO01_SHOT, attackPositObj);
 					break;
 				case 1:
-					particleManager.createParticle (34, attackPositObj);
+					particleManager.createParticle (GameDataManager.PARTICLE_PILO02_SHOT, attackPositObj);
 					break;
 				case 2:
-					particleManager.createParticle (35, attackPositObj);
+					particleManager.createParticle (GameDataManager.PARTICLE_PILO03_SHOT, attackPositObj);
 					break;
 				}
 				targetNpcController.setState (2);
                 targetNpcController.setHurt(levelInfo.Level, attackPower);
-				particleManager.createParticle (21, targetNpcController.topObj, targetNpcController.TypeID);
+				particleManager.createParticle (GameDataManager.PARTICLE_CHICKEN_HURT, targetNpcController.topObj, targetNpcController.TypeID);
 			} else {
                 targetNpcController.setHurt(levelInfo.Level, attackPower, 1);
 			}

@@ -192,7 +192,7 @@ public class CharPipi1Controller : CharHeroController
     {
         Util.print(className, "fireBullet::::");
 		if(indexTargetHero>=0){
-			particleManager.createParticle (43,topObj,indexGrowUp);
+			particleManager.createParticle (GameDataManager.PARTICLE_PIPI_HEALING,topObj,indexGrowUp);
 			soundManager.playEffect (SoundManager.EF_52);
 			heroList[indexTargetHero].setHealingFromPipi(attackerLevel,attackPower);
 		}
