@@ -39,7 +39,6 @@ public class CharHeroController : CharController {
 	public const int ANI_IDLE = 0;
 	public const int ANI_WALK = 1;
 	public const int ANI_ATTACK = 2;
-	public const int STATE_001 = ANI_ATTACK;
 	public const int ANI_JUMP = 3;
 	public const int ANI_FALLDOWN = 4;
 	
@@ -244,7 +243,7 @@ public class CharHeroController : CharController {
 	
 	public virtual void retryGame()
 	{
-		if (heroID == 7 || heroID == 8)
+		if (heroID == GameDataManager.HERO_TS || heroID == GameDataManager.HERO_TREE)
 		{
 			if (state == STATE_DIE_END || state == STATE_DIE_START)
 			{
@@ -368,7 +367,7 @@ public class CharHeroController : CharController {
 	
 	public void LateUpdateHero()
 	{
-		if (gameController.getState() != 2)
+		if (gameController.getState() != GameController.STATE_ON)
 		{
 			return;
 		}
@@ -839,7 +838,7 @@ public class CharHeroController : CharController {
 			if (targetNpcObj != null)
 			{
 				CharNpcController no = targetNpcObj.GetComponent<CharNpcController>() as CharNpcController;
-				if (no.getState() != 3)
+				if (no.getState() != CharNpcController.STATE_DIE)
 				{
 					Util.print(className, "heroID::" + heroID);
 				}
@@ -892,7 +891,7 @@ public class CharHeroController : CharController {
 		case STATE_DIE_END:
 			//死を終了
 			
-			if (heroID != 7 && heroID != 8)
+			if (heroID != GameDataManager.HERO_TS && heroID != GameDataManager.HERO_TREE)
 			{
 				trans.position = new Vector3(heroReadyPosit.x, trans.position.y, trans.position.z);
 				growup_init();
@@ -932,7 +931,7 @@ public class CharHeroController : CharController {
 		{
 			checkFlag = false;
 		}
-		else if (heroID == 1)
+		else if (heroID == GameDataManager.HERO_EL)
 		{
 			checkFlag = false;
 		}
@@ -1047,7 +1046,7 @@ public class CharHeroController : CharController {
 				setState(STATE_IDLE);
 				break;
 			case STATE_STRUMBLUE:
-				if (heroID == 7)
+				if (heroID == GameDataManager.HERO_TS)
 				{
 					heroController.tommyFireComplete();
 				}
@@ -1085,7 +1084,7 @@ public class CharHeroController : CharController {
 			setState(STATE_IDLE);
 			break;
 		case STATE_STRUMBLUE:
-			if (heroID == 7)
+			if (heroID == GameDataManager.HERO_TS)
 			{
 				heroController.tommyFireComplete();
 			}
@@ -1122,7 +1121,7 @@ public class CharHeroController : CharController {
 			setState(STATE_IDLE);
 			break;
 		case STATE_STRUMBLUE:
-			if (heroID == 7)
+			if (heroID == GameDataManager.HERO_TS)
 			{
 				heroController.tommyFireComplete();
 			}
@@ -1171,7 +1170,7 @@ public class CharHeroController : CharController {
 	
 	public virtual void attackAniComplete()
 	{
-		if (heroID == 7)
+		if (heroID == GameDataManager.HERO_TS)
 		{
 			heroController.tommyFireComplete();
 		}

@@ -21,9 +21,9 @@ public class CharAppleController : CharNpcController {
 	
 	void Awake(){
 		InitNpc();
-		npcID=3;
+		npcID=GameDataManager.NPC_ROTTEN_APPLE;
 
-		charInfo=GameDataManager.getNpcInfo(3);
+		charInfo=GameDataManager.getNpcInfo(GameDataManager.NPC_ROTTEN_APPLE);
 	}
 	
 	void Start () {

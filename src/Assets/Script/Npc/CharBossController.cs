@@ -57,14 +57,14 @@ public class CharBossController : CharNpcController {
 	
 		InitNpc();
 		
-		npcID = 9;
-		charInfo = GameDataManager.getNpcInfo(9);
+		npcID = GameDataManager.NPC_BOSS;
+		charInfo = GameDataManager.getNpcInfo(GameDataManager.NPC_BOSS);
 	}
 	
 	void Start () {
 		
 		StartHero();
-		setState(0);
+		setState(STATE_NPC_IDLE);
 		
 		getBattleBoardController();
 		
@@ -84,7 +84,7 @@ public class CharBossController : CharNpcController {
 	public override void enableNpc()
 	{
 		base.enableNpc();
-		setState(0);
+		setState(STATE_NPC_IDLE);
 	}
 	
 	public override void disableNpc()

@@ -28,20 +28,20 @@ public class CharBottleController : CharNpcController {
 	
 		InitNpc();
 		
-		npcID = 2;
-		charInfo = GameDataManager.getNpcInfo(2);
+		npcID = GameDataManager.NPC_BOTTLE;
+		charInfo = GameDataManager.getNpcInfo(GameDataManager.NPC_BOTTLE);
 	}
 	
 	void Start () {
 	
 		StartHero();
-		setState(0);
+		setState(STATE_NPC_IDLE);
 	}
 	
 	public override void enableNpc()
 	{
 		base.enableNpc();
-		setState(0);
+		setState(STATE_NPC_IDLE);
 	}
 	
 	public override void disableNpc()
@@ -93,8 +93,8 @@ public class CharBottleController : CharNpcController {
 			{
 				Util.print(className, "selectTommy:KNIGHT:::");
 				
-				distX = myPosX - heroList[7].transform.position.x;
-				if(heroList[7].attackAvailable() && distX > 0 )
+				distX = myPosX - heroList[GameDataManager.HERO_TS].transform.position.x;
+				if(heroList[GameDataManager.HERO_TS].attackAvailable() && distX > 0 )
 				{
 					if(distX <= tempRange)
 					{
@@ -115,8 +115,8 @@ public class CharBottleController : CharNpcController {
 			
 				
 			// 아니라면 똥피하자
-			distX = myPosX - heroList[8].transform.position.x;
-			if(heroList[8].attackAvailable() && distX > 0 && distX <= tempRange)
+			distX = myPosX - heroList[GameDataManager.HERO_TREE].transform.position.x;
+			if(heroList[GameDataManager.HERO_TREE].attackAvailable() && distX > 0 && distX <= tempRange)
 			{
 				if(distX <= tempRange)
 				{

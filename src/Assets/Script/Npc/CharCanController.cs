@@ -23,21 +23,21 @@ public class CharCanController : CharNpcController {
 		
 		InitNpc();
 		
-		npcID = 0;
-		charInfo = GameDataManager.getNpcInfo(0);
+		npcID = GameDataManager.NPC_CAN;
+		charInfo = GameDataManager.getNpcInfo(GameDataManager.NPC_CAN);
 		
 	}
 	
 	void Start () {
 		
 		StartHero();
-		setState(0);
+		setState(STATE_NPC_IDLE);
 	}
 	
 	public override void enableNpc()
 	{
 		base.enableNpc();
-		setState(0);
+		setState(STATE_NPC_IDLE);
 	}
 	
 	public override void disableNpc()

@@ -29,21 +29,21 @@ public class CharChickenController : CharNpcController {
 		
 		InitNpc();
 		
-		npcID = 5;
-		charInfo = GameDataManager.getNpcInfo(5);
+		npcID = GameDataManager.NPC_ROTTEN_CHICKEN;
+		charInfo = GameDataManager.getNpcInfo(GameDataManager.NPC_ROTTEN_CHICKEN);
 	}
 	
 	void Start () {
 		
 		StartHero();
-		setState(0);
+		setState(STATE_NPC_IDLE);
 		
 	}
 	
 	public override void enableNpc()
 	{
 		base.enableNpc();
-		setState(0);
+		setState(STATE_NPC_IDLE);
 	}
 	
 	public override void disableNpc()

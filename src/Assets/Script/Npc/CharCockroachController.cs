@@ -23,20 +23,20 @@ public class CharCockroachController : CharNpcController {
 		
 		InitNpc();
 		
-		npcID = 8;
-		charInfo = GameDataManager.getNpcInfo(8);
+		npcID = GameDataManager.NPC_COCKROACH;
+		charInfo = GameDataManager.getNpcInfo(GameDataManager.NPC_COCKROACH);
 	}
 	
 	void Start () {
 		
 		StartHero();
-		setState(0);
+		setState(STATE_NPC_IDLE);
 	}
 	
 	public override void enableNpc()
 	{
 		base.enableNpc();
-		setState(0);
+		setState(STATE_NPC_IDLE);
 	}
 	
 	public override void disableNpc()

@@ -24,21 +24,21 @@ public class CharDungController : CharNpcController {
 		
 		InitNpc();
 		
-		npcID = 6;
-		charInfo = GameDataManager.getNpcInfo(6);
+		npcID = GameDataManager.NPC_DUNG_FLY;
+		charInfo = GameDataManager.getNpcInfo(GameDataManager.NPC_DUNG_FLY);
 	}
 	
 	void Start () {
 		
 		StartHero();
-		setState(0);
+		setState(STATE_NPC_IDLE);
 		
 	}
 	
 	public override void enableNpc()
 	{
 		base.enableNpc();
-		setState(0);
+		setState(STATE_NPC_IDLE);
 	}
 	
 	public override void disableNpc()

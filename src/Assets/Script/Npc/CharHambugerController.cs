@@ -29,20 +29,20 @@ public class CharHambugerController : CharNpcController {
 	
 		InitNpc();
 		
-		npcID = 4;
-		charInfo = GameDataManager.getNpcInfo(4);
+		npcID = GameDataManager.NPC_ROTTEN_HAMBUGER;
+		charInfo = GameDataManager.getNpcInfo(GameDataManager.NPC_ROTTEN_HAMBUGER);
 	}
 	
 	void Start () {
 	
 		StartHero();
-		setState(0);
+		setState(STATE_NPC_IDLE);
 	}
 	
 	public override void enableNpc()
 	{
 		base.enableNpc();
-		setState(0);
+		setState(STATE_NPC_IDLE);
 	}
 	
 	public override void disableNpc()
@@ -91,8 +91,8 @@ public class CharHambugerController : CharNpcController {
 			// 탱커가 맨 앞에 있으면 여기로 와라!
 			if(selectTommy == ShopController.TOMMY_KNIGHT)
 			{
-				distX = myPosX - heroList[7].transform.position.x;
-				if(heroList[7].attackAvailable() && distX > 0 )
+				distX = myPosX - heroList[GameDataManager.HERO_TS].transform.position.x;
+				if(heroList[GameDataManager.HERO_TS].attackAvailable() && distX > 0 )
 				{
 					if(distX <= tempRange)
 					{
@@ -109,8 +109,8 @@ public class CharHambugerController : CharNpcController {
 			}
 
 			// 아니라면 똥피하자
-			distX = myPosX - heroList[8].transform.position.x;
-			if(heroList[8].attackAvailable() && distX > 0 && distX <= tempRange)
+			distX = myPosX - heroList[GameDataManager.HERO_TREE].transform.position.x;
+			if(heroList[GameDataManager.HERO_TREE].attackAvailable() && distX > 0 && distX <= tempRange)
 			{
 				if(distX <= tempRange)
 				{

@@ -39,14 +39,14 @@ public class CharMoongchiController : CharNpcController {
 	
 		InitNpc();
 		
-		npcID = 1;
-		charInfo = GameDataManager.getNpcInfo(1);
+		npcID = GameDataManager.NPC_MOONGCHI;
+		charInfo = GameDataManager.getNpcInfo(GameDataManager.NPC_MOONGCHI);
 	}
 	
 	void Start () {
 	
 		StartHero();
-		setState(0);
+		setState(STATE_NPC_IDLE);
 	}
 	
 	public override void enableNpc()
@@ -56,7 +56,7 @@ public class CharMoongchiController : CharNpcController {
 		effectAni.Play();
 		
 		base.enableNpc();
-		setState(0);
+		setState(STATE_NPC_IDLE);
 	}
 	
 	public override void disableNpc()
@@ -207,8 +207,8 @@ public class CharMoongchiController : CharNpcController {
 			if(anyenemyFlag)
 			{
 			
-				distX = myPosX - heroList[8].transform.position.x;
-				if(heroList[8].attackAvailable() && distX > 0 && distX <= tempRange)
+				distX = myPosX - heroList[GameDataManager.HERO_TREE].transform.position.x;
+				if(heroList[GameDataManager.HERO_TREE].attackAvailable() && distX > 0 && distX <= tempRange)
 				{
 					if(distX <= tempRange)
 					{

@@ -33,8 +33,8 @@ public class CharMosquitoController : CharNpcController
 				this.targetHero = -1;
 				
 				this.InitNpc ();
-				this.npcID = 7;
-				this.charInfo = GameDataManager.getNpcInfo(7);
+				this.npcID = GameDataManager.NPC_MOSQUITO;
+				this.charInfo = GameDataManager.getNpcInfo(GameDataManager.NPC_MOSQUITO);
 		}
 
 		// Use this for initialization

@@ -25,7 +25,7 @@ public class GateNpcController : CharNpcController
 
 		void Awake ()
 		{
-				this.npcID = 10;
+				this.npcID = GameDataManager.GATE_TRASH_CAN;
 				this.front = this.transform.FindChild ("npc_front").gameObject;
 		}
 
@@ -133,13 +133,13 @@ public class GateNpcController : CharNpcController
 							
 							switch(chapter) {
 								case 1:
-									enemyManager.createNpc (6, 9, 1, 30, true);
+									enemyManager.createNpc (6, GameDataManager.NPC_BOSS, 1, 30, true);
 									break;
 								case 2:
-									enemyManager.createNpc (6, 9, 1, 60, true);
+									enemyManager.createNpc (6, GameDataManager.NPC_BOSS, 1, 60, true);
 									break;
 								case 3:
-									enemyManager.createNpc (6, 9, 1, 90, true);
+									enemyManager.createNpc (6, GameDataManager.NPC_BOSS, 1, 90, true);
 									break;
 							}
 
@@ -147,7 +147,7 @@ public class GateNpcController : CharNpcController
 						} else {
 							Object.Destroy (Instantiate (this.particle_coin, this.front.transform.position + new Vector3 (0, 0, -0.5f), this.particle_coin.transform.rotation), 1.5f);
 							enemyManager.removeGateNpc(this.gameObject);
-							gameController.setState (4);
+							gameController.setState (GameController.STATE_CLEAR);
 						}
 						break;
 				}
@@ -199,7 +199,7 @@ public class GateNpcController : CharNpcController
 								this.setState (NPCSTATE.DIE);
 						}
 				} else {
-						if(this.stateHurt == 0) {
+						if(this.stateHurt == NPCHURTSTATE.HURTSTATE_NONE) {
 							if((this.hp/this.gateInfo.HP) <= 0.5f && this.aniSpeed < 3) {
 							this.aniSpeed = 3;
 							this.setStateAni(NPCANISTATE.ANISTATE_IDLE, this.aniSpeed);

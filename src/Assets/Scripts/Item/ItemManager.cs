@@ -155,7 +155,7 @@ public class ItemManager : MonoBehaviour {
 				go = (GameObject)itemEnableArray[i][j];
 				ItemController ic = go.GetComponent<ItemController>();
 				if(ic.availableMagnet()){
-					ic.setState(3);
+					ic.setState(ItemController.STATE_MAGNET);
 				}
 			}
 		}

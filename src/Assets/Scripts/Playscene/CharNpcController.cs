@@ -143,7 +143,7 @@ public class CharNpcController:CharController
             typeID = value;
 
             // for BERG
-            if (npcID==8)
+            if (npcID==GameDataManager.NPC_COCKROACH)
             {
                 aniObj.transform.localScale = baseScale * GameDataManager.NPC_SIZE[npcID][typeID];
                 levelInfo.Hp *= GameDataManager.NPC_SIZE_HP[npcID][typeID];
@@ -631,7 +631,7 @@ public class CharNpcController:CharController
     {
         bool available = true;
 
-        if (!gameObject.active || state == 3)
+        if (!gameObject.active || state == STATE_DIE)
         {
             available = false;
         }
@@ -717,13 +717,13 @@ public class CharNpcController:CharController
 
         switch (itemID)
         {
-            case 0:
-                if (npcID==8)
+            case GameDataManager.ITEM_STAR:
+                if (npcID==GameDataManager.NPC_COCKROACH)
                 {
                     if (typeID == 0)
                     {
                         soundManager.playEffect(17);
-                        itemManager.createItem(0, 1, trans.position);
+                        itemManager.createItem(GameDataManager.ITEM_STAR, 1, trans.position);
                     }
                     else
                     {
@@ -739,11 +739,11 @@ public class CharNpcController:CharController
                     {
                         soundManager.playEffect(17);
                     }
-                    itemManager.createItem(0, info.Count, trans.position);
+                    itemManager.createItem(GameDataManager.ITEM_STAR, info.Count, trans.position);
                 }
                 break;
-            case 1:
-                itemManager.createItem(1, info.Count, trans.position);
+            case GameDataManager.ITEM_COIN:
+                itemManager.createItem(GameDataManager.ITEM_COIN, info.Count, trans.position);
                 break;
         }
 

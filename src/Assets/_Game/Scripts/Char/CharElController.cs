@@ -30,7 +30,7 @@ public class CharElController : CharHeroController {
 
 	private void Awake ()
 	{
-		heroID = 1;
+		heroID = GameDataManager.HERO_EL;
 		heroLevelID = GameDataManager.getFriendID (heroID, GameDataManager.getHeroLevel (heroID));
 		GameObject probPrefab = null;
 		GameObject probCapPrefab = null;
@@ -157,7 +157,7 @@ public class CharElController : CharHeroController {
 			existNpc=checkExistNpc();
 			if(!existNpc){
 				for(int i=0;i<heroList.Length;i++){
-					if(heroList[i].HeroID!=1&&heroList[i].HeroID!=4&&heroList[i].HeroID!=7){
+					if(heroList[i].HeroID!=GameDataManager.HERO_EL&&heroList[i].HeroID!=GameDataManager.HERO_PIPI1&&heroList[i].HeroID!=GameDataManager.HERO_TS){
 						if(heroList[i].getState()==CharHeroController.STATE_ATTACK||heroList[i].getState()==CharHeroController.STATE_ATTACK_ANI){
 							existNpc=true;
 							break;
@@ -205,9 +205,9 @@ public class CharElController : CharHeroController {
 		case STATE_ATTACK_ANI:
 			aniObj.transform.eulerAngles = new Vector3 (0, 180, 0);
 			soundManager.playEffect (SoundManager.EF_31);
-			setStateAni (STATE_001);
+			setStateAni (ANI_ATTACK);
 			break;
-		case 7:
+		case STATE_ATTACK_END:
 			checkNpcTime = 0;
 			break;
 		}
@@ -222,27 +222,27 @@ public class CharElController : CharHeroController {
 			float defenseValue = 0;
 			int randomValue=UnityEngine.Random.Range (0, 100);
 			switch (indexTargetHero) {
-			case 0:
+			case GameDataManager.HERO_ABU:
 				attackValue = attackPower;
 				break;
-			case 1:
+			case GameDataManager.HERO_EL:
 				break;
-			case 2:
+			case GameDataManager.HERO_KOKOMY:
 				attackValue = attackPower;
 				break;
-			case 3:
+			case GameDataManager.HERO_PILO:
 				defenseValue = defensePower;
 				break;
-			case 4:
+			case GameDataManager.HERO_PIPI1:
 				defenseValue = defensePower;
 				break;
-			case 5:
+			case GameDataManager.HERO_PUTTY:
 				attackValue = attackPower;
 				break;
-			case 6:
+			case GameDataManager.HERO_TOTO:
 				attackValue = attackPower;
 				break;
-			case 7:
+			case GameDataManager.HERO_TS:
 				if(randomValue<=70)
 					attackValue = attackPower;
 				else

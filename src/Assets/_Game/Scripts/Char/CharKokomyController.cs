@@ -17,7 +17,7 @@ public class CharKokomyController : CharHeroController
 
 	private void Awake ()
 	{
-		heroID = 2;
+		heroID = GameDataManager.HERO_KOKOMY;
 		heroLevelID = GameDataManager.getFriendID (heroID, GameDataManager.getHeroLevel (heroID));
 		GameObject probPrefab01 = null;
 		GameObject probPrefab02 = null;

@@ -40,7 +40,7 @@ public class CharPiloController : CharHeroController
 	
 	private void Awake ()
 	{
-		heroID = 3;
+		heroID = GameDataManager.HERO_PILO;
 		heroLevelID = GameDataManager.getFriendID (heroID, GameDataManager.getHeroLevel (heroID));
 		GameObject probPrefab = null;
 		switch (heroLevelID) {
@@ -103,7 +103,7 @@ public class CharPiloController : CharHeroController
 					particleManager.createParticle (GameDataManager.PARTICLE_PILO03_SHOT, attackPositObj);
 					break;
 				}
-				targetNpcController.setState (2);
+				targetNpcController.setState (CharNpcController.STATE_HURT);
                 targetNpcController.setHurt(levelInfo.Level, attackPower);
 				particleManager.createParticle (GameDataManager.PARTICLE_CHICKEN_HURT, targetNpcController.topObj, targetNpcController.TypeID);
 			} else {

@@ -24,7 +24,7 @@ public class CharPipi1Controller : CharHeroController
 
 	private void Awake ()
 	{
-		heroID = 4;
+		heroID = GameDataManager.HERO_PIPI1;
 		heroLevelID = GameDataManager.getFriendID (heroID, GameDataManager.getHeroLevel (heroID));
 		GameObject probPrefab = null;
 		switch (heroLevelID) {
@@ -180,9 +180,9 @@ public class CharPipi1Controller : CharHeroController
 			break;
 		case STATE_ATTACK_ANI:
 			aniObj.transform.eulerAngles = new Vector3 (0, 180, 0);
-			setStateAni (STATE_001);
+			setStateAni (ANI_ATTACK);
 			break;
-		case 7:
+		case STATE_ATTACK_END:
 			checkNpcTime = 0;
 			break;
 		}

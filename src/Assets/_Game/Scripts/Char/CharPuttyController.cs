@@ -18,7 +18,7 @@ public class CharPuttyController : CharHeroController {
 	
 	private void Awake ()
 	{
-		heroID = 5;
+		heroID = GameDataManager.HERO_PUTTY;
 		heroLevelID = GameDataManager.getFriendID (heroID, GameDataManager.getHeroLevel (heroID));
 		GameObject probPrefab = null;
 		switch (heroLevelID) {
@@ -46,7 +46,7 @@ public class CharPuttyController : CharHeroController {
 	
 	private void Start ()
 	{
-		heroID = 5;
+		heroID = GameDataManager.HERO_PUTTY;
 		this.charfriendInfo = GameDataManager.getFriendInfo (GameDataManager.getFriendID (heroID, GameDataManager.getHeroLevel (heroID)));
 		StartHero ();
 		setState (STATE_START);

@@ -72,7 +72,7 @@ public class CharTSController : CharHeroController {
 
 	// Use this for initialization
 	void Awake(){
-		heroID=7;
+		heroID=GameDataManager.HERO_TS;
 		tommyID = GameDataManager.getTommySelect();
 		GameObject preObj=(GameObject)Resources.Load(GameDataManager.TOMMY_PREFEB_NAME[tommyID]);
 		aniObj = (GameObject)Instantiate(preObj,transform.position,preObj.transform.rotation);

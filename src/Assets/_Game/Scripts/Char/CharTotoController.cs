@@ -12,7 +12,7 @@ public class CharTotoController : CharHeroController {
 	public GameObject sunglassPosit;
 
 	void Awake(){
-		heroID=6;
+		heroID=GameDataManager.HERO_TOTO;
 		// 레벨업 정보 확인
 		heroLevelID = GameDataManager.getFriendID(heroID,GameDataManager.getHeroLevel(heroID));
 		

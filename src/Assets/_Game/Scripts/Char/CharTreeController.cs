@@ -20,7 +20,7 @@ public class CharTreeController : CharHeroController {
 		particleManager = GameObject.Find ("Game").GetComponent<ParticleManager>();
 		battleBoardController=GameObject.Find("battleboard").GetComponent<BattleBoardController>();
 		
-		heroID=8;
+		heroID=GameDataManager.HERO_TREE;
 		//레벨업에 정보 확인
 		heroLevelID = GameDataManager.getFriendID(heroID,GameDataManager.getHeroLevel(heroID));
 		int texID=0;

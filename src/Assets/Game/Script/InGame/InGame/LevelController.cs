@@ -60,7 +60,7 @@ public class LevelController : MonoBehaviour {
 	}
 	
 	public	void	updateLevelInfoFirst(){
-		levelNum = GameDataManager.getHeroLevel(7);
+		levelNum = GameDataManager.getHeroLevel(GameDataManager.HERO_TS);
 		levelExp = GameDataManager.getHeroExp();
 		levelExpMax = GameDataManager.getLevelInfoList(levelNum).Exp;
 		updateExpInfo();
