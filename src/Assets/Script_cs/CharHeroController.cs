@@ -728,14 +728,14 @@ public class CharHeroController : CharController {
 		if (charfriendInfo == null || !this.checkFlag) {
 			return checkFlag;
 		}
-		GameObject no = enemyManager.getTargetNpc(trans.position.x, charfriendInfo.Outlook);
-		if (no != null && no.active)
+		GameObject npcObj = enemyManager.getTargetNpc(trans.position.x, charfriendInfo.Outlook);
+		if (npcObj != null && npcObj.active)
 		{
-			CharNpcController cnc = no.GetComponent<CharNpcController>() as CharNpcController;
-			if (cnc.attackAvailable())
+			CharNpcController npcController = npcObj.GetComponent<CharNpcController>();
+			if (npcController.attackAvailable())
 			{
-				targetNpcObj = no;
-				targetNpcController = targetNpcObj.GetComponent<CharNpcController>() as CharNpcController;
+				targetNpcObj = npcObj;
+				targetNpcController = targetNpcObj.GetComponent<CharNpcController>();
 				
 				if (charfriendInfo.AttackRange == charfriendInfo.Outlook)
 				{
@@ -837,8 +837,8 @@ public class CharHeroController : CharController {
 			//ステート状態７：近くの敵NPCを攻撃
 			if (targetNpcObj != null)
 			{
-				CharNpcController no = targetNpcObj.GetComponent<CharNpcController>() as CharNpcController;
-				if (no.getState() != CharNpcController.STATE_DIE)
+				CharNpcController npcController = targetNpcObj.GetComponent<CharNpcController>();
+				if (npcController.getState() != CharNpcController.STATE_DIE)
 				{
 					Util.print(className, "heroID::" + heroID);
 				}
@@ -1449,13 +1449,13 @@ public class CharHeroController : CharController {
 	
 	public float getAttackValue()
 	{
-		float atemp = levelInfo.Level;
-		float rr = Random.Range(attackPower - defensePower, attackPower) - defensePower;
-		if (atemp < rr)
+		float attackValue = levelInfo.Level;
+		float randomValue = Random.Range(attackPower - defensePower, attackPower) - defensePower;
+		if (attackValue < randomValue)
 		{
-			atemp = rr;
+			attackValue = randomValue;
 		}
-		return atemp;
+		return attackValue;
 	}
 	
 	public virtual void moveStepLeft()

@@ -95,16 +95,16 @@ public class CharBossController : CharNpcController {
 	public override void genHpbar()
 	{
 		GameObject hpbarObj = (GameObject)Resources.Load("hpbar_gate");
-		hpbar = (GameObject)Instantiate((GameObject)hpbarObj, this.transform.position + new Vector3(-1f, 0.8f, -0.3f), ((GameObject)hpbarObj).transform.rotation);
+		hpbar = (GameObject)Instantiate(hpbarObj, this.transform.position + new Vector3(-1f, 0.8f, -0.3f), hpbarObj.transform.rotation);
 		hpbar.transform.parent = this.transform;
 		
 		if(visibleHpText)
 		{
 			GameObject textObj = (GameObject)Resources.Load("text");
-			hpText = ((GameObject)Instantiate((GameObject)textObj, hpbar.transform.position + new Vector3(0, 0.1f, 0), ((GameObject)textObj).transform.rotation)).GetComponent<tk2dTextMesh>();
+			hpText = ((GameObject)Instantiate(textObj, hpbar.transform.position + new Vector3(0, 0.1f, 0), textObj.transform.rotation)).GetComponent<tk2dTextMesh>();
 			hpText.transform.parent = this.transform;
 			
-			damageText = ((GameObject)Instantiate((GameObject)textObj, hpbar.transform.position + new Vector3(0, 0.1f, 0), ((GameObject)textObj).transform.rotation)).GetComponent<tk2dTextMesh>();
+			damageText = ((GameObject)Instantiate(textObj, hpbar.transform.position + new Vector3(0, 0.1f, 0), textObj.transform.rotation)).GetComponent<tk2dTextMesh>();
 			damageText.transform.parent = this.transform;
 			damageText.text = "0";
 			damageText.Commit();

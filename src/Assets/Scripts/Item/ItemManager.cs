@@ -70,12 +70,12 @@ public class ItemManager : MonoBehaviour {
 			itemPrefabs[item_id], new Vector3(startPosit.x, startPosit.y, createPositZ), itemPrefabs[item_id].transform.rotation);
 		item.transform.parent = itemContainer.transform;
 		
-		ItemController iCon = item.GetComponent<ItemController>();
-		ItemInfo itemI = new ItemInfo();
-		itemI.StartPosit = new Vector3(startPosit.x, startPosit.y, createPositZ)+addPosit;
-		itemI.TopPosit = topPosit;
-		iCon.setInfo(item_id, itemI);
-		iCon.disableItem();
+		ItemController itemController = item.GetComponent<ItemController>();
+		ItemInfo itemInfo = new ItemInfo();
+		itemInfo.StartPosit = new Vector3(startPosit.x, startPosit.y, createPositZ)+addPosit;
+		itemInfo.TopPosit = topPosit;
+		itemController.setInfo(item_id, itemInfo);
+		itemController.disableItem();
 		itemDisableArray[item_id].Add(item);
 	}
 	
@@ -83,15 +83,15 @@ public class ItemManager : MonoBehaviour {
 		GameObject obj = null;
 		for(int i=0; i<itemDisableArray[item_id].Count; i++){
 			obj = (GameObject)itemDisableArray[item_id][i];
-			ItemController iCon = obj.GetComponent<ItemController>();
-			if(iCon.ItemID == item_id){
+			ItemController itemController = obj.GetComponent<ItemController>();
+			if(itemController.ItemID == item_id){
 				itemEnableArray[item_id].Add(obj);
-				ItemInfo itemI = new ItemInfo();
-				itemI.StartPosit = new Vector3(startPosit.x, startPosit.y, createPositZ)+addPosit;
-				itemI.TopPosit = topPosit;
-				iCon.setInfo(item_id, itemI);
+				ItemInfo itemInfo = new ItemInfo();
+				itemInfo.StartPosit = new Vector3(startPosit.x, startPosit.y, createPositZ)+addPosit;
+				itemInfo.TopPosit = topPosit;
+				itemController.setInfo(item_id, itemInfo);
 				itemDisableArray[item_id].RemoveAt(i);
-				iCon.enableItem();
+				itemController.enableItem();
 				return;
 			}
 		}
@@ -99,15 +99,15 @@ public class ItemManager : MonoBehaviour {
 		obj = (GameObject)Instantiate(
 			itemPrefabs[item_id], startPosit, itemPrefabs[item_id].transform.rotation);
 		obj.transform.parent = itemContainer.transform;
-		ItemController iconT = obj.GetComponent<ItemController>();
-		ItemInfo itInfo = new ItemInfo();
-		itInfo.StartPosit = new Vector3(startPosit.x, startPosit.y, createPositZ)+addPosit;
-		itInfo.TopPosit = topPosit;
-		iconT.setInfo(item_id, itInfo);
+		ItemController newItemController = obj.GetComponent<ItemController>();
+		ItemInfo newItemInfo = new ItemInfo();
+		newItemInfo.StartPosit = new Vector3(startPosit.x, startPosit.y, createPositZ)+addPosit;
+		newItemInfo.TopPosit = topPosit;
+		newItemController.setInfo(item_id, newItemInfo);
 		
 		itemEnableArray[item_id].Add(obj);
 		
-		iconT.enableItem();
+		newItemController.enableItem();
 		
 		
 	}
@@ -138,9 +138,9 @@ public class ItemManager : MonoBehaviour {
 		for(int i=0; i<itemEnableArray[item_id].Count; i++){
 			obj = (GameObject)itemEnableArray[item_id][i];
 			if(obj.transform == trans){
-				ItemController iCon = obj.GetComponent<ItemController>();
+				ItemController itemController = obj.GetComponent<ItemController>();
 				trans.position = readyPosit;
-				iCon.disableItem();
+				itemController.disableItem();
 				itemEnableArray[item_id].RemoveAt(i);
 				itemDisableArray[item_id].Add(obj);
 				break;
@@ -153,9 +153,9 @@ public class ItemManager : MonoBehaviour {
 		for(int i=0; i<itemEnableArray.Length; i++){
 			for(int j=0; j<itemEnableArray[i].Count; j++){
 				go = (GameObject)itemEnableArray[i][j];
-				ItemController ic = go.GetComponent<ItemController>();
-				if(ic.availableMagnet()){
-					ic.setState(ItemController.STATE_MAGNET);
+				ItemController itemController = go.GetComponent<ItemController>();
+				if(itemController.availableMagnet()){
+					itemController.setState(ItemController.STATE_MAGNET);
 				}
 			}
 		}

@@ -74,8 +74,8 @@ public class CharAbuController : CharHeroController
         {
             if (obj.active)
             {
-                CharNpcController ccotroller = obj.GetComponent<CharNpcController>();
-                if (ccotroller != null && ccotroller.attackAvailable())
+                CharNpcController npcController = obj.GetComponent<CharNpcController>();
+                if (npcController != null && npcController.attackAvailable())
                 {
                     targetNpcObj = obj;
                     targetNpcController = targetNpcObj.GetComponent<CharNpcController>();
