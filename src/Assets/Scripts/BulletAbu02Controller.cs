@@ -110,7 +110,7 @@ public class BulletAbu02Controller : BulletHeroController
 			radian = 0;
 			
 			if(Time.time - startTime >= journeyTime){
-				setState(4);
+				setState(STATE_END);
 			}
 			if(ani.transform.eulerAngles.z > 0f)
 			{
@@ -163,7 +163,7 @@ public class BulletAbu02Controller : BulletHeroController
 			
 			particleManager.createParticle(GameDataManager.PARTICLE_ABU_SHOT,gameObject);
 			
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 2:
 			break;
@@ -197,10 +197,10 @@ public class BulletAbu02Controller : BulletHeroController
 		int intIndex = int.Parse(index);
 		switch(intIndex){
 		case 1:
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 2:
-			setState(4);
+			setState(STATE_END);
 			break;
 		}
 	}

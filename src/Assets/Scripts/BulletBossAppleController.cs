@@ -108,7 +108,7 @@ public class BulletBossAppleController : BulletNpcController
 			trans.position = new Vector3(newX,newY,targetPositStart.z);
 			
 			if(newY <= 0f){
-				setState(4);
+				setState(STATE_END);
 			}
 			
 			break;
@@ -131,7 +131,7 @@ public class BulletBossAppleController : BulletNpcController
 			time = 0f;
 			trans.eulerAngles = new Vector3(0f,0f,270f);
 			startTime = Time.time;
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 2:
 			break;
@@ -170,10 +170,10 @@ public class BulletBossAppleController : BulletNpcController
 		int intIndex = int.Parse(index);
 		switch(intIndex){
 		case 1:
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 2:
-			setState(4);
+			setState(STATE_END);
 			break;
 		}
     }

@@ -106,7 +106,7 @@ public class BulletBossCanController : BulletNpcController
 			trans.position = new Vector3(newX,newY,targetPositStart.z);
 			
 			if(newY <= 0f){
-				setState(4);
+				setState(STATE_END);
 			}
 			
 			break;
@@ -129,7 +129,7 @@ public class BulletBossCanController : BulletNpcController
 		case 1:
 			time = 0f;
 			startTime = Time.time;
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 2:
 			break;
@@ -168,10 +168,10 @@ public class BulletBossCanController : BulletNpcController
 		int intIndex = int.Parse(index);
 		switch(intIndex){
 		case 1:
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 2:
-			setState(4);
+			setState(STATE_END);
 			break;
 		}
     }

@@ -62,7 +62,7 @@ public class BulletHambugerBottomController : BulletNpcController {
 				// 下がってるとき
 				if(startsprite.ClipRect.y >= 1.0f) {
 					// 出し切った時
-					setState(2);
+					setState(STATE_ON);
 				} else {
 					startsprite.ClipRect = new Rect(0, startsprite.ClipRect.y + 4 * 2.0f * Time.deltaTime, 1, 1);
 				}
@@ -77,7 +77,7 @@ public class BulletHambugerBottomController : BulletNpcController {
 			// 静止中
 			
 			if(playTime >= playTimeMax) {
-				setState(3);
+				setState(STATE_COMPLETE);
 			} else {
 				if(attackNum <= playTime) {
 					attackNum++;
@@ -91,7 +91,7 @@ public class BulletHambugerBottomController : BulletNpcController {
 			// 退却中
 			
 			if(bottom.color.a <= 0) {
-				setState(4);
+				setState(STATE_END);
 			} else {
 				bottom.color -= new Color(0, 0, 0, 2.0f * Time.deltaTime);
 			}
@@ -147,11 +147,11 @@ public class BulletHambugerBottomController : BulletNpcController {
 		switch(num) {
 		case 1:
 			// 出現
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 2:
 			// 退場
-			setState(4);
+			setState(STATE_END);
 			break;
 		}
 	}

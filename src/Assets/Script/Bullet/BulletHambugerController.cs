@@ -132,7 +132,7 @@ public class BulletHambugerController : BulletNpcController {
 			// 移動開始時間とジャンプ時間の両方が終了したかどうか
 			// ジャンプ時間分終了すると移動終了になる
 			if (Time.time - startTime >= journeyTime) {
-				setState(4);
+				setState(STATE_END);
 			} else {
 				if(trans.eulerAngles.z >= 270 && trans.eulerAngles.z < 360) {
 					// 270度から一周するまでは回転
@@ -172,7 +172,7 @@ public class BulletHambugerController : BulletNpcController {
 			// スタート
 			trans.eulerAngles = new Vector3(0, 0, 270);
 			startTime = Time.time;
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 2:
 			break;
@@ -193,11 +193,11 @@ public class BulletHambugerController : BulletNpcController {
 		switch(num) {
 		case 1:
 			// 出現
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 2:
 			// 退場
-			setState(4);
+			setState(STATE_END);
 			break;
 		}
 	}

@@ -37,7 +37,7 @@ public class BulletHeroController : BulletController {
 	// 弾の初期化
 	public void StartBullet() {
 		soundManager = GameObject.Find("sound").GetComponent<GameSoundManager>();
-		setState(1);
+		setState(STATE_START);
 	}
 
 	/// <summary>
@@ -49,7 +49,7 @@ public class BulletHeroController : BulletController {
 			gameObject.SetActiveRecursively(true);
 		}
 
-		setState(1);
+		setState(STATE_START);
 	}
 	
 	public override void disableBullet() {
@@ -60,7 +60,7 @@ public class BulletHeroController : BulletController {
 		gameObject.SetActiveRecursively(false);
 		
 		// 弾の状態を初期化
-		setState(0);
+		setState(STATE_INIT);
 	}
 
 	/// <summary>
@@ -145,7 +145,7 @@ public class BulletHeroController : BulletController {
 		case 0:
 			break;
 		case 1:
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 2:
 			break;

@@ -67,7 +67,7 @@ public class BulletKnightController : BulletHeroController {
 						}
 						
 						// 対象に近づいた時
-						setState(4);
+						setState(STATE_END);
 					}
 				} else {
 					targetObject = null;
@@ -77,7 +77,7 @@ public class BulletKnightController : BulletHeroController {
 				// 規定距離に到達したら終了
 				moveRange += moveDistance.x;
 				if(trans.position.x - startposit.x >= attackRange) {
-					setState(4);
+					setState(STATE_END);
 				} else {
 					checkNpc();
 				}

@@ -113,7 +113,7 @@ public class BulletKokomy01Controller : BulletHeroController {
 			
 			if(trans.position.y <= targetPosit.y) {
 				// ターゲットの位置まで到達したら
-				setState(4);
+				setState(STATE_END);
 			}
 			break;
 		case 3:
@@ -146,7 +146,7 @@ public class BulletKokomy01Controller : BulletHeroController {
 			
 			// パーティクル
 			particleManager.createParticle(GameDataManager.PARTICLE_TOMMY_STAR_SHOT, gameObject);
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 4:
 			soundManager.playEffect(53);

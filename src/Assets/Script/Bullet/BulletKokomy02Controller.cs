@@ -54,7 +54,7 @@ public class BulletKokomy02Controller : BulletHeroController {
 
 			if(sprite.ClipRect.y <= 0.0f) {
 				sprite.ClipRect = new Rect(0, 0, 1, 1);
-				setState(2);
+				setState(STATE_ON);
 			} else {
 				sprite.ClipRect = new Rect(0, sprite.ClipRect.y - 2.0f * Time.deltaTime, 1, 1);
 			}
@@ -66,7 +66,7 @@ public class BulletKokomy02Controller : BulletHeroController {
 			}
 
 			if(attackTime >= attackTimeMax) {
-				setState(3);
+				setState(STATE_COMPLETE);
 			} else {
 				attackTime += Time.deltaTime;
 				if(attackCheckTime <= attackTime) {
@@ -79,7 +79,7 @@ public class BulletKokomy02Controller : BulletHeroController {
 			// 閉まう
 			if(sprite.ClipRect.y <= -1.0f) {
 				sprite.ClipRect = new Rect(0, -1, 1, 1);
-				setState(4);
+				setState(STATE_END);
 			} else {
 				sprite.ClipRect = new Rect(0, sprite.ClipRect.y - 2.0f * Time.deltaTime, 1, 1);
 			}

@@ -112,7 +112,7 @@ public class BulletKokomy03Controller : BulletHeroController {
 
 			if(trans.position.y <= targetPosit.y) {
 				// ターゲットの位置まで到達したら
-				setState(4);
+				setState(STATE_END);
 			}
 			
 			break;
@@ -144,7 +144,7 @@ public class BulletKokomy03Controller : BulletHeroController {
 				rotateSpeed = -rotateSpeed;
 			}
 			
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 4:
 			soundManager.playEffect(54);

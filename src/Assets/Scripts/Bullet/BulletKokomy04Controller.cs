@@ -46,7 +46,7 @@ public class BulletKokomy04Controller : BulletHeroController {
             }
             if (sprite.ClipRect.height > 1f) {
                 sprite.ClipRect = new Rect(0f, 0f, 1f, 1f);
-                setState(2);
+                setState(STATE_ON);
             } else {
                 sprite.ClipRect = new Rect(0f, 0f, 1f, sprite.ClipRect.height + 2f * Time.deltaTime);
             }
@@ -56,7 +56,7 @@ public class BulletKokomy04Controller : BulletHeroController {
                 spriteUp.color -= new Color(0f, 0f, 0f, 2f * Time.deltaTime);
             }
             if (attackTime >= attackTimeMax) {
-                setState(3);
+                setState(STATE_COMPLETE);
             } else {
                 attackTime += Time.deltaTime;
                 if (attackCheckTime <= attackTime) {
@@ -68,7 +68,7 @@ public class BulletKokomy04Controller : BulletHeroController {
         case 3:
             if (sprite.ClipRect.height <= 0f) {
                 sprite.ClipRect = new Rect(0f, 0f, 1f, 0f);
-                setState(4);
+                setState(STATE_END);
             } else {
                 sprite.ClipRect = new Rect(0f, 0f, 1f, sprite.ClipRect.height - 2f * Time.deltaTime);
             }

@@ -51,7 +51,7 @@ public class BulletKokomy05Controller : BulletHeroController {
         switch (state) {
         case 1:
             if (playTime >= playTimeMax) {
-                setState(2);
+                setState(STATE_ON);
             } else {
                 playTime += Time.deltaTime;
             }
@@ -59,7 +59,7 @@ public class BulletKokomy05Controller : BulletHeroController {
             break;
         case 2:
             if (playTime >= playTimeMax) {
-                setState(4);
+                setState(STATE_END);
             } else {
                 playTime += Time.deltaTime;
                 if (anileft.transform.position.x > trans.position.x - attackAreaFront) {

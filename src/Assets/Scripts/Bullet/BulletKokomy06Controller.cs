@@ -39,7 +39,7 @@ public class BulletKokomy06Controller : BulletHeroController {
             break;
         case 2:
             if (attackTime >= attackTimeMax) {
-                setState(4);
+                setState(STATE_END);
             } else {
                 attackTime += Time.deltaTime;
                 if (attackCheckTime <= attackTime) {
@@ -75,7 +75,7 @@ public class BulletKokomy06Controller : BulletHeroController {
             break;
         case 1:
             ani.Play();
-            setState(2);
+            setState(STATE_ON);
             break;
         case 2:
             attackTime = 0f;

@@ -14,7 +14,7 @@ public class BulletNpcController : BulletController {
 
     public void StartBullet() {
         getSoundManager();
-        setState(1);
+        setState(STATE_START);
     }
 
     public void getSoundManager() {
@@ -29,14 +29,14 @@ public class BulletNpcController : BulletController {
         if (!gameObject.active) {
             gameObject.SetActiveRecursively(true);
         }
-        setState(1);
+        setState(STATE_START);
     }
 
     override public void disableBullet() {
         targetObject = null;
         charHeroController = null;
         gameObject.SetActiveRecursively(false);
-        setState(0);
+        setState(STATE_INIT);
     }
 
     override public void setInfo(int typeValue, Vector3 startPosit, GameObject targetObjectValue, int attackerLevelV, float attackPowerValue) {
@@ -78,7 +78,7 @@ public class BulletNpcController : BulletController {
         case 0:
             break;
         case 1:
-            setState(2);
+            setState(STATE_ON);
             break;
         case 2:
             break;

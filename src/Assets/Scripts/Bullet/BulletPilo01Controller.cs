@@ -32,14 +32,14 @@ public class BulletPilo01Controller : BulletHeroController {
             if (targetObject != null && targetObject.active) {
                 if (trans.position.x >= targetObject.transform.position.x) {
                     if (npcController != null) {
-                        npcController.setState (2);
+                        npcController.setState (CharNpcController.STATE_HURT);
                     }
-                    setState (4);
+                    setState (STATE_END);
                 }
             } else {
                 moveRange += moveDistance.x;
                 if (moveRange >= attackRange) {
-                    setState (4);
+                    setState (STATE_END);
                 }
             }
             break;

@@ -78,10 +78,10 @@ public class BulletPutty02Controller : BulletHeroController {
                         soundManager.playEffect(50);
                         npcController.setHurt(attackerLevel, attackPower, 1f);
                     }
-                    setState(4);	
+                    setState(STATE_END);	
                 }
             } else {
-                setState(4);
+                setState(STATE_END);
             }
             break;
         case 3:

@@ -37,7 +37,7 @@ public class BulletSuckController : BulletHeroController {
                     npcController.setFeedUpHp(attackPower);
                 }
 
-                setState(4);
+                setState(STATE_END);
             }
             break;
         case 3:

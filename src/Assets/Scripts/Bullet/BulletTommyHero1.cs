@@ -60,7 +60,7 @@ public class BulletTommyHero1: BulletHeroController {
                 maskDown.transform.position -= maskMoveSpeed * Time.deltaTime;
             }
             if (attackTime >= attackTimeMax) {
-                setState(3);
+                setState(STATE_COMPLETE);
             } else {
                 attackTime += Time.deltaTime;
                 bullet01Obj.transform.Rotate(rotateSpeed * Time.deltaTime);
@@ -71,7 +71,7 @@ public class BulletTommyHero1: BulletHeroController {
                 maskUp.transform.position -= maskMoveSpeed * Time.deltaTime;
             } else {
                 maskUp.transform.position = bulletObj.transform.position;
-                setState(4);
+                setState(STATE_END);
             }
             if (bulletObj.transform.position.y - maskDown.transform.position.y > 0f) {
                 maskDown.transform.position += maskMoveSpeed * Time.deltaTime;

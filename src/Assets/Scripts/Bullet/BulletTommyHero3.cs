@@ -59,7 +59,7 @@ public class BulletTommyHero3 : BulletHeroController
             }
             if(attackTime>=attackTimeMax)
             {
-                setState(3);
+                setState(STATE_COMPLETE);
             }
             else
             {
@@ -75,7 +75,7 @@ public class BulletTommyHero3 : BulletHeroController
             else
             {
                 maskUp.transform.position=bulletObj.transform.position;
-                setState(4);
+                setState(STATE_END);
             }
 
             if(bulletObj.transform.position.y-maskDown.transform.position.y>0)

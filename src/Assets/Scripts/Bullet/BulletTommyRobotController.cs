@@ -40,7 +40,7 @@ public class BulletTommyRobotController : BulletHeroController
                         {
                             npcController.setHurt(attackerLevel,attackPower,1f,0.01f);
                         }
-                        setState(4);
+                        setState(STATE_END);
                     }
                 }
                 else
@@ -54,7 +54,7 @@ public class BulletTommyRobotController : BulletHeroController
                 moveRange+=moveDistance.x;
                 if(trans.position.x-startposit.x >= attackRange)
                 {
-                    setState(4);
+                    setState(STATE_END);
                 }
                 else
                 {

@@ -43,7 +43,7 @@ public class BulletTommyStarController : BulletHeroController
                             soundManager.playEffect(49);
                             npcController.setHurt(attackerLevel,attackPower,1f);
                         }
-                        setState(4);
+                        setState(STATE_END);
                     }
                 }
                 else
@@ -57,7 +57,7 @@ public class BulletTommyStarController : BulletHeroController
                 moveRange+=moveDistance.x;
                 if(trans.position.x-startposit.x >= attackRange)
                 {
-                    setState(4);
+                    setState(STATE_END);
                 }
                 else
                 {

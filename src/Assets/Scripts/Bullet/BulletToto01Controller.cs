@@ -73,7 +73,7 @@ public class BulletToto01Controller : BulletHeroController
                             soundManager.playEffect(37);
                             npcController.setHurtPoison(true,attackerLevel,attackPower);
                         }
-                        setState(4);
+                        setState(STATE_END);
                     }
                 }
                 else
@@ -81,7 +81,7 @@ public class BulletToto01Controller : BulletHeroController
                     moveRange+=moveDistance.x;
                     if(trans.position.x-startposit.x >= attackRange)
                     {
-                        setState(4);
+                        setState(STATE_END);
                     }
                     else
                     {

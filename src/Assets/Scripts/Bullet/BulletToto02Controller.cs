@@ -74,7 +74,7 @@ public class BulletToto02Controller : BulletHeroController
                             soundManager.playEffect(37);
                             npcController.setHurtPoison(true,attackerLevel,attackPower);
                         }
-                        setState(4);
+                        setState(STATE_END);
                     }
                 }
                 else
@@ -82,7 +82,7 @@ public class BulletToto02Controller : BulletHeroController
                     moveRange+=moveDistance.x;
                     if(trans.position.x-startposit.x >= attackRange)
                     {
-                        setState(4);
+                        setState(STATE_END);
                     }
                     else
                     {

@@ -87,7 +87,7 @@ public class BulletZombieController : BulletHeroController
 			radian=0;
 			if((Time.time - startTime)>=journeyTime)
 			{
-				setState(4);
+				setState(STATE_END);
 			}
 			if(trans.eulerAngles.z>0)
 			{
@@ -135,7 +135,7 @@ public class BulletZombieController : BulletHeroController
 		if(BezierTime>=1)
 		{
 			BezierTime = 0;
-			setState(4);
+			setState(STATE_END);
 		}
 		
 		CurveX = (1f - BezierTime) * (1f - BezierTime) * StartPointX + 2f * BezierTime * (1f - BezierTime) * ControlPointX + BezierTime * BezierTime * EndPointX;
@@ -176,7 +176,7 @@ public class BulletZombieController : BulletHeroController
 			}
 			trans.eulerAngles=new Vector3(0,0,30f);
 			startTime=Time.time;
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 2:
 			break;
@@ -211,10 +211,10 @@ public class BulletZombieController : BulletHeroController
 		int	indexInt=int.Parse(index);
 		switch (indexInt) {
 		case 1:
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 2:
-			setState(4);
+			setState(STATE_END);
 			break;
 		default:
 			break;
