@@ -39,7 +39,6 @@ public class CharHeroController : CharController {
 	public const int ANI_IDLE = 0;
 	public const int ANI_WALK = 1;
 	public const int ANI_ATTACK = 2;
-	public const int STATE_001 = ANI_ATTACK;
 	public const int ANI_JUMP = 3;
 	public const int ANI_FALLDOWN = 4;
 	
@@ -244,7 +243,7 @@ public class CharHeroController : CharController {
 	
 	public virtual void retryGame()
 	{
-		if (heroID == 7 || heroID == 8)
+		if (heroID == GameDataManager.HERO_TS || heroID == GameDataManager.HERO_TREE)
 		{
 			if (state == STATE_DIE_END || state == STATE_DIE_START)
 			{
@@ -368,7 +367,7 @@ public class CharHeroController : CharController {
 	
 	public void LateUpdateHero()
 	{
-		if (gameController.getState() != 2)
+		if (gameController.getState() != GameController.STATE_ON)
 		{
 			return;
 		}
@@ -729,14 +728,14 @@ public class CharHeroController : CharController {
 		if (charfriendInfo == null || !this.checkFlag) {
 			return checkFlag;
 		}
-		GameObject no = enemyManager.getTargetNpc(trans.position.x, charfriendInfo.Outlook);
-		if (no != null && no.active)
+		GameObject npcObj = enemyManager.getTargetNpc(trans.position.x, charfriendInfo.Outlook);
+		if (npcObj != null && npcObj.active)
 		{
-			CharNpcController cnc = no.GetComponent<CharNpcController>() as CharNpcController;
-			if (cnc.attackAvailable())
+			CharNpcController npcController = npcObj.GetComponent<CharNpcController>();
+			if (npcController.attackAvailable())
 			{
-				targetNpcObj = no;
-				targetNpcController = targetNpcObj.GetComponent<CharNpcController>() as CharNpcController;
+				targetNpcObj = npcObj;
+				targetNpcController = targetNpcObj.GetComponent<CharNpcController>();
 				
 				if (charfriendInfo.AttackRange == charfriendInfo.Outlook)
 				{
@@ -838,8 +837,8 @@ public class CharHeroController : CharController {
 			//ステート状態７：近くの敵NPCを攻撃
 			if (targetNpcObj != null)
 			{
-				CharNpcController no = targetNpcObj.GetComponent<CharNpcController>() as CharNpcController;
-				if (no.getState() != 3)
+				CharNpcController npcController = targetNpcObj.GetComponent<CharNpcController>();
+				if (npcController.getState() != CharNpcController.STATE_DIE)
 				{
 					Util.print(className, "heroID::" + heroID);
 				}
@@ -892,7 +891,7 @@ public class CharHeroController : CharController {
 		case STATE_DIE_END:
 			//死を終了
 			
-			if (heroID != 7 && heroID != 8)
+			if (heroID != GameDataManager.HERO_TS && heroID != GameDataManager.HERO_TREE)
 			{
 				trans.position = new Vector3(heroReadyPosit.x, trans.position.y, trans.position.z);
 				growup_init();
@@ -932,7 +931,7 @@ public class CharHeroController : CharController {
 		{
 			checkFlag = false;
 		}
-		else if (heroID == 1)
+		else if (heroID == GameDataManager.HERO_EL)
 		{
 			checkFlag = false;
 		}
@@ -1047,7 +1046,7 @@ public class CharHeroController : CharController {
 				setState(STATE_IDLE);
 				break;
 			case STATE_STRUMBLUE:
-				if (heroID == 7)
+				if (heroID == GameDataManager.HERO_TS)
 				{
 					heroController.tommyFireComplete();
 				}
@@ -1085,7 +1084,7 @@ public class CharHeroController : CharController {
 			setState(STATE_IDLE);
 			break;
 		case STATE_STRUMBLUE:
-			if (heroID == 7)
+			if (heroID == GameDataManager.HERO_TS)
 			{
 				heroController.tommyFireComplete();
 			}
@@ -1122,7 +1121,7 @@ public class CharHeroController : CharController {
 			setState(STATE_IDLE);
 			break;
 		case STATE_STRUMBLUE:
-			if (heroID == 7)
+			if (heroID == GameDataManager.HERO_TS)
 			{
 				heroController.tommyFireComplete();
 			}
@@ -1171,7 +1170,7 @@ public class CharHeroController : CharController {
 	
 	public virtual void attackAniComplete()
 	{
-		if (heroID == 7)
+		if (heroID == GameDataManager.HERO_TS)
 		{
 			heroController.tommyFireComplete();
 		}
@@ -1197,7 +1196,7 @@ public class CharHeroController : CharController {
 		float amountOfDamage = Util.getDamage(attackerLevel, hurtValue, levelInfo.Dp, levelInfo.Hp) / division;
 		if (amountOfDamage >= 1)
 		{
-			particleManager.createParticle(45, topObj, (amountOfDamage > hp) ? (int)(-hp) : (int)(-amountOfDamage));
+			particleManager.createParticle(GameDataManager.PARTICLE_NUMBER_HERO, topObj, (amountOfDamage > hp) ? (int)(-hp) : (int)(-amountOfDamage));
 		}
 		if (visibleHpText) {
 			damageText.text = amountOfDamage.ToString();
@@ -1241,7 +1240,7 @@ public class CharHeroController : CharController {
 		Util.print(className, "setHealing::" + healingValue);
 		if (healingValue >= 1)
 		{
-			particleManager.createParticle(45, topObj, (int)healingValue);
+			particleManager.createParticle(GameDataManager.PARTICLE_NUMBER_HERO, topObj, (int)healingValue);
 		}
 		hp += healingValue;
 		
@@ -1301,11 +1300,11 @@ public class CharHeroController : CharController {
 		this.buffDefenseValue = buffDefenseValue;
 		if (buffAttackValue > 0 && buffDefenseValue <= 0)
 		{
-			particleManager.createParticle(38, hurtPositObj, indexGrowUp);
+			particleManager.createParticle(GameDataManager.PARTICLE_EL_BUFF_AP, hurtPositObj, indexGrowUp);
 		}
 		else if (buffAttackValue <= 0 && buffDefenseValue > 0)
 		{
-			particleManager.createParticle(39, hurtPositObj, indexGrowUp);
+			particleManager.createParticle(GameDataManager.PARTICLE_EL_BUFF_DP, hurtPositObj, indexGrowUp);
 		}
 		setParticleBuff(true);
 		refreshHpBar();
@@ -1368,7 +1367,7 @@ public class CharHeroController : CharController {
 		{
 			particleTime = 0;
 			attackNum = 0;
-			particleManager.createParticle(42, hurtPositObj, indexGrowUp);
+			particleManager.createParticle(GameDataManager.PARTICLE_PIPI_SHOT, hurtPositObj, indexGrowUp);
 		}
 		particle_healing.SetActiveRecursively(flag);
 	}
@@ -1450,13 +1449,13 @@ public class CharHeroController : CharController {
 	
 	public float getAttackValue()
 	{
-		float atemp = levelInfo.Level;
-		float rr = Random.Range(attackPower - defensePower, attackPower) - defensePower;
-		if (atemp < rr)
+		float attackValue = levelInfo.Level;
+		float randomValue = Random.Range(attackPower - defensePower, attackPower) - defensePower;
+		if (attackValue < randomValue)
 		{
-			atemp = rr;
+			attackValue = randomValue;
 		}
-		return atemp;
+		return attackValue;
 	}
 	
 	public virtual void moveStepLeft()

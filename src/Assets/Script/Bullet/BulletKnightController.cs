@@ -67,7 +67,7 @@ public class BulletKnightController : BulletHeroController {
 						}
 						
 						// 対象に近づいた時
-						setState(4);
+						setState(STATE_END);
 					}
 				} else {
 					targetObject = null;
@@ -77,7 +77,7 @@ public class BulletKnightController : BulletHeroController {
 				// 規定距離に到達したら終了
 				moveRange += moveDistance.x;
 				if(trans.position.x - startposit.x >= attackRange) {
-					setState(4);
+					setState(STATE_END);
 				} else {
 					checkNpc();
 				}
@@ -113,14 +113,14 @@ public class BulletKnightController : BulletHeroController {
 		case 0:
 			break;
 		case 1:
-			particleManager.createParticle(11, gameObject);
+			particleManager.createParticle(GameDataManager.PARTICLE_KNIGHT_SHOT, gameObject);
 			break;
 		case 2:
 			bullet.ClipRect = startRect;
 			break;
 		case 4:
 			if(targetObject != null && npcController != null) {
-				particleManager.createParticle(12, npcController.Front);
+				particleManager.createParticle(GameDataManager.PARTICLE_KNIGHT_HURT, npcController.Front);
 			}
 			break;
 		}

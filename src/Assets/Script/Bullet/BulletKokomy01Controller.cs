@@ -113,7 +113,7 @@ public class BulletKokomy01Controller : BulletHeroController {
 			
 			if(trans.position.y <= targetPosit.y) {
 				// ターゲットの位置まで到達したら
-				setState(4);
+				setState(STATE_END);
 			}
 			break;
 		case 3:
@@ -145,12 +145,12 @@ public class BulletKokomy01Controller : BulletHeroController {
 			}
 			
 			// パーティクル
-			particleManager.createParticle(1, gameObject);
-			setState(2);
+			particleManager.createParticle(GameDataManager.PARTICLE_TOMMY_STAR_SHOT, gameObject);
+			setState(STATE_ON);
 			break;
 		case 4:
 			soundManager.playEffect(53);
-			particleManager.createParticle(4, gameObject);
+			particleManager.createParticle(GameDataManager.PARTICLE_KOKOMY_01, gameObject);
 			
 			bulletManager.deleteBulletHero(bulletID, trans);
 			bulletManager.createBulletHero(6, 0, attackerLevel, attackPower

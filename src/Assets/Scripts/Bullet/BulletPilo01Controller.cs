@@ -32,14 +32,14 @@ public class BulletPilo01Controller : BulletHeroController {
             if (targetObject != null && targetObject.active) {
                 if (trans.position.x >= targetObject.transform.position.x) {
                     if (npcController != null) {
-                        npcController.setState (2);
+                        npcController.setState (CharNpcController.STATE_HURT);
                     }
-                    setState (4);
+                    setState (STATE_END);
                 }
             } else {
                 moveRange += moveDistance.x;
                 if (moveRange >= attackRange) {
-                    setState (4);
+                    setState (STATE_END);
                 }
             }
             break;
@@ -55,13 +55,13 @@ public class BulletPilo01Controller : BulletHeroController {
     override public void setState(int indexState) {
         switch (indexState) {
         case 0:
-            particleManager.createParticle(1, gameObject);
+            particleManager.createParticle(GameDataManager.PARTICLE_TOMMY_STAR_SHOT, gameObject);
             break;
         case 4:
             if (targetObject != null) {
-                particleManager.createParticle(2, targetObject);
+                particleManager.createParticle(GameDataManager.PARTICLE_TOTO_01, targetObject);
             } else {
-                particleManager.createParticle(2, gameObject);
+                particleManager.createParticle(GameDataManager.PARTICLE_TOTO_01, gameObject);
             }
             break;
         }

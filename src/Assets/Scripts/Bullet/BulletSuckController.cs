@@ -37,7 +37,7 @@ public class BulletSuckController : BulletHeroController {
                     npcController.setFeedUpHp(attackPower);
                 }
 
-                setState(4);
+                setState(STATE_END);
             }
             break;
         case 3:
@@ -60,9 +60,9 @@ public class BulletSuckController : BulletHeroController {
             break;
         case 4:
             if (targetObject != null) {
-                particleManager.createParticle(24, targetObject);
+                particleManager.createParticle(GameDataManager.PARTICLE_MOSQUITO_HURT, targetObject);
             } else {
-                particleManager.createParticle(24, gameObject);
+                particleManager.createParticle(GameDataManager.PARTICLE_MOSQUITO_HURT, gameObject);
             }
             break;
         }

@@ -33,8 +33,8 @@ public class CharMosquitoController : CharNpcController
 				this.targetHero = -1;
 				
 				this.InitNpc ();
-				this.npcID = 7;
-				this.charInfo = GameDataManager.getNpcInfo(7);
+				this.npcID = GameDataManager.NPC_MOSQUITO;
+				this.charInfo = GameDataManager.getNpcInfo(GameDataManager.NPC_MOSQUITO);
 		}
 
 		// Use this for initialization
@@ -238,7 +238,7 @@ public class CharMosquitoController : CharNpcController
 				Util.print(className, "setFeedUpHp::::"+feedPower);
 				if (state == NPCSTATE.DIE) return;
                   
-				this.particleManager.createParticle (44, topObj, (int)feedPower);
+				this.particleManager.createParticle (GameDataManager.PARTICLE_NUMBER, topObj, (int)feedPower);
         
 				this.hp += feedPower;
 				if (this.hp >= this.hpMax * 5) {

@@ -1,18 +1,17 @@
 using UnityEngine;
 
-public class BulletTommyStarController : BulletHeroController
+public class BulletTommyRobotController : BulletHeroController
 {
-    const string className = "BulletTommyStarController";
-    public tk2dSprite starSprite;
-    public tk2dSpriteAnimator ani;
+    public tk2dSpriteAnimator aniSprite;
+    private const string className = "BulletTommyRobotController";
     private Vector3 rotateSpeed= new Vector3(0f, 0f, 720);
     private Vector3 moveDistance;
 
     // Use this for initialization
     void Start () {
-        checkTimeMax=0.05f;
-        bulletID = 0;
-        attackRange = GameDataManager.getTommyInfo(0).AttackRange;
+        checkTimeMax=0.1f;
+        bulletID = 10;
+        attackRange = GameDataManager.getTommyInfo(4).AttackRange;
         Util.print(className,"attackRange:::"+attackRange);
         moveSpeed = new Vector3(1.8f, 0, 0);
 
@@ -31,7 +30,6 @@ public class BulletTommyStarController : BulletHeroController
         case 2:		//attack
             moveDistance = moveSpeed * Time.deltaTime;
             trans.position += moveDistance;
-            starSprite.transform.Rotate (-rotateSpeed *Time.deltaTime);
             if(targetObject!=null && targetObject.active)
             {
                 if(npcController!=null && npcController.getState()!=3)
@@ -40,10 +38,9 @@ public class BulletTommyStarController : BulletHeroController
                     {
                         if(npcController!=null)
                         {
-                            soundManager.playEffect(49);
-                            npcController.setHurt(attackerLevel,attackPower,1f);
+                            npcController.setHurt(attackerLevel,attackPower,1f,0.01f);
                         }
-                        setState(4);
+                        setState(STATE_END);
                     }
                 }
                 else
@@ -57,7 +54,7 @@ public class BulletTommyStarController : BulletHeroController
                 moveRange+=moveDistance.x;
                 if(trans.position.x-startposit.x >= attackRange)
                 {
-                    setState(4);
+                    setState(STATE_END);
                 }
                 else
                 {
@@ -77,8 +74,7 @@ public class BulletTommyStarController : BulletHeroController
         if(checkTime>=checkTimeMax)
         {
             checkTime = 0;
-            float moveRange=trans.position.x-startposit.x;
-            targetObject=enemyManager.getTargetNpc(trans.position.x,attackRange-moveRange);
+            targetObject=enemyManager.getTargetNpc(trans.position.x,attackRange-(trans.position.x-startposit.x));
             if(targetObject!=null)
                 npcController = targetObject.GetComponent<CharNpcController>();
         }
@@ -100,19 +96,18 @@ public class BulletTommyStarController : BulletHeroController
             case 0:
                 break;
             case 1:
-                particleManager.createParticle (1, gameObject); 
+                aniSprite.Play();
+                particleManager.createParticle(GameDataManager.PARTICLE_ROBOT_SHOT, aniSprite.gameObject);
                 break;
             case 4:
-                if(targetObject!=null && npcController!=null)
-                {
-                    particleManager.createParticle (0, npcController.Front); 
-                }
-                else
-                {
-                    particleManager.createParticle (0, gameObject); 
+                if (targetObject != null && npcController != null) {
+                    particleManager.createParticle(GameDataManager.PARTICLE_ROBOT_HURT, npcController.Front);
+                } else {
+                    particleManager.createParticle(GameDataManager.PARTICLE_ROBOT_HURT, gameObject);
                 }
                 break;
         }
+
         base.setState(indexState);
     }
 }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
-public class BulletToto01Controller : BulletHeroController
+public class BulletToto02Controller : BulletHeroController
 {
-    const string className = "BulletToto01Controller";
+    const string className = "BulletToto02Controller";
     private tk2dSprite bulletSprite;
     private Vector3 moveDistance;
     public override int Type {
@@ -37,21 +37,22 @@ public class BulletToto01Controller : BulletHeroController
         }
     }
 
-    // Use this for initialization
-    void Start () {
-        bulletID = 1;
-        attackRange = GameDataManager.getFriendInfo(9).AttackRange;
-        moveSpeed = new Vector3(0.5f, 0, 0);
-
-        StartBullet();
-    }
-
     private void getSprite()
     {
         if (bulletSprite ==null) {
             bulletSprite=gameObject.GetComponent<tk2dSprite> ();
         }
     }
+
+    // Use this for initialization
+    void Start () {
+        bulletID = 14;
+        attackRange = GameDataManager.getFriendInfo(10).AttackRange;
+        moveSpeed = new Vector3(0.5f, 0, 0);
+
+        StartBullet();
+    }
+
     // Update is called once per frame
     void Update () {
     }
@@ -73,7 +74,7 @@ public class BulletToto01Controller : BulletHeroController
                             soundManager.playEffect(37);
                             npcController.setHurtPoison(true,attackerLevel,attackPower);
                         }
-                        setState(4);
+                        setState(STATE_END);
                     }
                 }
                 else
@@ -81,7 +82,7 @@ public class BulletToto01Controller : BulletHeroController
                     moveRange+=moveDistance.x;
                     if(trans.position.x-startposit.x >= attackRange)
                     {
-                        setState(4);
+                        setState(STATE_END);
                     }
                     else
                     {
@@ -126,6 +127,7 @@ public class BulletToto01Controller : BulletHeroController
                 break;
 
         }
+
         base.setState(indexState);
     }
 }

@@ -1,17 +1,18 @@
 using UnityEngine;
 
-public class BulletTommyRobotController : BulletHeroController
+public class BulletTommyStarController : BulletHeroController
 {
-    public tk2dSpriteAnimator aniSprite;
-    private const string className = "BulletTommyRobotController";
+    const string className = "BulletTommyStarController";
+    public tk2dSprite starSprite;
+    public tk2dSpriteAnimator ani;
     private Vector3 rotateSpeed= new Vector3(0f, 0f, 720);
     private Vector3 moveDistance;
 
     // Use this for initialization
     void Start () {
-        checkTimeMax=0.1f;
-        bulletID = 10;
-        attackRange = GameDataManager.getTommyInfo(4).AttackRange;
+        checkTimeMax=0.05f;
+        bulletID = 0;
+        attackRange = GameDataManager.getTommyInfo(0).AttackRange;
         Util.print(className,"attackRange:::"+attackRange);
         moveSpeed = new Vector3(1.8f, 0, 0);
 
@@ -30,6 +31,7 @@ public class BulletTommyRobotController : BulletHeroController
         case 2:		//attack
             moveDistance = moveSpeed * Time.deltaTime;
             trans.position += moveDistance;
+            starSprite.transform.Rotate (-rotateSpeed *Time.deltaTime);
             if(targetObject!=null && targetObject.active)
             {
                 if(npcController!=null && npcController.getState()!=3)
@@ -38,9 +40,10 @@ public class BulletTommyRobotController : BulletHeroController
                     {
                         if(npcController!=null)
                         {
-                            npcController.setHurt(attackerLevel,attackPower,1f,0.01f);
+                            soundManager.playEffect(49);
+                            npcController.setHurt(attackerLevel,attackPower,1f);
                         }
-                        setState(4);
+                        setState(STATE_END);
                     }
                 }
                 else
@@ -54,7 +57,7 @@ public class BulletTommyRobotController : BulletHeroController
                 moveRange+=moveDistance.x;
                 if(trans.position.x-startposit.x >= attackRange)
                 {
-                    setState(4);
+                    setState(STATE_END);
                 }
                 else
                 {
@@ -74,7 +77,8 @@ public class BulletTommyRobotController : BulletHeroController
         if(checkTime>=checkTimeMax)
         {
             checkTime = 0;
-            targetObject=enemyManager.getTargetNpc(trans.position.x,attackRange-(trans.position.x-startposit.x));
+            float moveRange=trans.position.x-startposit.x;
+            targetObject=enemyManager.getTargetNpc(trans.position.x,attackRange-moveRange);
             if(targetObject!=null)
                 npcController = targetObject.GetComponent<CharNpcController>();
         }
@@ -96,18 +100,19 @@ public class BulletTommyRobotController : BulletHeroController
             case 0:
                 break;
             case 1:
-                aniSprite.Play();
-                particleManager.createParticle(6, aniSprite.gameObject);
+                particleManager.createParticle (GameDataManager.PARTICLE_TOMMY_STAR_SHOT, gameObject); 
                 break;
             case 4:
-                if (targetObject != null && npcController != null) {
-                    particleManager.createParticle(7, npcController.Front);
-                } else {
-                    particleManager.createParticle(7, gameObject);
+                if(targetObject!=null && npcController!=null)
+                {
+                    particleManager.createParticle (GameDataManager.PARTICLE_TOMMY_STAR, npcController.Front); 
+                }
+                else
+                {
+                    particleManager.createParticle (GameDataManager.PARTICLE_TOMMY_STAR, gameObject); 
                 }
                 break;
         }
-
         base.setState(indexState);
     }
 }

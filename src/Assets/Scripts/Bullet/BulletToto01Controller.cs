@@ -1,8 +1,8 @@
 using UnityEngine;
 
-public class BulletToto03Controller : BulletHeroController
+public class BulletToto01Controller : BulletHeroController
 {
-    const string className = "BulletToto03Controller";
+    const string className = "BulletToto01Controller";
     private tk2dSprite bulletSprite;
     private Vector3 moveDistance;
     public override int Type {
@@ -37,22 +37,21 @@ public class BulletToto03Controller : BulletHeroController
         }
     }
 
+    // Use this for initialization
+    void Start () {
+        bulletID = 1;
+        attackRange = GameDataManager.getFriendInfo(9).AttackRange;
+        moveSpeed = new Vector3(0.5f, 0, 0);
+
+        StartBullet();
+    }
+
     private void getSprite()
     {
         if (bulletSprite ==null) {
             bulletSprite=gameObject.GetComponent<tk2dSprite> ();
         }
     }
-
-    // Use this for initialization
-    void Start () {
-        bulletID = 15;
-        attackRange = GameDataManager.getFriendInfo(11).AttackRange;
-        moveSpeed = new Vector3(0.5f, 0, 0);
-
-        StartBullet();
-    }
-
     // Update is called once per frame
     void Update () {
     }
@@ -74,7 +73,7 @@ public class BulletToto03Controller : BulletHeroController
                             soundManager.playEffect(37);
                             npcController.setHurtPoison(true,attackerLevel,attackPower);
                         }
-                        setState(4);
+                        setState(STATE_END);
                     }
                 }
                 else
@@ -82,7 +81,7 @@ public class BulletToto03Controller : BulletHeroController
                     moveRange+=moveDistance.x;
                     if(trans.position.x-startposit.x >= attackRange)
                     {
-                        setState(4);
+                        setState(STATE_END);
                     }
                     else
                     {
@@ -127,7 +126,6 @@ public class BulletToto03Controller : BulletHeroController
                 break;
 
         }
-
         base.setState(indexState);
     }
 }

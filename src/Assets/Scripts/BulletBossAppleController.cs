@@ -4,10 +4,10 @@ using UnityEngine;
 /// <summary>
 /// 보스 스킬
 /// </summary>
-public class BulletBossBottleController : BulletNpcController
+public class BulletBossAppleController : BulletNpcController
 {
 	
-	private const string className = "BulletBossBottleController";
+	private const string className = "BulletBossAppleController";
 
 	
 	/// <summary>
@@ -45,7 +45,7 @@ public class BulletBossBottleController : BulletNpcController
 	
 	void Start () {
 		
-		bulletID = 4;
+		bulletID = 7;
 		attackRange = GameDataManager.getNpcInfo(9).AttackRange/2f;
 		attackAreaFront = GameDataManager.getNpcInfo(9).AttackArea;
 		attackAreaBack = attackAreaFront;
@@ -78,6 +78,8 @@ public class BulletBossBottleController : BulletNpcController
 		
 		angle = Random.Range(90f,135f);
 		speed = Random.Range(1f,2.5f);
+		
+		time = 0f;
 	}
 
 
@@ -106,7 +108,7 @@ public class BulletBossBottleController : BulletNpcController
 			trans.position = new Vector3(newX,newY,targetPositStart.z);
 			
 			if(newY <= 0f){
-				setState(4);
+				setState(STATE_END);
 			}
 			
 			break;
@@ -115,7 +117,6 @@ public class BulletBossBottleController : BulletNpcController
 		case 4:
 			break;
 		}
-		
 	}
 	
 	
@@ -128,18 +129,36 @@ public class BulletBossBottleController : BulletNpcController
 			break;
 		case 1:
 			time = 0f;
+			trans.eulerAngles = new Vector3(0f,0f,270f);
 			startTime = Time.time;
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 2:
 			break;
 		case 3:
 			break;
 		case 4:
+			CharHeroController[] herosList = heroController.getHerosListAll();
 			
-			bulletManager.createBulletNpc( 2,type,attackerLevel,attackPower
-			                           ,new Vector3(gameObject.transform.position.x,gameObject.transform.position.y-0.01f,-2.01f),gameObject
-			                           );
+			if(herosList != null && herosList.Length > 0){
+				CharHeroController hero; 
+				for(int i=0;i<herosList.Length;i++)
+				{
+					hero = herosList[i];
+		            if(hero != null)
+		            {
+						if(hero.Trans.position.x >= trans.position.x-attackAreaFront){
+							if(hero.Trans.position.x <= trans.position.x+attackAreaBack)
+							{
+								hero.setHurt(attackerLevel,attackPower);
+							}
+						}
+					}
+				}
+			}
+			
+			particleManager.createParticle(GameDataManager.PARTICLE_BOTTLE_HURT,gameObject);
+			
 			bulletManager.deleteBulletNpc(bulletID,trans);
 			break;
 		}
@@ -151,10 +170,10 @@ public class BulletBossBottleController : BulletNpcController
 		int intIndex = int.Parse(index);
 		switch(intIndex){
 		case 1:
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 2:
-			setState(4);
+			setState(STATE_END);
 			break;
 		}
     }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
-public class BulletToto02Controller : BulletHeroController
+public class BulletToto03Controller : BulletHeroController
 {
-    const string className = "BulletToto02Controller";
+    const string className = "BulletToto03Controller";
     private tk2dSprite bulletSprite;
     private Vector3 moveDistance;
     public override int Type {
@@ -46,8 +46,8 @@ public class BulletToto02Controller : BulletHeroController
 
     // Use this for initialization
     void Start () {
-        bulletID = 14;
-        attackRange = GameDataManager.getFriendInfo(10).AttackRange;
+        bulletID = 15;
+        attackRange = GameDataManager.getFriendInfo(11).AttackRange;
         moveSpeed = new Vector3(0.5f, 0, 0);
 
         StartBullet();
@@ -74,7 +74,7 @@ public class BulletToto02Controller : BulletHeroController
                             soundManager.playEffect(37);
                             npcController.setHurtPoison(true,attackerLevel,attackPower);
                         }
-                        setState(4);
+                        setState(STATE_END);
                     }
                 }
                 else
@@ -82,7 +82,7 @@ public class BulletToto02Controller : BulletHeroController
                     moveRange+=moveDistance.x;
                     if(trans.position.x-startposit.x >= attackRange)
                     {
-                        setState(4);
+                        setState(STATE_END);
                     }
                     else
                     {

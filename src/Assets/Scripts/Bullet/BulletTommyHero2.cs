@@ -59,7 +59,7 @@ public class BulletTommyHero2 : BulletHeroController
             }
             if(attackTime>=attackTimeMax)
             {
-                setState(3);
+                setState(STATE_COMPLETE);
             }
             else
             {
@@ -75,7 +75,7 @@ public class BulletTommyHero2 : BulletHeroController
             else
             {
                 maskUp.transform.position=bulletObj.transform.position;
-                setState(4);
+                setState(STATE_END);
             }
 
             if(bulletObj.transform.position.y-maskDown.transform.position.y>0)
@@ -121,7 +121,7 @@ public class BulletTommyHero2 : BulletHeroController
                         if(npcController!=null)
                         {
                             npcController.setHurt(attackerLevel,attackPower,1.6f);
-                            particleManager.createParticle(10,npcController.Front);
+                            particleManager.createParticle(GameDataManager.PARTICLE_HERO_HURT,npcController.Front);
                         }
                     }
                 }

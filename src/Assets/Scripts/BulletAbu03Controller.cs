@@ -3,10 +3,10 @@ using UnityEngine;
 /// <summary>
 /// 아브 스킬
 /// </summary>
-public class BulletAbu02Controller : BulletHeroController
+public class BulletAbu03Controller : BulletHeroController
 {
 	
-	private const string className = "BulletAbu02Controller";
+	private const string className = "BulletAbu03Controller";
 	
 	public tk2dSpriteAnimator ani;
 	
@@ -47,10 +47,10 @@ public class BulletAbu02Controller : BulletHeroController
 	
 	void Start () {
 		getSprite();
-		bulletID = 19;
+		bulletID = 20;
 
-		attackRange = GameDataManager.getFriendInfo(16).AttackRange;
- 		attackArea = GameDataManager.getFriendInfo(16).AttackArea;
+		attackRange = GameDataManager.getFriendInfo(17).AttackRange;
+ 		attackArea = GameDataManager.getFriendInfo(17).AttackArea;
 		
 		moveSpeed = new Vector3(1.5f,0f,0f);
 
@@ -66,6 +66,7 @@ public class BulletAbu02Controller : BulletHeroController
 		
 		targetPositStart = trans.position;	
         targetPositEnd = new Vector3( targetObject.transform.position.x + Random.Range(-0.5F, 0.5F), 0F, trans.position.z );
+        centerPosit = (targetPositStart + targetPositEnd) * 0.5F + new Vector3(0F, 1.5F, 0F);
 		
 		if(attackRange <= 0){
 			attackRange = GameDataManager.getFriendInfo(15).AttackRange;
@@ -110,7 +111,7 @@ public class BulletAbu02Controller : BulletHeroController
 			radian = 0;
 			
 			if(Time.time - startTime >= journeyTime){
-				setState(4);
+				setState(STATE_END);
 			}
 			if(ani.transform.eulerAngles.z > 0f)
 			{
@@ -161,9 +162,9 @@ public class BulletAbu02Controller : BulletHeroController
 			ani.transform.eulerAngles = new Vector3(0f,0f,60f);
 			startTime = Time.time;
 			
-			particleManager.createParticle(31,gameObject);
+			particleManager.createParticle(GameDataManager.PARTICLE_ABU_SHOT,gameObject);
 			
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 2:
 			break;
@@ -185,7 +186,7 @@ public class BulletAbu02Controller : BulletHeroController
 				}
 			}
 			soundManager.playEffect(SoundEffect.AbuBullet3Bomb);
-			particleManager.createParticle(32,gameObject);
+			particleManager.createParticle(GameDataManager.PARTICLE_ABU_HURT,gameObject);
 			
 			bulletManager.deleteBulletHero(bulletID,trans);
 			break;
@@ -194,14 +195,15 @@ public class BulletAbu02Controller : BulletHeroController
 	}
 	
 	public void itweenComplete(string index){
+		
 		int intIndex = int.Parse(index);
 		switch(intIndex){
 		case 1:
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 2:
-			setState(4);
+			setState(STATE_END);
 			break;
 		}
-	}
+    }
 }

@@ -4,10 +4,10 @@ using UnityEngine;
 /// <summary>
 /// 보스 스킬
 /// </summary>
-public class BulletBossAppleController : BulletNpcController
+public class BulletBossBottleController : BulletNpcController
 {
 	
-	private const string className = "BulletBossAppleController";
+	private const string className = "BulletBossBottleController";
 
 	
 	/// <summary>
@@ -45,7 +45,7 @@ public class BulletBossAppleController : BulletNpcController
 	
 	void Start () {
 		
-		bulletID = 7;
+		bulletID = 4;
 		attackRange = GameDataManager.getNpcInfo(9).AttackRange/2f;
 		attackAreaFront = GameDataManager.getNpcInfo(9).AttackArea;
 		attackAreaBack = attackAreaFront;
@@ -78,8 +78,6 @@ public class BulletBossAppleController : BulletNpcController
 		
 		angle = Random.Range(90f,135f);
 		speed = Random.Range(1f,2.5f);
-		
-		time = 0f;
 	}
 
 
@@ -108,7 +106,7 @@ public class BulletBossAppleController : BulletNpcController
 			trans.position = new Vector3(newX,newY,targetPositStart.z);
 			
 			if(newY <= 0f){
-				setState(4);
+				setState(STATE_END);
 			}
 			
 			break;
@@ -117,6 +115,7 @@ public class BulletBossAppleController : BulletNpcController
 		case 4:
 			break;
 		}
+		
 	}
 	
 	
@@ -129,36 +128,18 @@ public class BulletBossAppleController : BulletNpcController
 			break;
 		case 1:
 			time = 0f;
-			trans.eulerAngles = new Vector3(0f,0f,270f);
 			startTime = Time.time;
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 2:
 			break;
 		case 3:
 			break;
 		case 4:
-			CharHeroController[] herosList = heroController.getHerosListAll();
 			
-			if(herosList != null && herosList.Length > 0){
-				CharHeroController hero; 
-				for(int i=0;i<herosList.Length;i++)
-				{
-					hero = herosList[i];
-		            if(hero != null)
-		            {
-						if(hero.Trans.position.x >= trans.position.x-attackAreaFront){
-							if(hero.Trans.position.x <= trans.position.x+attackAreaBack)
-							{
-								hero.setHurt(attackerLevel,attackPower);
-							}
-						}
-					}
-				}
-			}
-			
-			particleManager.createParticle(17,gameObject);
-			
+			bulletManager.createBulletNpc( 2,type,attackerLevel,attackPower
+			                           ,new Vector3(gameObject.transform.position.x,gameObject.transform.position.y-0.01f,-2.01f),gameObject
+			                           );
 			bulletManager.deleteBulletNpc(bulletID,trans);
 			break;
 		}
@@ -170,10 +151,10 @@ public class BulletBossAppleController : BulletNpcController
 		int intIndex = int.Parse(index);
 		switch(intIndex){
 		case 1:
-			setState(2);
+			setState(STATE_ON);
 			break;
 		case 2:
-			setState(4);
+			setState(STATE_END);
 			break;
 		}
     }
