@@ -13,7 +13,7 @@ public class ParticleAbu01 : ParticleCommon
 	// Use this for initialization
 	void Start ()
 	{
-		particleID = 3;
+		particleID = GameDataManager.PARTICLE_ABU_01;
 		StartParticle();
 	}
 	

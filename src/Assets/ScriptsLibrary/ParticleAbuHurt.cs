@@ -26,7 +26,7 @@ public class ParticleAbuHurt : ParticleCommon
 		baseColorShot = shot.color;
 		baseColorSmog = smog.color;
 		baseScale = smog.scale;
-		particleID = 32;
+		particleID = GameDataManager.PARTICLE_ABU_HURT;
 		StartParticle();
 	}
 	

@@ -33,7 +33,7 @@ public class ParticleAbuShot : ParticleCommon
 	{
 		baseScale = shot1.scale;
 		baseColor = shot1.color;
-		particleID = 31;
+		particleID = GameDataManager.PARTICLE_ABU_SHOT;
 		StartParticle();
 	}
 	

@@ -50,7 +50,7 @@ public class ParticleAppleHurt : ParticleCommon
 	{
 		baseScale = shot.scale;
 		baseColor = shot.color;		
-		particleID = 19;
+		particleID = GameDataManager.PARTICLE_APPLE_HURT;
 		StartParticle();
 	}
 	

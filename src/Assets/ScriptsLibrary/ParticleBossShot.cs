@@ -23,7 +23,7 @@ public class ParticleBossShot : ParticleCommon
 	{
 		baseScale = shot.scale;
 		baseColor = shot.color;		
-		particleID = 26;
+		particleID = GameDataManager.PARTICLE_BOSS_SHOT;
 		StartParticle();
 	}
 	

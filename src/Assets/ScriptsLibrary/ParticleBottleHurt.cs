@@ -28,7 +28,7 @@ public class ParticleBottleHurt : ParticleCommon
 		
 		baseScale = hurt.scale;
 		baseColor = hurt.color;		
-		particleID = 17;
+		particleID = GameDataManager.PARTICLE_BOTTLE_HURT;
 		StartParticle();
 	}
 	

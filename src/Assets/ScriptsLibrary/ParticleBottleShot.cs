@@ -50,7 +50,7 @@ public class ParticleBottleShot : ParticleCommon
 	{
 		baseScale = shot.scale;
 		baseColor = shot.color;		
-		particleID = 16;
+		particleID = GameDataManager.PARTICLE_BOTTLE_SHOT;
 		StartParticle();
 	}
 	

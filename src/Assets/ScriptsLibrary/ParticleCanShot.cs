@@ -50,7 +50,7 @@ public class ParticleCanShot : ParticleCommon
 	{
 		baseScale = shot.scale;
 		baseColor = shot.color;		
-		particleID = 15;
+		particleID = GameDataManager.PARTICLE_CAN_SHOT;
 		StartParticle();
 	}
 	

@@ -59,7 +59,7 @@ public class ParticleChickenHurt : ParticleCommon
 	{
 		hurtSprite = hurt.GetComponent<tk2dSprite>();
 		baseColor = hurtSprite.color;
-		particleID = 21;
+		particleID = GameDataManager.PARTICLE_CHICKEN_HURT;
 		StartParticle();
 	}
 	

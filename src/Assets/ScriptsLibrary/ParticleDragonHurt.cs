@@ -29,7 +29,7 @@ public class ParticleDragonHurt : ParticleCommon
 		// Save RGBA values
 		this.baseColor = this.hurtSprite.color;
 		// Particle ID
-		this.particleID = 14;
+		this.particleID = GameDataManager.PARTICLE_DRAGON_HURT;
         this.StartParticle();
     }
 

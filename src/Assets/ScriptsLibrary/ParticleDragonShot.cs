@@ -28,7 +28,7 @@ public class ParticleDragonShot : ParticleCommon
         // Save RGBA values
         this.baseColor = this.robotshot.color;
 		// Particle ID
-		this.particleID = 13;
+		this.particleID = GameDataManager.PARTICLE_DRAGON_SHOT;
         this.StartParticle();
     }
 

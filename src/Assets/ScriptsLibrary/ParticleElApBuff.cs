@@ -69,7 +69,7 @@ public class ParticleElApBuff : ParticleCommon
 		// Save RGBA values
 		this.baseColor = this.shot.color;
 		// Particle ID
-		this.particleID = 38;
+		this.particleID = GameDataManager.PARTICLE_EL_BUFF_AP;
         this.StartParticle();
     }
 

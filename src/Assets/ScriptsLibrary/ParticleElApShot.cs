@@ -73,7 +73,7 @@ public class ParticleElApShot : ParticleCommon
     private void Start()
     {
 		// Particle ID
-		this.particleID = 40;
+		this.particleID = GameDataManager.PARTICLE_EL_SHOT_AP;
 		
 		// 이미지 개수만큼 저장
 		this.baseScale = new Vector3[shot.Length];

@@ -69,7 +69,7 @@ public class ParticleElDpBuff : ParticleCommon
 		// Save RGBA values
 		this.baseColor = this.shot.color;
 		// Particle ID
-		this.particleID = 39;
+		this.particleID = GameDataManager.PARTICLE_EL_BUFF_DP;
         this.StartParticle();
     }
 	

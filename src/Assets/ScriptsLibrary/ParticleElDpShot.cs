@@ -68,7 +68,7 @@ public class ParticleElDpShot : ParticleCommon
     private void Start()
     {
 		// Particle ID
-		this.particleID = 41;
+		this.particleID = GameDataManager.PARTICLE_EL_SHOT_DP;
 		
 		// Save the scale for each image according to the number of images
 		this.baseScale = new Vector3[shot.Length];

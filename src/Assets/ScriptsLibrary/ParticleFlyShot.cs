@@ -74,7 +74,7 @@ public class ParticleFlyShot : ParticleCommon
         // Save RGBA value
         this.baseColor = this.shot.color;
 		// Particle ID
-		this.particleID = 23;
+		this.particleID = GameDataManager.PARTICLE_FLY_SHOT;
         this.StartParticle();
     }
 

@@ -67,7 +67,7 @@ public class ParticleHambugerShot : ParticleCommon
 		// Save RGBA values
 		this.baseColor = this.shot.color;
 		// Particle ID
-		this.particleID = 20;
+		this.particleID = GameDataManager.PARTICLE_HAMBUGER_SHOT;
         this.StartParticle();
     }
 

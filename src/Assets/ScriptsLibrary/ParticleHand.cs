@@ -26,7 +26,7 @@ public class ParticleHand : ParticleCommon
 		// Color info
 		this.baseColor = new Color32(255, 255, 255, 0);
 		// Particle ID
-		this.particleID = 47;
+		this.particleID = GameDataManager.PARTICLE_HAND;
         this.StartParticle();
         this.getSoundManager();
     }

@@ -26,7 +26,7 @@ public class ParticleHeroHurt : ParticleCommon
 		this.baseScale = this.herohurt.scale;
 		// Save RGBA values
 		this.baseColor = this.herohurt.color;
-		this.particleID = 10;
+		this.particleID = GameDataManager.PARTICLE_HERO_HURT;
         this.StartParticle();
     }
     

@@ -30,7 +30,7 @@ public class ParticleKnightHurt : ParticleCommon
 		// Save RGBA values
 		this.baseColor = this.robothurt.color;
 		// Particle ID
-		this.particleID = 12;
+		this.particleID = GameDataManager.PARTICLE_KNIGHT_HURT;
         this.StartParticle();
     }
     

@@ -31,7 +31,7 @@ public class ParticleKnightShot : ParticleCommon
 		// Save RGBA values
 		this.baseColor = this.robotshot.color;
 		// Particle ID
-		this.particleID = 11;
+		this.particleID = GameDataManager.PARTICLE_KNIGHT_SHOT;
         this.StartParticle();
     }
     

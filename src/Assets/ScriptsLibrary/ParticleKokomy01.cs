@@ -10,7 +10,7 @@ public class ParticleKokomy01 : ParticleCommon
     private void Start()
     {
         // Particle ID
-        this.particleID = 4;
+        this.particleID = GameDataManager.PARTICLE_KOKOMY_01;
         this.StartParticle();
     }
     

@@ -18,7 +18,7 @@ public class ParticleKokomyShot : ParticleCommon
 	{
 		this.baseScale = this.shot.scale;
 		this.baseColor = this.shot.color;
-		this.particleID = 36;
+		this.particleID = GameDataManager.PARTICLE_KOKOMY_SHOT;
 		
 		StartParticle();
 	}

@@ -18,7 +18,7 @@ public class ParticleKokomyShot2 : ParticleCommon
 	{
 		this.baseScale = this.shot.scale;
 		this.baseColor = this.shot.color;
-		this.particleID = 37;
+		this.particleID = GameDataManager.PARTICLE_KOKOMY_SHOT2;
 		
 		StartParticle();
 	}

@@ -20,7 +20,7 @@ public class ParticleLetsgo : ParticleCommon
 	{
 		this.baseScale = this.shot.scale;
 		this.baseColor = new Color32(255, 255, 255, 0);
-		this.particleID = 46;
+		this.particleID = GameDataManager.PARTICLE_LETSGO;
 		
 		StartParticle();
 		this.getSoundManager();

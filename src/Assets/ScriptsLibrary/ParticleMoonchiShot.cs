@@ -21,7 +21,7 @@ public class ParticleMoonchiShot : ParticleCommon
 		this.baseColorShot = this.shot.color;
 		this.baseColorSmog = this.smog.color;
 		this.baseScale = this.smog.scale;
-		this.particleID = 18;
+		this.particleID = GameDataManager.PARTICLE_MOONGCHI_SHOT;
 		
 		StartParticle();
 	}

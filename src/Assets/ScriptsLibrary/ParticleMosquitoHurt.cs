@@ -20,7 +20,7 @@ public class ParticleMosquitoHurt : ParticleCommon
 		this.baseScale = this.hurt.scale;
 		this.baseColor = this.hurt.color;
 		this.startColor = new Color(baseColor.r, baseColor.g, baseColor.b, 0f);
-		this.particleID = 24;
+		this.particleID = GameDataManager.PARTICLE_MOSQUITO_HURT;
 		
 		StartParticle();
 	}

@@ -44,7 +44,7 @@ public class ParticleNumber : ParticleCommon
 	private void Start()
 	{
 		this.baseScale = this.number.scale;
-		this.particleID = 44;
+		this.particleID = GameDataManager.PARTICLE_NUMBER;
 		
 		StartParticle();
 	}

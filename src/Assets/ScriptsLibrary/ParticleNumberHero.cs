@@ -44,7 +44,7 @@ public class ParticleNumberHero : ParticleCommon
 	private void Start()
 	{
 		this.baseScale = this.number.scale;
-		this.particleID = 45;
+		this.particleID = GameDataManager.PARTICLE_NUMBER_HERO;
 		
 		StartParticle();
 	}

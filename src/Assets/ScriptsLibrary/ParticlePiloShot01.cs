@@ -15,7 +15,7 @@ public class ParticlePiloShot01 : ParticleCommon
 	{
 		this.baseScale = this.shot.scale;
 		this.baseColor = this.shot.color;
-		this.particleID = 33;
+		this.particleID = GameDataManager.PARTICLE_PILO01_SHOT;
 		
 		StartParticle();
 	}

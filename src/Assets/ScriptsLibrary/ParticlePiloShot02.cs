@@ -15,7 +15,7 @@ public class ParticlePiloShot02 : ParticleCommon
 	{
 		this.baseScale = this.shot.scale;
 		this.baseColor = this.shot.color;
-		this.particleID = 34;
+		this.particleID = GameDataManager.PARTICLE_PILO02_SHOT;
 		
 		StartParticle();
 	}

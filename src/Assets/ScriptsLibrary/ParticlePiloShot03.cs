@@ -15,7 +15,7 @@ public class ParticlePiloShot03 : ParticleCommon
 	{
 		this.baseScale = this.shot.scale;
 		this.baseColor = this.shot.color;
-		this.particleID = 35;
+		this.particleID = GameDataManager.PARTICLE_PILO03_SHOT;
 		
 		StartParticle();
 	}

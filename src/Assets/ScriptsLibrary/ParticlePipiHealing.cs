@@ -53,7 +53,7 @@ public class ParticlePipiHealing : ParticleCommon
 	{
 		this.baseScale = this.shot.scale;
 		this.baseColor = this.shot.color;
-		this.particleID = 43;
+		this.particleID = GameDataManager.PARTICLE_PIPI_HEALING;
 		
 		StartParticle();
 	}

@@ -58,7 +58,7 @@ public class ParticlePipiShot : ParticleCommon
 	
 	private void Start()
 	{
-		this.particleID = 42;
+		this.particleID = GameDataManager.PARTICLE_PIPI_SHOT;
 		
 		this.baseScale = new Vector3[this.shot.Length];
 		this.shotFlag = new bool[this.shot.Length];

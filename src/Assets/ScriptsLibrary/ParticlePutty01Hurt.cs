@@ -51,7 +51,7 @@ public class ParticlePutty01Hurt : ParticleCommon
 	{
 		this.baseScale = this.hurt.scale;
 		this.baseColor = this.hurt.color;
-		this.particleID = 28;
+		this.particleID = GameDataManager.PARTICLE_PUTTY01_HURT;
 		
 		StartParticle();
 	}

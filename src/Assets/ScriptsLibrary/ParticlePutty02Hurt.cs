@@ -51,7 +51,7 @@ public class ParticlePutty02Hurt : ParticleCommon
 	{
 		this.baseScale = this.hurt.scale;
 		this.baseColor = this.hurt.color;
-		this.particleID = 29;
+		this.particleID = GameDataManager.PARTICLE_PUTTY02_HURT;
 		
 		StartParticle();
 	}
