@@ -38,8 +38,8 @@ public class ParticleLetsgo : ParticleCommon
 	{
 		switch(this.state)
 		{
-		case 1: break;
-		case 2:
+		case STATE_START: break;
+		case STATE_ON:
 			if(this.colorFlag == true)
 			{
 				if(this.shot.color.a <= 0)
@@ -47,7 +47,7 @@ public class ParticleLetsgo : ParticleCommon
 					this.colorFlag = false;
 					if(this.count >= 3)
 					{
-						this.setState(4);
+						this.setState(STATE_END);
 					}
 				}
 				else
@@ -69,8 +69,8 @@ public class ParticleLetsgo : ParticleCommon
 				}
 			}
 			break;
-		case 3: break;
-		case 4: break;
+		case STATE_COMPLETE: break;
+		case STATE_END: break;
 		}
 	}
 	
@@ -80,11 +80,11 @@ public class ParticleLetsgo : ParticleCommon
 		
 		switch(this.state)
 		{
-		case 0:
-			this.setState(2);
+		case STATE_INIT:
+			this.setState(STATE_ON);
 			break;
-		case 1: break;
-		case 2:
+		case STATE_START: break;
+		case STATE_ON:
 			this.count = 0;
 			this.colorFlag = false;
 			
@@ -95,8 +95,8 @@ public class ParticleLetsgo : ParticleCommon
 			this.shot.color = this.baseColor;
 			this.playTime = 0f;
 			break;
-		case 3: break;
-		case 4:
+		case STATE_COMPLETE: break;
+		case STATE_END:
 			particleManager.deleteParticle(this.particleID, this.transform);
 			break;
 		}

@@ -44,11 +44,11 @@ public class ParticleMosquitoHurt : ParticleCommon
 	{
 		switch(this.state)
 		{
-		case 1: break;
-		case 2:
+		case STATE_START: break;
+		case STATE_ON:
 			if(this.playTime >= PlayTimeMax)
 			{
-				this.setState(4);
+				this.setState(STATE_END);
 			}
 			else
 			{
@@ -71,8 +71,8 @@ public class ParticleMosquitoHurt : ParticleCommon
 				}
 			}
 			break;
-		case 3: break;
-		case 4: break;
+		case STATE_COMPLETE: break;
+		case STATE_END: break;
 		}
 	}
 	
@@ -82,17 +82,17 @@ public class ParticleMosquitoHurt : ParticleCommon
 		
 		switch(this.state)
 		{
-		case 0:
-			this.setState(2);
+		case STATE_INIT:
+			this.setState(STATE_ON);
 			break;
-		case 1: break;
-		case 2:
+		case STATE_START: break;
+		case STATE_ON:
 			this.startFlag = true;
 			this.hurt.color = this.startColor;
 			this.playTime = 0f;
 			break;
-		case 3: break;
-		case 4:
+		case STATE_COMPLETE: break;
+		case STATE_END:
 			particleManager.deleteParticle(this.particleID, this.transform);
 			break;
 		}

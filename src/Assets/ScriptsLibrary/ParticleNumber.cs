@@ -53,11 +53,11 @@ public class ParticleNumber : ParticleCommon
 	{
 		switch(this.state)
 		{
-		case 1: break;
-		case 2:
+		case STATE_START: break;
+		case STATE_ON:
 			if(this.playTime >= PlayTimeMax)
 			{
-				this.setState(4);
+				this.setState(STATE_END);
 			}
 			else
 			{
@@ -67,8 +67,8 @@ public class ParticleNumber : ParticleCommon
 				number.Commit();
 			}
 			break;
-		case 3: break;
-		case 4: break;
+		case STATE_COMPLETE: break;
+		case STATE_END: break;
 		}
 	}
 	
@@ -78,11 +78,11 @@ public class ParticleNumber : ParticleCommon
 		
 		switch(this.state)
 		{
-		case 0:
-			this.setState(2);
+		case STATE_INIT:
+			this.setState(STATE_ON);
 			break;
-		case 1: break;
-		case 2:
+		case STATE_START: break;
+		case STATE_ON:
 			if(UnityEngine.Random.Range(0, 2) != 0)
 			{
 				
@@ -91,8 +91,8 @@ public class ParticleNumber : ParticleCommon
 			this.number.color = this.baseColor;
 			this.playTime = 0f;
 			break;
-		case 3: break;
-		case 4:
+		case STATE_COMPLETE: break;
+		case STATE_END:
 			particleManager.deleteParticle(this.particleID, this.transform);
 			this.number.color = this.baseColor;
 			break;

@@ -24,11 +24,11 @@ public class ParticlePiloShot02 : ParticleCommon
 	{
 		switch(this.state)
 		{
-		case 1: break;
-		case 2:
+		case STATE_START: break;
+		case STATE_ON:
 			if(this.playTime >= PlayTimeMax)
 			{
-				this.setState(4);
+				this.setState(STATE_END);
 			}
 			else
 			{
@@ -36,8 +36,8 @@ public class ParticlePiloShot02 : ParticleCommon
 				this.shot.color -= new Color(0, 0, 0, 2f*Time.deltaTime);
 			}
 			break;
-		case 3: break;
-		case 4: break;
+		case STATE_COMPLETE: break;
+		case STATE_END: break;
 		}
 	}
 	
@@ -47,11 +47,11 @@ public class ParticlePiloShot02 : ParticleCommon
 		
 		switch(this.state)
 		{
-		case 0:
-			this.setState(2);
+		case STATE_INIT:
+			this.setState(STATE_ON);
 			break;
-		case 1: break;
-		case 2:
+		case STATE_START: break;
+		case STATE_ON:
 			if(UnityEngine.Random.Range(0, 2) != 0)
 			{
 				
@@ -59,8 +59,8 @@ public class ParticlePiloShot02 : ParticleCommon
 			this.shot.color = this.baseColor;
 			this.playTime = 0f;
 			break;
-		case 3: break;
-		case 4:
+		case STATE_COMPLETE: break;
+		case STATE_END:
 			particleManager.deleteParticle(this.particleID, this.transform);
 			break;
 		}

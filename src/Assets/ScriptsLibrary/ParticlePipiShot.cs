@@ -90,11 +90,11 @@ public class ParticlePipiShot : ParticleCommon
 	{
 		switch(this.state)
 		{
-		case 1: break;
-		case 2:
+		case STATE_START: break;
+		case STATE_ON:
 			if(this.playTime >= PlayTimeMax)
 			{
-				this.setState(4);
+				this.setState(STATE_END);
 			}
 			else
 			{
@@ -140,8 +140,8 @@ public class ParticlePipiShot : ParticleCommon
 			}
 			
 			break;
-		case 3: break;
-		case 4: break;
+		case STATE_COMPLETE: break;
+		case STATE_END: break;
 		}
 	}
 	
@@ -151,11 +151,11 @@ public class ParticlePipiShot : ParticleCommon
 		
 		switch(this.state)
 		{
-		case 0:
-			this.setState(2);
+		case STATE_INIT:
+			this.setState(STATE_ON);
 			break;
-		case 1: break;
-		case 2:
+		case STATE_START: break;
+		case STATE_ON:
 			if(UnityEngine.Random.Range(0, 2) != 0)
 			{
 				
@@ -169,8 +169,8 @@ public class ParticlePipiShot : ParticleCommon
 			}
 			this.playTime = 0f;
 			break;
-		case 3: break;
-		case 4:
+		case STATE_COMPLETE: break;
+		case STATE_END:
 			particleManager.deleteParticle(this.particleID, this.transform);
 			break;
 		}

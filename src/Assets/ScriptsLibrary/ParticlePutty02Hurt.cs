@@ -75,11 +75,11 @@ public class ParticlePutty02Hurt : ParticleCommon
 	{
 		switch(this.state)
 		{
-		case 1: break;
-		case 2:
+		case STATE_START: break;
+		case STATE_ON:
 			if(this.playTime >= PlayTimeMax)
 			{
-				this.setState(4);
+				this.setState(STATE_END);
 			}
 			else
 			{
@@ -87,8 +87,8 @@ public class ParticlePutty02Hurt : ParticleCommon
 				this.hurt.color -= new Color(0, 0, 0, 2f*Time.deltaTime);
 			}
 			break;
-		case 3: break;
-		case 4: break;
+		case STATE_COMPLETE: break;
+		case STATE_END: break;
 		}
 	}
 	
@@ -98,11 +98,11 @@ public class ParticlePutty02Hurt : ParticleCommon
 		
 		switch(this.state)
 		{
-		case 0:
-			this.setState(2);
+		case STATE_INIT:
+			this.setState(STATE_ON);
 			break;
-		case 1: break;
-		case 2:
+		case STATE_START: break;
+		case STATE_ON:
 			if(UnityEngine.Random.Range(0, 2) != 0)
 			{
 				
@@ -110,8 +110,8 @@ public class ParticlePutty02Hurt : ParticleCommon
 			this.hurt.color = this.baseColor;
 			this.playTime = 0f;
 			break;
-		case 3: break;
-		case 4:
+		case STATE_COMPLETE: break;
+		case STATE_END:
 			particleManager.deleteParticle(this.particleID, this.transform);
 			break;
 		}

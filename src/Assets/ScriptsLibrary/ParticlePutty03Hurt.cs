@@ -66,21 +66,21 @@ public class ParticlePutty03Hurt : ParticleCommon
 	{
 		switch(state)
 		{
-		case 1:
+		case STATE_START:
 			break;
-		case 2:
+		case STATE_ON:
 			if(playTime >= PlayTimeMax)
 			{
-				setState(4);
+				setState(STATE_END);
 				return;
 			}
 			
 			playTime += Time.deltaTime;
 			hurt.color = hurt.color - new Color(0f,0f,0f,2f* Time.deltaTime);
 			break;
-		case 3:
+		case STATE_COMPLETE:
 			break;
-		case 4:
+		case STATE_END:
 			break;
 		}
 	}	
@@ -91,12 +91,12 @@ public class ParticlePutty03Hurt : ParticleCommon
 		
 		switch(state)
 		{
-		case 0:
-			setState(2);
+		case STATE_INIT:
+			setState(STATE_ON);
 			break;
-		case 1:
+		case STATE_START:
 			break;
-		case 2:
+		case STATE_ON:
 			if(Random.Range(0,2) == 0)	
 			{
 			}	
@@ -104,9 +104,9 @@ public class ParticlePutty03Hurt : ParticleCommon
 			
 			playTime = 0f;
 			break;
-		case 3:
+		case STATE_COMPLETE:
 			break;
-		case 4:
+		case STATE_END:
 			particleManager.deleteParticle(particleID, transform);			
 			break;
 		}	

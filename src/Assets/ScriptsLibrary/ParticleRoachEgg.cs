@@ -104,9 +104,9 @@ public class ParticleRoachEgg: ParticleCommon
 	{
 		switch(state)
 		{
-		case 1:
+		case STATE_START:
 			break;
-		case 2:
+		case STATE_ON:
 			shotTrans.Rotate(rotateSpeed* Time.deltaTime);
 			time+=Time.deltaTime;
 			float valX = targetPositStart.x+speed*Mathf.Cos(angle*Mathf.Deg2Rad)*time ;
@@ -115,12 +115,12 @@ public class ParticleRoachEgg: ParticleCommon
 			if(valY <= 0	)
 			{
 				trans.position = new Vector3( valX, 0, targetPositStart.z);
-				setState(4);
+				setState(STATE_END);
 			}
 			break;
-		case 3:
+		case STATE_COMPLETE:
 			break;
-		case 4:
+		case STATE_END:
 			break;
 		}
 	}	
@@ -131,12 +131,12 @@ public class ParticleRoachEgg: ParticleCommon
 		
 		switch(state)
 		{
-		case 0:
-			setState(2);
+		case STATE_INIT:
+			setState(STATE_ON);
 			break;
-		case 1:
+		case STATE_START:
 			break;
-		case 2:
+		case STATE_ON:
 			time = 0;
 			if(Random.Range(0,2) == 0)	
 			{
@@ -149,9 +149,9 @@ public class ParticleRoachEgg: ParticleCommon
 							speed = Random.Range(0.4f,0.6f);
 			}
 			break;
-		case 3:
+		case STATE_COMPLETE:
 			break;
-		case 4:
+		case STATE_END:
 			enemyManager.createNpc(0,8,0,npc.LEVELInfo.Level, true, gameObject.transform.position);
 			particleManager.deleteParticle(particleID, transform);			
 			
@@ -169,7 +169,7 @@ public class ParticleRoachEgg: ParticleCommon
 			break;
 		case 1:
 			
-					setState(4);
+					setState(STATE_END);
 			
 			break;
 		}

@@ -29,21 +29,21 @@ public class ParticleStarHurt : ParticleCommon
 	{
 		switch(state)
 		{
-		case 1:
+		case STATE_START:
 			break;
-		case 2:
+		case STATE_ON:
 			if(playTime >= PlayTimeMax)
 			{
-				setState(4);
+				setState(STATE_END);
 				return;
 			}
 			
 			playTime += Time.deltaTime;
 			hurt.color = hurt.color - new Color(0f,0f,0f,2f* Time.deltaTime);
 			break;
-		case 3:
+		case STATE_COMPLETE:
 			break;
-		case 4:
+		case STATE_END:
 			break;
 		}
 	}	
@@ -54,12 +54,12 @@ public class ParticleStarHurt : ParticleCommon
 		
 		switch(state)
 		{
-		case 0:
-			setState(2);
+		case STATE_INIT:
+			setState(STATE_ON);
 			break;
-		case 1:
+		case STATE_START:
 			break;
-		case 2:
+		case STATE_ON:
 			if(Random.Range(0,2) == 0)	
 			{
 			}	
@@ -67,9 +67,9 @@ public class ParticleStarHurt : ParticleCommon
 			
 			playTime = 0f;
 			break;
-		case 3:
+		case STATE_COMPLETE:
 			break;
-		case 4:
+		case STATE_END:
 			particleManager.deleteParticle(particleID, transform);			
 			break;
 		}	

@@ -29,18 +29,18 @@ public class ParticleStarShot : ParticleCommon
 	{
 		switch(state)
 		{
-		case 1:
+		case STATE_START:
 			break;
-		case 2:
+		case STATE_ON:
 			robotshot.ClipRect = new Rect(0f,0f,robotshot.ClipRect.width + 4f* Time.deltaTime,1);
 			if(robotshot.ClipRect.width >= 1)
 			{
-				setState(4);
+				setState(STATE_END);
 			}
 			break;
-		case 3:
+		case STATE_COMPLETE:
 			break;
-		case 4:
+		case STATE_END:
 			break;
 		}
 	}	
@@ -51,12 +51,12 @@ public class ParticleStarShot : ParticleCommon
 		
 		switch(state)
 		{
-		case 0:
-			setState(2);
+		case STATE_INIT:
+			setState(STATE_ON);
 			break;
-		case 1:
+		case STATE_START:
 			break;
-		case 2:
+		case STATE_ON:
 			if(Random.Range(0,2) == 0)	
 			{
 			}	
@@ -64,9 +64,9 @@ public class ParticleStarShot : ParticleCommon
 			
 			playTime = 0f;
 			break;
-		case 3:
+		case STATE_COMPLETE:
 			break;
-		case 4:
+		case STATE_END:
 			particleManager.deleteParticle(particleID, transform);			
 			break;
 		}	

@@ -28,18 +28,18 @@ public class ParticleTommyRobotShot : ParticleCommon
 	void LateUpdate()
 	{		switch(state)
 		{
-		case 1:
+		case STATE_START:
 			break;
-		case 2:
+		case STATE_ON:
 			robotshot.ClipRect = new Rect(0f,0f,robotshot.ClipRect.width + 3f* Time.deltaTime,1);
 			if(robotshot.ClipRect.width >= 1)
 			{
-				setState(4);
+				setState(STATE_END);
 			}
 			break;
-		case 3:
+		case STATE_COMPLETE:
 			break;
-		case 4:
+		case STATE_END:
 			break;
 		}
 	}	
@@ -50,12 +50,12 @@ public class ParticleTommyRobotShot : ParticleCommon
 		
 		switch(state)
 		{
-		case 0:
-			setState(2);
+		case STATE_INIT:
+			setState(STATE_ON);
 			break;
-		case 1:
+		case STATE_START:
 			break;
-		case 2:
+		case STATE_ON:
 			if(Random.Range(0,2) == 0)	
 			{
 				robotshot.color = colorRed;
@@ -70,9 +70,9 @@ public class ParticleTommyRobotShot : ParticleCommon
 			playTime = 0f;
 			
 			break;
-		case 3:
+		case STATE_COMPLETE:
 			break;
-		case 4:
+		case STATE_END:
 			particleManager.deleteParticle(particleID, transform);			
 			break;
 		}	

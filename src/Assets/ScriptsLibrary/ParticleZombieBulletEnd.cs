@@ -24,12 +24,12 @@ public class ParticleZombieBulletEnd : ParticleCommon
 	{
 		switch(state)
 		{
-		case 1:
+		case STATE_START:
 			break;
-		case 2:
+		case STATE_ON:
 			if(sprite.color.a <= 0)
 			{
-				setState(4);
+				setState(STATE_END);
 			}
 			else
 			{
@@ -37,9 +37,9 @@ public class ParticleZombieBulletEnd : ParticleCommon
 				
 			}
 			break;
-		case 3:
+		case STATE_COMPLETE:
 			break;
-		case 4:
+		case STATE_END:
 			break;
 		}
 	}	
@@ -50,17 +50,17 @@ public class ParticleZombieBulletEnd : ParticleCommon
 		
 		switch(state)
 		{
-		case 0:
-			setState(2);
+		case STATE_INIT:
+			setState(STATE_ON);
 			break;
-		case 1:
+		case STATE_START:
 			break;
-		case 2:
+		case STATE_ON:
 			sprite.color = baseColor;
 			break;
-		case 3:
+		case STATE_COMPLETE:
 			break;
-		case 4:
+		case STATE_END:
 			particleManager.deleteParticle(particleID, transform);			
 			break;
 		}	

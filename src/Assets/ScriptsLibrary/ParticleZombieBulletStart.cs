@@ -31,12 +31,12 @@ public class ParticleZombieBulletStart : ParticleCommon
 	{
 		switch(state)
 		{
-		case 1:
+		case STATE_START:
 			break;
-		case 2:
+		case STATE_ON:
 			if(particleTime >= particleTimeMax)
 			{
-				setState(4);
+				setState(STATE_END);
 			}
 			else
 			{
@@ -47,9 +47,9 @@ public class ParticleZombieBulletStart : ParticleCommon
 			sprite.transform.Rotate(rotateSpeed* Time.deltaTime);
 			transform.position = targetObject.transform.position + addPosit;
 			break;
-		case 3:
+		case STATE_COMPLETE:
 			break;
-		case 4:
+		case STATE_END:
 			break;
 		}
 	}	
@@ -60,18 +60,18 @@ public class ParticleZombieBulletStart : ParticleCommon
 		
 		switch(state)
 		{
-		case 0:
-			setState(2);
+		case STATE_INIT:
+			setState(STATE_ON);
 			break;
-		case 1:
+		case STATE_START:
 			break;
-		case 2:
+		case STATE_ON:
 			particleTime = 0;
 			sprite.scale = baseScale;
 			break;
-		case 3:
+		case STATE_COMPLETE:
 			break;
-		case 4:
+		case STATE_END:
 			particleManager.deleteParticle(particleID, transform);			
 			break;
 		}	
