@@ -58,7 +58,7 @@ public class ParticleManager : MonoBehaviour {
 	{
 		GameObject obj = null;
 		ParticleCommon particleCommon;
-		bool flag = false;
+		bool reused = false;
 		for(int i =0; i < particleDisableArray[particleid].Count; i ++)
 		{
 			obj = (GameObject)particleDisableArray[particleid][i];
@@ -71,12 +71,12 @@ public class ParticleManager : MonoBehaviour {
 				
 				particleCommon.enableParticle();
 				
-				flag = true;
+				reused = true;
 				break;
 			}
 		}
-		Util.print(className, "createParticle:"+particleid+":reuse:"+flag);
-		if(flag)
+		Util.print(className, "createParticle:"+particleid+":reuse:"+reused);
+		if(reused)
 		{
 			return;
 		}

@@ -23,7 +23,7 @@ public class ParticleCommon : ParticleController
     {
 		// Initialize
 		this.particleTime = 0.8f;
-        this.particleManager = (ParticleManager)GameObject.Find("Game").GetComponent<ParticleManager>();
+        this.particleManager = GameObject.Find("Game").GetComponent<ParticleManager>();
         this.setState(STATE_INIT);
     }
 	

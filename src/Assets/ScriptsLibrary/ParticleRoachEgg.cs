@@ -162,8 +162,8 @@ public class ParticleRoachEgg: ParticleCommon
 	public void moveComplete(string index){
 
 		Util.print(className, "moveComplete()" + index);
-		int flag = int.Parse(index);
-		switch (flag) {
+		int step = int.Parse(index);
+		switch (step) {
 		case 0:
 			iTween.MoveTo(gameObject, iTween.Hash("path", eggDownPath, "easeType", "easeInQuad", "time", Random.Range(0.5f, 0.7f), "delay", 0, "oncompletetarget", gameObject, "onComplete", "moveComplete", "onCompleteParams", 1+""));
 			break;
