@@ -29,32 +29,32 @@ public class ParticleFlyShot : ParticleCommon
 			this.type = value;
 			switch (this.type)
 			{
-	            case 0:
+	            case CharInfo.TYPE_SMALL:
 				{
 					this.shot.scale = new Vector3(0.6f, 0.6f, 0.6f);
 					break;
 				}
-				case 1:
+				case CharInfo.TYPE_MIDDLE_STRIPE:
 				{
 					this.shot.scale = new Vector3(0.6f, 0.6f, 0.6f);
 					break;
 				}
-				case 2:
+				case CharInfo.TYPE_MIDDLE_CHECK:
 		        {
 					this.shot.scale = new Vector3(0.7f, 0.7f, 0.7f);
 		            break;
 		        }
-		        case 3:
+		        case CharInfo.TYPE_BIG_STRIPE1:
 		        {
 					this.shot.scale = new Vector3(0.8f, 0.8f, 0.8f);
 					break;
 				}
-		        case 4:
+		        case CharInfo.TYPE_BIG_STRIPE2:
 		        {
 					this.shot.scale = new Vector3(0.9f, 0.9f, 0.9f);
 					break;
 				}
-				case 5:
+				case CharInfo.TYPE_BIG_CHECK:
 		        {
 					this.shot.scale = new Vector3(1f, 1f, 1f);
 					break;

@@ -24,32 +24,32 @@ public class ParticleHambugerShot : ParticleCommon
             this.type = value;
 			switch (this.type)
 			{
-	            case 0:
+	            case CharInfo.TYPE_SMALL:
 				{
 					this.shot.scale = new Vector3(1.5f, 1.5f, 1.5f);
 					break;
 				}
-				case 1:
+				case CharInfo.TYPE_MIDDLE_STRIPE:
 				{
 					this.shot.scale = new Vector3(1.5f, 1.5f, 1.5f);
 					break;
 				}
-				case 2:
+				case CharInfo.TYPE_MIDDLE_CHECK:
 		        {
 					this.shot.scale = new Vector3(1.7f, 1.7f, 1.7f);
 		            break;
 		        }
-		        case 3:
+		        case CharInfo.TYPE_BIG_STRIPE1:
 		        {
 					this.shot.scale = new Vector3(1.9f, 1.9f, 1.9f);
 					break;
 				}
-		        case 4:
+		        case CharInfo.TYPE_BIG_STRIPE2:
 		        {
 					this.shot.scale = new Vector3(2.1f, 2.1f, 2.1f);
 					break;
 				}
-				case 5:
+				case CharInfo.TYPE_BIG_CHECK:
 		        {
 					this.shot.scale = new Vector3(2.3f, 2.3f, 2.3f);
 					break;
