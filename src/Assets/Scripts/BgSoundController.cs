@@ -35,7 +35,7 @@ public class BgSoundController : MonoBehaviour {
 		GameDataManager.setBgSoundValue(bgSoundValue);
 		
 		
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
 		
 		refreshSoundBar();
 		
@@ -53,7 +53,7 @@ public class BgSoundController : MonoBehaviour {
 		
 		GameDataManager.setBgSoundValue(bgSoundValue);
 		
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
 		
 		refreshSoundBar();
 	}

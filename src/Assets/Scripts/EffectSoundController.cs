@@ -22,7 +22,7 @@ public class EffectSoundController : MonoBehaviour {
 	}
 	
 	public void pressButtonEffectSoundPlus(){
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
 		Util.print(className,"pressButtonEffectSoundPlus()");
 		
 		float value=GameDataManager.getEffectSoundValue();
@@ -39,7 +39,7 @@ public class EffectSoundController : MonoBehaviour {
 	}
 	
 	public void pressButtonEffectSoundMinus(){
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
 		Util.print(className,"pressButtonEffectSoundMinus()");
 		
 		float value=GameDataManager.getEffectSoundValue();

@@ -207,7 +207,7 @@ public class GameController : MonoBehaviour {
 	}
 	
 	public void pressPopupPause() {
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
 		setState (STATE_PAUSE);
 	}
 	

@@ -21,7 +21,7 @@ public class LanguageController : MonoBehaviour {
 	
 	public void pressButtonSelectKorea(){
 		Util.print(className,"pressButtonSelectKorea()");
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
 		GameDataManager.setLanguage(0);
 		
 		refreshFocus();
@@ -29,7 +29,7 @@ public class LanguageController : MonoBehaviour {
 	
 	public void pressButtonSelectUSA(){
 		Util.print(className,"pressButtonSelectUSA()");
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
 		GameDataManager.setLanguage(1);
 		
 		refreshFocus();
@@ -37,7 +37,7 @@ public class LanguageController : MonoBehaviour {
 	
 	public void pressButtonSelectChina(){
 		Util.print(className,"pressButtonSelectChina()");
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
 		GameDataManager.setLanguage(2);
 		
 		refreshFocus();

@@ -63,7 +63,7 @@ public class PopupGobuyController : PopupController
 	//---------------------------------------------------------
 	public override void pressButtonCancel()
 	{
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
 		base.pressButtonCancel();
 		setState(STATE_POPUP_END);
 	}
@@ -71,7 +71,7 @@ public class PopupGobuyController : PopupController
 	//---------------------------------------------------------
 	public override void pressButtonGobuy()
 	{
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
 		base.pressButtonGobuy();
 		setState(STATE_POPUP_END);
 	}

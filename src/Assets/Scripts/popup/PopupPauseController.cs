@@ -60,7 +60,7 @@ public class PopupPauseController : PopupController
 	//---------------------------------------------------------
 	public override void pressButtonRestart()
 	{
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
 		base.pressButtonRestart();
 		Time.timeScale = 1.0f;
 		setState(STATE_POPUP_END);
@@ -69,7 +69,7 @@ public class PopupPauseController : PopupController
 	//---------------------------------------------------------
 	public override void pressButtonExit()
 	{
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
 		base.pressButtonExit();
 		Time.timeScale = 1.0f;
 		setState(STATE_POPUP_END);

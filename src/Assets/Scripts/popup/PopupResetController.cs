@@ -76,14 +76,14 @@ public class PopupResetController : PopupController
 	//---------------------------------------------------------
 	public void pressResetShowButton()
 	{
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
 		setState(STATE_POPUP_START);
 	}
 
 	//---------------------------------------------------------
 	public override void pressButtonOk()
 	{
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
 		base.pressButtonOk();
 		setState(STATE_POPUP_END);
 	}
@@ -91,7 +91,7 @@ public class PopupResetController : PopupController
 	//---------------------------------------------------------
 	public override void pressButtonCancel()
 	{
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
 		base.pressButtonCancel();
 		setState(STATE_POPUP_END);
 	}

@@ -126,7 +126,7 @@ public class PopupResultController : PopupController
 	//---------------------------------------------------------
 	public override void pressButtonOk()
 	{
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
 		base.pressButtonOk();
 		setState(STATE_POPUP_END);
 	}

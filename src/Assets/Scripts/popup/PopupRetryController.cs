@@ -75,7 +75,7 @@ public class PopupRetryController : PopupController
 	//---------------------------------------------------------
 	public override void pressButtonCancel()
 	{
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
 		base.pressButtonCancel();
 		Time.timeScale = 1.0f;
 		setState(STATE_POPUP_END);
@@ -84,7 +84,7 @@ public class PopupRetryController : PopupController
 	//---------------------------------------------------------
 	public override void pressButtonRetry()
 	{
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
 
 		int hasCoin = GameDataManager.getCoinScore();
 		int decrease = GameDataManager.getRetryCost();
