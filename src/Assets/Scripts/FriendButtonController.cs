@@ -179,7 +179,7 @@ public class FriendButtonController : MonoBehaviour {
 				
 				aniObj.GetComponent<StageChController>().setStateAni(3);
 			}else{
-				GameObject.Find("popupUpgradeMax").GetComponent<PopupUpgradeRockController>().setState(2);
+				GameObject.Find("popupUpgradeMax").GetComponent<PopupUpgradeRockController>().setState(PopupController.STATE_SHOW);
 			}
 			
 			

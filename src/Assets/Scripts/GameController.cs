@@ -111,7 +111,7 @@ public class GameController : MonoBehaviour {
 				step++;
 				if (step >= playFlag.Length) {
 					step = playFlag.Length-1;
-					GameDataManager.setTutorial(1);
+					GameDataManager.setTutorial(GameDataManager.TUTORIAL_OFF);
 					tutorialFlag = false;
 				}
 			}
@@ -133,20 +133,20 @@ public class GameController : MonoBehaviour {
 		state = indexState;
 		switch(state) {
 		case STATE_LOADING:
-			popuplistController.setShowPopupID(0);
+			popuplistController.setShowPopupID(PopupListController.POPUP_LOADING);
 			StartCoroutine(completeLoading());
 			break;
 		case STATE_START:
-			popuplistController.setShowPopupID(1);
+			popuplistController.setShowPopupID(PopupListController.POPUP_START);
 			break;
 		case STATE_ON:
 			enemyManager.setState(EnemyManager.STATE_ON);
-			bulletManager.setState(1);
-			particleManager.setState(1);
-			itemManager.setState(1);
+			bulletManager.setState(BulletManager.STATE_ON);
+			particleManager.setState(ParticleManager.STATE_ON);
+			itemManager.setState(ItemManager.STATE_ON);
 			break;
 		case STATE_PAUSE:
-			popuplistController.setShowPopupID(2);
+			popuplistController.setShowPopupID(PopupListController.POPUP_PAUSE);
 			break;
 		case STATE_CLEAR:
 			Util.print(className, "STATE_CLEAR::");
@@ -154,22 +154,22 @@ public class GameController : MonoBehaviour {
 			enemyManager.deleteNpcAll();
 			bulletManager.deleteBulletAll();
 			heroController.stageClear();
-			popuplistController.setShowPopupID(3);
+			popuplistController.setShowPopupID(PopupListController.POPUP_CLEAR);
 			break;
 		case STATE_OVER:
-			popuplistController.setShowPopupID(4);
+			popuplistController.setShowPopupID(PopupListController.POPUP_OVER);
 			break;
 		case STATE_RETRY:
-			popuplistController.setShowPopupID(5);
+			popuplistController.setShowPopupID(PopupListController.POPUP_RETRY);
 			break;
 		case STATE_RESULT:
 			enemyManager.deleteNpcAll();
 			bulletManager.deleteBulletAll();
 			heroController.stageClear();
-			popuplistController.setShowPopupID(6);
+			popuplistController.setShowPopupID(PopupListController.POPUP_RESULT);
 			break;
 		case STATE_TUTORIAL:
-			popuplistController.setShowPopupID(7);
+			popuplistController.setShowPopupID(PopupListController.POPUP_TUTORIAL);
 			break;
 		}
 	}
@@ -217,7 +217,7 @@ public class GameController : MonoBehaviour {
 		loadingNum++;
 		
 		if (loadingNum >= loadingNumMax) {
-			popuplistController.getPopupList()[0].setState(4);
+			popuplistController.getPopupList()[PopupListController.POPUP_LOADING].setState(PopupController.STATE_POPUP_END);
 		}
 	}
 	
@@ -225,9 +225,9 @@ public class GameController : MonoBehaviour {
 		yield return new WaitForSeconds(1.000f);
 
 		enemyManager.setState(EnemyManager.STATE_LOADING);
-		bulletManager.setState(0);
-		particleManager.setState(0);
-		itemManager.setState(0);
+		bulletManager.setState(BulletManager.STATE_LOADING);
+		particleManager.setState(ParticleManager.STATE_LOADING);
+		itemManager.setState(ItemManager.STATE_LOADING);
 	}
 
 	public void gotoSelectScene() {

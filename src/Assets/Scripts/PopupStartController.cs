@@ -13,7 +13,7 @@ public class PopupStartController : PopupController {
 		StartPopup();
 		
 		showPosit = hidePosit + new Vector3(0.0f,-1.8f,0.0f);
-		setState(0);
+		setState(STATE_INIT);
 
 		
 	}

@@ -15,7 +15,7 @@ public class PopupTutorialController : PopupController {
 		
 		transform.position = transform.parent.transform.position;
 		StartPopup();
-		setState(0);
+		setState(STATE_INIT);
 
 	}
 	

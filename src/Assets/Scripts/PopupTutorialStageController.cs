@@ -14,7 +14,7 @@ public class PopupTutorialStageController : PopupController {
 		popupID = Constant.POPUP_ID_TUTORIAL;
 		
 		StartPopup();
-		setState(0);
+		setState(STATE_INIT);
 
 	}
 	
@@ -69,7 +69,7 @@ public class PopupTutorialStageController : PopupController {
 			base.pressButtonOk();
 			Time.timeScale = 1.0f;
 			setState(STATE_HIDE);
-			GameDataManager.setTutorialStage(1);
+			GameDataManager.setTutorialStage(GameDataManager.TUTORIAL_OFF);
 		}else{
 			setStep(step + 1);			
 		}

@@ -11,7 +11,7 @@ public class PopupUpgradeRockController : PopupController {
 		popupBack.SetActiveRecursively(true);
 		
 		StartPopup();
-		setState(0);
+		setState(STATE_INIT);
 
 	}
 	

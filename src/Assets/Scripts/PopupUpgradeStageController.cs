@@ -15,7 +15,7 @@ public class PopupUpgradeStageController : PopupController {
 		hidePosit = trans.position;
 		showPosit = hidePosit + new Vector3(0.0f,-2.0f,0.0f);
 		popupBack.SetActiveRecursively(false);
-		setState(0);
+		setState(STATE_INIT);
 
 	}
 	
@@ -51,11 +51,11 @@ public class PopupUpgradeStageController : PopupController {
 		case STATE_SHOW:
 			break;
 		case STATE_HIDE:
-			if(pressID == 0){
+			if(pressID == PRESS_OK){
 				
 				GameObject.Find("bg").GetComponent<EndingController>().EyeFlag = true;
 				gotoMainScene();
-			}else if(pressID == 1){
+			}else if(pressID == PRESS_CANCEL){
 				gotoMainScene();
 			}
 			break;

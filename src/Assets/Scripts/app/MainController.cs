@@ -34,9 +34,9 @@ public class MainController : MonoBehaviour
 			ShowHideButtonController showHideButtonController = objList[i].GetComponent<ShowHideButtonController>();
 			if( showHideButtonController != null )
 			{
-				if( showHideButtonController.getState() == 0 )
+				if( showHideButtonController.getState() == PlayButtonController.STATE_SHOW )
 				{
-					showHideButtonController.setState( 1 );
+					showHideButtonController.setState( PlayButtonController.STATE_HIDE );
 				}
 			}
 			else

@@ -13,7 +13,7 @@ public class OptionController : MonoBehaviour
 		checkBgm( 1 );
 		
 		boardController = GameObject.Find( "board" ).GetComponent<BoardController>();
-		boardController.setState(0);
+		boardController.setState(BoardController.STATE_SHOW);
 	}
 
 	// Update is called once per frame

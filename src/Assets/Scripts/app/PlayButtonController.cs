@@ -154,7 +154,7 @@ public class PlayButtonController : MonoBehaviour
 		if( objBoard != null )
 		{
 			BoardController boardController = objBoard.GetComponent<BoardController>();
-			boardController.setState(1);
+			boardController.setState(BoardController.STATE_HIDE);
 		}
 		
 		GameObject objMain = GameObject.Find( "UI_MAIN" );

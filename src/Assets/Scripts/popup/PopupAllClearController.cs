@@ -47,10 +47,10 @@ public class PopupAllClearController : PopupController
 		int flag = int.Parse(index);
 		switch(flag)
 		{
-		case 2:
+		case STATE_SHOW:
 			break;
 		case STATE_END:
-			if(pressID == 0)
+			if(pressID == PRESS_OK)
 			{
 				gotoMainScene();
 			}

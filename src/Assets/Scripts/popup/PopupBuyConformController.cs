@@ -49,7 +49,7 @@ public class PopupBuyConformController : PopupController
 		int flag = int.Parse(index);
 		switch(flag)
 		{
-		case 2:
+		case STATE_SHOW:
 			setState(STATE_START);
 			break;
 		case STATE_END:

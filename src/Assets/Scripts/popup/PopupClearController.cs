@@ -7,7 +7,7 @@ public class PopupClearController : PopupController
 	//---------------------------------------------------------
 	void Awake()
 	{
-		popupID = 3;
+		popupID = PopupListController.POPUP_CLEAR;
 		this.transform.position = this.transform.parent.transform.position;
 		StartPopup();
 
@@ -48,7 +48,7 @@ public class PopupClearController : PopupController
 			break;
 		case STATE_POPUP_END :
 			getPopupListController().setHidePopup(popupID);
-			gameController.setState(7);
+			gameController.setState(GameController.STATE_RESULT);
 			break;
 		}
 	}

@@ -79,41 +79,41 @@ public class PopupListController : MonoBehaviour
 		switch(popupid)
 		{
 		case POPUP_LOADING :
-			nextState = 0;
+			nextState = GameController.STATE_LOADING;
 			backSprite.gameObject.SetActiveRecursively(false);
 			break;
 
 		case POPUP_START :
-			nextState = 1;
+			nextState = GameController.STATE_START;
 			backSprite.gameObject.SetActiveRecursively(false);
 			break;
 
 		case POPUP_PAUSE :
-			nextState = 3;
+			nextState = GameController.STATE_PAUSE;
 			backSprite.gameObject.SetActiveRecursively(false);
 			break;
 
 		case POPUP_CLEAR :
-			nextState = 4;
+			nextState = GameController.STATE_CLEAR;
 			backSprite.gameObject.SetActiveRecursively(false);
 			break;
 
 		case POPUP_OVER :
-			nextState = 5;
+			nextState = GameController.STATE_OVER;
 			backSprite.gameObject.SetActiveRecursively(false);
 			break;
 
 		case POPUP_RETRY :
-			nextState = 6;
+			nextState = GameController.STATE_RETRY;
 			backSprite.gameObject.SetActiveRecursively(false);
 			break;
 
 		case POPUP_RESULT :
-			nextState = 7;
+			nextState = GameController.STATE_RESULT;
 			break;
 
 		case POPUP_TUTORIAL :
-			nextState = 8;
+			nextState = GameController.STATE_TUTORIAL;
 			backSprite.gameObject.SetActiveRecursively(false);
 			break;
 		}

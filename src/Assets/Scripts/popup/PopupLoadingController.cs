@@ -7,7 +7,7 @@ public class PopupLoadingController : PopupController
 	//---------------------------------------------------------
 	void Awake()
 	{
-		popupID = 0;
+		popupID = PopupListController.POPUP_LOADING;
 		this.transform.position = this.transform.parent.transform.position;
 		StartPopup();
 		setState(STATE_POPUP_INIT);

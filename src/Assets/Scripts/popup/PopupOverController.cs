@@ -7,7 +7,7 @@ public class PopupOverController : PopupController
 	//---------------------------------------------------------
 	void Awake()
 	{
-		popupID = 4;
+		popupID = PopupListController.POPUP_OVER;
 
 		this.transform.position = this.transform.parent.transform.position;
 
@@ -46,7 +46,7 @@ public class PopupOverController : PopupController
 			setState(STATE_POPUP_END);
 			break;
 		case STATE_POPUP_END :
-			gameController.setState(6);
+			gameController.setState(GameController.STATE_RETRY);
 			break;
 		}
 	}

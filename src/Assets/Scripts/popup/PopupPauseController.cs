@@ -7,7 +7,7 @@ public class PopupPauseController : PopupController
 	//---------------------------------------------------------
 	void Awake()
 	{
-		popupID = 2;
+		popupID = PopupListController.POPUP_PAUSE;
 		this.transform.position = this.transform.parent.transform.position;
 		StartPopup();
 		setState(STATE_POPUP_INIT);

@@ -23,7 +23,7 @@ public class PopupResultController : PopupController
 	//---------------------------------------------------------
 	void Awake()
 	{
-		popupID = 6;
+		popupID = PopupListController.POPUP_RESULT;
 
 		this.transform.position = this.transform.parent.transform.position;
 		StartPopup();

@@ -9,7 +9,7 @@ public class PopupRetryController : PopupController
 	//---------------------------------------------------------
 	void Awake()
 	{
-		popupID = 5;
+		popupID = PopupListController.POPUP_RETRY;
 
 		this.transform.position = this.transform.parent.transform.position;
 		StartPopup();
