@@ -26,20 +26,20 @@ public class BgAbuController : BgChController {
 	
 	public override void refreshCharacter(){
 	
-		heroLevelID=GameDataManager.getFriendID(0,GameDataManager.getHeroLevel(0));
+		heroLevelID=GameDataManager.getFriendID(GameDataManager.HERO_ABU,GameDataManager.getHeroLevel(GameDataManager.HERO_ABU));
 		switch(heroLevelID){
 		
-			case 15:
+			case GameDataManager.ID_ABU_001:
 				prob02.SetActiveRecursively(false);
 				prob03.SetActiveRecursively(false);
 				material.SetTexture("_MainTex",texture[0]);
 			break;
-			case 16:
+			case GameDataManager.ID_ABU_002:
 				prob02.SetActiveRecursively(true);
 				prob03.SetActiveRecursively(false);
 				material.SetTexture("_MainTex",texture[1]);
 			break;
-			case 17:
+			case GameDataManager.ID_ABU_003:
 				prob02.SetActiveRecursively(false);
 				prob03.SetActiveRecursively(true);
 				material.SetTexture("_MainTex",texture[2]);

@@ -27,20 +27,20 @@ public class BgElController : BgChController {
 	
 	public override void refreshCharacter(){
 	
-		heroLevelID=GameDataManager.getFriendID(1,GameDataManager.getHeroLevel(1));
+		heroLevelID=GameDataManager.getFriendID(GameDataManager.HERO_EL,GameDataManager.getHeroLevel(GameDataManager.HERO_EL));
 		switch(heroLevelID){
 		
-			case 18:
+			case GameDataManager.ID_EL_001:
 				prob02.SetActiveRecursively(false);
 				prob03.SetActiveRecursively(false);
 				material.SetTexture("_MainTex",texture[0]);
 			break;
-			case 19:
+			case GameDataManager.ID_EL_002:
 				prob02.SetActiveRecursively(true);
 				prob03.SetActiveRecursively(false);
 				material.SetTexture("_MainTex",texture[1]);
 			break;
-			case 20:
+			case GameDataManager.ID_EL_003:
 				prob02.SetActiveRecursively(false);
 				prob03.SetActiveRecursively(true);
 				material.SetTexture("_MainTex",texture[2]);

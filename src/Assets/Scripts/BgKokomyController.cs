@@ -27,22 +27,22 @@ public class BgKokomyController : BgChController {
 	
 	public override void refreshCharacter(){
 	
-		heroLevelID=GameDataManager.getFriendID(2,GameDataManager.getHeroLevel(2));
+		heroLevelID=GameDataManager.getFriendID(GameDataManager.HERO_KOKOMY,GameDataManager.getHeroLevel(GameDataManager.HERO_KOKOMY));
 		switch(heroLevelID){
 		
-			case 6:
+			case GameDataManager.ID_KOKOMY_001:
 				prob01.SetActiveRecursively(false);
 				prob02.SetActiveRecursively(false);
 				prob03.SetActiveRecursively(false);
 				material.SetTexture("_MainTex",texture[0]);
 			break;
-			case 7:
+			case GameDataManager.ID_KOKOMY_002:
 				prob01.SetActiveRecursively(true);
 				prob02.SetActiveRecursively(true);
 				prob03.SetActiveRecursively(false);
 				material.SetTexture("_MainTex",texture[1]);
 			break;
-			case 8:
+			case GameDataManager.ID_KOKOMY_003:
 				prob01.SetActiveRecursively(false);
 				prob02.SetActiveRecursively(false);
 				prob03.SetActiveRecursively(true);

@@ -27,20 +27,20 @@ public class BgPiloController : BgChController {
 	
 	public override void refreshCharacter(){
 	
-		heroLevelID=GameDataManager.getFriendID(3,GameDataManager.getHeroLevel(3));
+		heroLevelID=GameDataManager.getFriendID(GameDataManager.HERO_PILO,GameDataManager.getHeroLevel(GameDataManager.HERO_PILO));
 		switch(heroLevelID){
 		
-			case 0:
+			case GameDataManager.ID_PILO_001:
 				prob02.SetActiveRecursively(false);
 				prob03.SetActiveRecursively(false);
 				material.SetTexture("_MainTex",texture[0]);
 			break;
-			case 1:
+			case GameDataManager.ID_PILO_002:
 				prob02.SetActiveRecursively(true);
 				prob03.SetActiveRecursively(false);
 				material.SetTexture("_MainTex",texture[1]);
 			break;
-			case 2:
+			case GameDataManager.ID_PILO_003:
 				prob02.SetActiveRecursively(false);
 				prob03.SetActiveRecursively(true);
 				material.SetTexture("_MainTex",texture[2]);

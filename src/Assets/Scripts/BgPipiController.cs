@@ -27,20 +27,20 @@ public class BgPipiController : BgChController {
 	
 	public override void refreshCharacter(){
 	
-		heroLevelID=GameDataManager.getFriendID(4,GameDataManager.getHeroLevel(4));
+		heroLevelID=GameDataManager.getFriendID(GameDataManager.HERO_PIPI1,GameDataManager.getHeroLevel(GameDataManager.HERO_PIPI1));
 		switch(heroLevelID){
 		
-			case 3:
+			case GameDataManager.ID_PIPI_001:
 				prob02.SetActiveRecursively(false);
 				prob03.SetActiveRecursively(false);
 				material.SetTexture("_MainTex",texture[0]);
 			break;
-			case 4:
+			case GameDataManager.ID_PIPI_002:
 				prob02.SetActiveRecursively(true);
 				prob03.SetActiveRecursively(false);
 				material.SetTexture("_MainTex",texture[1]);
 			break;
-			case 5:
+			case GameDataManager.ID_PIPI_003:
 				prob02.SetActiveRecursively(false);
 				prob03.SetActiveRecursively(true);
 				material.SetTexture("_MainTex",texture[2]);

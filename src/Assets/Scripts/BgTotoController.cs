@@ -26,18 +26,18 @@ public class BgTotoController : BgChController {
 	
 	public override void refreshCharacter(){
 	
-		heroLevelID=GameDataManager.getFriendID(6,GameDataManager.getHeroLevel(6));
+		heroLevelID=GameDataManager.getFriendID(GameDataManager.HERO_TOTO,GameDataManager.getHeroLevel(GameDataManager.HERO_TOTO));
 		switch(heroLevelID){
 		
-			case 9:
+			case GameDataManager.ID_TOTO_001:
 				prob03.SetActiveRecursively(false);
 				material.SetTexture("_MainTex",texture[0]);
 			break;
-			case 10:
+			case GameDataManager.ID_TOTO_002:
 				prob03.SetActiveRecursively(false);
 				material.SetTexture("_MainTex",texture[1]);
 			break;
-			case 11:
+			case GameDataManager.ID_TOTO_003:
 				prob03.SetActiveRecursively(true);
 				material.SetTexture("_MainTex",texture[2]);
 			break;

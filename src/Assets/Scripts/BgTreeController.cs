@@ -25,7 +25,7 @@ public class BgTreeController : BgChController {
 	
 	public override void refreshCharacter(){
 		
-		heroLevelID=GameDataManager.getFriendID(8,GameDataManager.getHeroLevel(8));
+		heroLevelID=GameDataManager.getFriendID(GameDataManager.HERO_TREE,GameDataManager.getHeroLevel(GameDataManager.HERO_TREE));
 		
 		if(this.sprite==null){
 			sprite=this.gameObject.GetComponent<tk2dSprite>();
@@ -33,13 +33,13 @@ public class BgTreeController : BgChController {
 		
 		switch(heroLevelID){
 		
-			case 21:
+			case GameDataManager.ID_TREE_001:
 				sprite.SetSprite(spriteName[0]);
 				break;
-			case 22:
+			case GameDataManager.ID_TREE_002:
 				sprite.SetSprite(spriteName[1]);
 				break;
-			case 23:
+			case GameDataManager.ID_TREE_003:
 				sprite.SetSprite(spriteName[2]);
 				break;
 		

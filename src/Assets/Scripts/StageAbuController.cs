@@ -18,21 +18,21 @@ public class StageAbuController : StageChController {
 		Util.print(className, "refreshCharacter():" + heroLevelID);
 		
 		switch (heroLevelID) {
-			case 15:
+			case GameDataManager.ID_ABU_001:
 				prob02.SetActiveRecursively(false);
 				prob03.SetActiveRecursively(false);
 				
 				material.SetTexture("_MainTex", texture[0]);
 				break;
 				
-			case 16:
+			case GameDataManager.ID_ABU_002:
 				prob02.SetActiveRecursively(true);
 				prob03.SetActiveRecursively(false);
 				
 				material.SetTexture("_MainTex", texture[1]);
 				break;
 			
-			case 17:
+			case GameDataManager.ID_ABU_003:
 				prob02.SetActiveRecursively(false);
 				prob03.SetActiveRecursively(true);
 				

@@ -18,21 +18,21 @@ public class StageElController : StageChController {
 		Util.print(className, "refreshCharacter():" + heroLevelID);
 		
 		switch (heroLevelID) {
-			case 18:
+			case GameDataManager.ID_EL_001:
 				prob02.SetActiveRecursively(false);
 				prob03.SetActiveRecursively(false);
 				
 				material.SetTexture("_MainTex", texture[0]);
 				break;
 				
-			case 19:
+			case GameDataManager.ID_EL_002:
 				prob02.SetActiveRecursively(true);
 				prob03.SetActiveRecursively(false);
 				
 				material.SetTexture("_MainTex", texture[1]);
 				break;
 			
-			case 20:
+			case GameDataManager.ID_EL_003:
 				prob02.SetActiveRecursively(false);
 				prob03.SetActiveRecursively(true);
 				

@@ -19,7 +19,7 @@ public class StageKokomyController : StageChController {
 		Util.print(className, "refreshCharacter():" + heroLevelID);
 		
 		switch (heroLevelID) {
-			case 6:
+			case GameDataManager.ID_KOKOMY_001:
 				prob01.SetActiveRecursively(false);
 				prob02.SetActiveRecursively(false);
 				prob03.SetActiveRecursively(false);
@@ -27,7 +27,7 @@ public class StageKokomyController : StageChController {
 				material.SetTexture("_MainTex", texture[0]);
 				break;
 				
-			case 7:
+			case GameDataManager.ID_KOKOMY_002:
 				prob01.SetActiveRecursively(true);
 				prob02.SetActiveRecursively(true);
 				prob03.SetActiveRecursively(false);
@@ -35,7 +35,7 @@ public class StageKokomyController : StageChController {
 				material.SetTexture("_MainTex", texture[1]);
 				break;
 			
-			case 8:
+			case GameDataManager.ID_KOKOMY_003:
 				prob01.SetActiveRecursively(false);
 				prob02.SetActiveRecursively(false);
 				prob03.SetActiveRecursively(true);

@@ -13,22 +13,22 @@ public class StagePuttyController : StageChController {
 
 	public override void refreshCharacter() {
 		
-		heroLevelID = GameDataManager.getFriendID(5, GameDataManager.getHeroLevel(5));
+		heroLevelID = GameDataManager.getFriendID(GameDataManager.HERO_PUTTY, GameDataManager.getHeroLevel(GameDataManager.HERO_PUTTY));
 		
 		Util.print(className, "refreshCharacter():" + heroLevelID);
 
 		switch (heroLevelID) {
-		case 12:
+		case GameDataManager.ID_PUTTY_001:
 			prob02.SetActiveRecursively (true);
 			prob03.SetActiveRecursively(false);
 			material.SetTexture("_MainTex",texture[0]);
 			break;
-		case 13:
+		case GameDataManager.ID_PUTTY_002:
 			prob02.SetActiveRecursively (false);
 			prob03.SetActiveRecursively(false);
 			material.SetTexture("_MainTex",texture[1]);
 			break;
-		case 14:
+		case GameDataManager.ID_PUTTY_003:
 			prob02.SetActiveRecursively (false);
 			prob03.SetActiveRecursively(true);
 			material.SetTexture("_MainTex",texture[2]);

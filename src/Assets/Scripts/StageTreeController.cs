@@ -9,7 +9,7 @@ public class StageTreeController : StageChController {
     private int heroLevelID;
 
     public override void refreshCharacter() {
-        heroLevelID = GameDataManager.getFriendID(8, GameDataManager.getHeroLevel(8));
+        heroLevelID = GameDataManager.getFriendID(GameDataManager.HERO_TREE, GameDataManager.getHeroLevel(GameDataManager.HERO_TREE));
         Util.print(className, "refreshCharacter():" + heroLevelID);
 
         if (treeSprite == null) {
@@ -17,13 +17,13 @@ public class StageTreeController : StageChController {
         }
 
         switch (heroLevelID) {
-            case 21:
+            case GameDataManager.ID_TREE_001:
                 treeSprite.SetSprite(treeName[0]);
                 break;
-            case 22:
+            case GameDataManager.ID_TREE_002:
                 treeSprite.SetSprite(treeName[1]);
                 break;
-            case 23:
+            case GameDataManager.ID_TREE_003:
                 treeSprite.SetSprite(treeName[2]);
                 break;
         }

@@ -90,7 +90,7 @@ public class TommyButtonController : MonoBehaviour {
 	}
 
 	public void refreshFriendInfo () {
-		tommyLevel = GameDataManager.getHeroLevel(7);
+		tommyLevel = GameDataManager.getHeroLevel(GameDataManager.HERO_TS);
 
 		tommyLevelTxt.text = (tommyLevel + 1).ToString();
 		tommyLevelTxt.Commit();

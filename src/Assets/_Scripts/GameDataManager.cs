@@ -837,28 +837,28 @@ public class GameDataManager
 		int id = 0;
 		switch( friendID )
 		{
-		case 0: // CHARACTER_ID_ABU
+		case HERO_ABU:
 			id = GameDataManager.ID_ABU_001;
 			break;
-		case 1: // CHARACTER_ID_EL
+		case HERO_EL:
 			id = GameDataManager.ID_EL_001;
 			break;
-		case 2: // CHARACTER_ID_KOKOMY
+		case HERO_KOKOMY:
 			id = GameDataManager.ID_KOKOMY_001;
 			break;
-		case 3: // CHARACTER_ID_PILO
+		case HERO_PILO:
 			id = GameDataManager.ID_PILO_001;
 			break;
-		case 4: // CHARACTER_ID_PIPI
+		case HERO_PIPI1:
 			id = GameDataManager.ID_PIPI_001;
 			break;
-		case 5: // CHARACTER_ID_PUTTY
+		case HERO_PUTTY:
 			id = GameDataManager.ID_PUTTY_001;
 			break;
-		case 6: // CHARACTER_ID_TOTO
+		case HERO_TOTO:
 			id = GameDataManager.ID_TOTO_001;
 			break;
-		case 8: // TREE
+		case HERO_TREE:
 			id = GameDataManager.ID_TREE_001;
 			break;			
 		}

@@ -21,7 +21,7 @@ public class DevController : MonoBehaviour
 		switch( mode )
 		{
 			case MODE_TOMMY_UPGRADE :
-				infotext.text = GameDataManager.getHeroLevel( 7 ).ToString();
+				infotext.text = GameDataManager.getHeroLevel( GameDataManager.HERO_TS ).ToString();
 				infotext.Commit();
 				break;
 			case MODE_STAGE_CLEAR :
@@ -42,7 +42,7 @@ public class DevController : MonoBehaviour
 	
 	public void pressButtonTommyUpgrade()
 	{
-		GameDataManager.setHeroLevel( 7, GameDataManager.getHeroLevel( 7 ) + 1 );
+		GameDataManager.setHeroLevel( GameDataManager.HERO_TS, GameDataManager.getHeroLevel( GameDataManager.HERO_TS ) + 1 );
 		refreshInfo();
 	}
 	
