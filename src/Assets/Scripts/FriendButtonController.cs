@@ -45,7 +45,7 @@ public class FriendButtonController : MonoBehaviour {
 	
 		Util.print(className,"Awake: time:"+Time.time);
 	
-		LevelInfo maxLevelInfo=GameDataManager.getLevelInfoList(98);
+		LevelInfo maxLevelInfo=GameDataManager.getLevelInfoList(MaxLevel-1);
 	
 		chapter=GameDataManager.getChapter();
 		
@@ -147,10 +147,10 @@ public class FriendButtonController : MonoBehaviour {
 			StageChController sa=aniObj.GetComponent<StageChController>();
 			
 			if(sa.isTree){
-				aniObj.GetComponent<StageChController>().setStateAniTree(0);
+				aniObj.GetComponent<StageChController>().setStateAniTree(StageChController.ANI_IDLE);
 			}else{
 				sa.refreshCharacter();
-				aniObj.GetComponent<StageChController>().setStateAni(0);
+				aniObj.GetComponent<StageChController>().setStateAni(StageChController.ANI_IDLE);
 			}
 			
 		}
@@ -177,7 +177,7 @@ public class FriendButtonController : MonoBehaviour {
 				
 				refreshFriendInfo();
 				
-				aniObj.GetComponent<StageChController>().setStateAni(3);
+				aniObj.GetComponent<StageChController>().setStateAni(StageChController.ANI_JUMP);
 			}else{
 				GameObject.Find("popupUpgradeMax").GetComponent<PopupUpgradeRockController>().setState(PopupController.STATE_SHOW);
 			}

@@ -22,7 +22,7 @@ public class LanguageController : MonoBehaviour {
 	public void pressButtonSelectKorea(){
 		Util.print(className,"pressButtonSelectKorea()");
 		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
-		GameDataManager.setLanguage(0);
+		GameDataManager.setLanguage(Constant.LANGUAGE_ID_KOREA);
 		
 		refreshFocus();
 	}
@@ -30,7 +30,7 @@ public class LanguageController : MonoBehaviour {
 	public void pressButtonSelectUSA(){
 		Util.print(className,"pressButtonSelectUSA()");
 		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
-		GameDataManager.setLanguage(1);
+		GameDataManager.setLanguage(Constant.LANGUAGE_ID_ENGLISH);
 		
 		refreshFocus();
 	}
@@ -38,7 +38,7 @@ public class LanguageController : MonoBehaviour {
 	public void pressButtonSelectChina(){
 		Util.print(className,"pressButtonSelectChina()");
 		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
-		GameDataManager.setLanguage(2);
+		GameDataManager.setLanguage(Constant.LANGUAGE_ID_CHINA);
 		
 		refreshFocus();
 	}

@@ -8,12 +8,12 @@ public class StageCaseController : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		if(caseID == 2){
+		if(caseID == GameDataManager.STAGE_CASE_2){
 			costTxt.text = GameDataManager.STAGE2_COST.ToString();
 			costTxt.Commit();
 			
 			checkStage2Case();
-		}else if(caseID == 3){
+		}else if(caseID == GameDataManager.STAGE_CASE_3){
 			costTxt.text = GameDataManager.STAGE3_COST.ToString();
 			costTxt.Commit();
 			checkStage3Case();
@@ -37,11 +37,11 @@ public class StageCaseController : MonoBehaviour {
 	}
 	
 	public void pressButtonBuy(){
-		if(caseID == 2){
+		if(caseID == GameDataManager.STAGE_CASE_2){
 			if(!buyStages2()){
 				GameObject.Find("popupGobuy").GetComponent<PopupGobuyController>().setState(PopupGobuyController.SHOP);
 			}
-		}else if(caseID == 3){
+		}else if(caseID == GameDataManager.STAGE_CASE_3){
 			if(!buyStages3()){
 				GameObject.Find("popupGobuy").GetComponent<PopupGobuyController>().setState(PopupGobuyController.SHOP);
 			}

@@ -84,7 +84,7 @@ public class StageChController : MonoBehaviour {
 	public void setStateAni(int indexStateAni){
 		stateAni = indexStateAni;
 		
-		if(stateAni == 0){
+		if(stateAni == ANI_IDLE){
 			aniObj.animation.wrapMode = WrapMode.Loop;
 			aniObj.animation.CrossFade(aniList[stateAni]);
 		}else{

@@ -17,7 +17,7 @@ public class StageUIController : MainController
 
 	void Start ()
 	{
-		checkBgm( 1 );
+		checkBgm( Constant.BGM_ID_1 );
 
 		if( GameDataManager.getTutorialStage() )
 		{

@@ -15,7 +15,7 @@ public class MainController : MonoBehaviour
 	void Start () 
 	{
 		checkSound();
-		checkBgm( 1 );
+		checkBgm( Constant.BGM_ID_1 );
 	}
 	
 	// Update is called once per frame

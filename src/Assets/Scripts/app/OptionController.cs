@@ -10,7 +10,7 @@ public class OptionController : MonoBehaviour
 	{
 		GameDataManager.setPlayScene( "scene_option" );
 		checkSound();
-		checkBgm( 1 );
+		checkBgm( Constant.BGM_ID_1 );
 		
 		boardController = GameObject.Find( "board" ).GetComponent<BoardController>();
 		boardController.setState(BoardController.STATE_SHOW);
