@@ -57,11 +57,11 @@ public class EffectSoundController : MonoBehaviour {
 	public void refreshSoundBar(){
 		
 		GameObject.Find("sound").GetComponent<GameSoundManager>().refreshVolume();
-		float bgSoundValue=GameDataManager.getEffectSoundValue();
+		float effectSoundValue=GameDataManager.getEffectSoundValue();
 		
-		int onCount=(int)(bgSoundValue*10.0f)/2;
+		int onCount=(int)(effectSoundValue*10.0f)/2;
 		
-		Util.print(className,"bgsoundValue::"+bgSoundValue+"bgSoundValue Count::"+onCount+":soundGap:"+soundGap);
+		Util.print(className,"bgsoundValue::"+effectSoundValue+"bgSoundValue Count::"+onCount+":soundGap:"+soundGap);
 		
 		for(int i=0;i<barList.Length;i++){
 			

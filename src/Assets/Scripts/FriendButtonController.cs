@@ -144,12 +144,12 @@ public class FriendButtonController : MonoBehaviour {
 		aniObj.SetActiveRecursively(flag);
 		
 		if(flag==true){
-			StageChController sa=aniObj.GetComponent<StageChController>();
+			StageChController chController=aniObj.GetComponent<StageChController>();
 			
-			if(sa.isTree){
+			if(chController.isTree){
 				aniObj.GetComponent<StageChController>().setStateAniTree(StageChController.ANI_IDLE);
 			}else{
-				sa.refreshCharacter();
+				chController.refreshCharacter();
 				aniObj.GetComponent<StageChController>().setStateAni(StageChController.ANI_IDLE);
 			}
 			

@@ -62,11 +62,11 @@ public class GameController : MonoBehaviour {
 		GameObject leftHero = GameObject.Find("leftPositHero");
 		GameObject rightHero = GameObject.Find("rightPositHero");
 		
-		Vector3 StLW = camera.ScreenToWorldPoint (new Vector3 (Screen.width*0.05f, 0f, -camera.transform.position.z));
+		Vector3 leftEdgeWorld = camera.ScreenToWorldPoint (new Vector3 (Screen.width*0.05f, 0f, -camera.transform.position.z));
 		
 		float lHeroX = leftHero.transform.position.x-centerHero.transform.position.x;
-		leftHero.transform.position = new Vector3 (StLW.x+(leftHero.transform.position.x-centerHero.transform.position.x), leftHero.transform.position.y, leftHero.transform.position.z);
-		rightHero.transform.position = new Vector3 (rightHero.transform.position.x - StLW.x+lHeroX, rightHero.transform.position.y, rightHero.transform.position.z);
+		leftHero.transform.position = new Vector3 (leftEdgeWorld.x+(leftHero.transform.position.x-centerHero.transform.position.x), leftHero.transform.position.y, leftHero.transform.position.z);
+		rightHero.transform.position = new Vector3 (rightHero.transform.position.x - leftEdgeWorld.x+lHeroX, rightHero.transform.position.y, rightHero.transform.position.z);
 
 		heroController = GameObject.Find("heros").GetComponent<HeroController>();
 		

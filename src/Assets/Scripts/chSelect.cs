@@ -33,15 +33,15 @@ public class chSelect : MonoBehaviour
 
     public void	refreshTS()
     {
-        string n;
+        string mapName;
         if (gender != 2) {
-            n=PlayerPrefs.GetString("tommymapname","TBody01");
-            if(bodymap=(Texture2D)Resources.Load(PATH+n))
+            mapName=PlayerPrefs.GetString("tommymapname","TBody01");
+            if(bodymap=(Texture2D)Resources.Load(PATH+mapName))
             {
             }
         } else {
-            n=PlayerPrefs.GetString("sunnymapname","SBody01");
-            if(bodymap=(Texture2D)Resources.Load(PATH+n))
+            mapName=PlayerPrefs.GetString("sunnymapname","SBody01");
+            if(bodymap=(Texture2D)Resources.Load(PATH+mapName))
             {
             }
         }

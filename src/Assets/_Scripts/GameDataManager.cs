@@ -1006,11 +1006,11 @@ public class GameDataManager
 		
 		for( int i = 0; i < item.Length; i++ )
 		{
-			int a = text.IndexOf('\t');
-			if( a >= 0 )
+			int tab = text.IndexOf('\t');
+			if( tab >= 0 )
 			{
-				item[i] = text.Substring(0,a);						
-				text = text.Substring(a).TrimStart();
+				item[i] = text.Substring(0,tab);						
+				text = text.Substring(tab).TrimStart();
 			}
 			else
 			{
@@ -1258,25 +1258,25 @@ public class GameDataManager
 	public const string LANGUAGE_NAME = "LANGUAGE_ID";
 	public static int getLanguage()
 	{
-		int khmer = PlayerPrefs.GetInt(LANGUAGE_NAME,-1);
+		int language = PlayerPrefs.GetInt(LANGUAGE_NAME,-1);
 		
-		if( khmer == -1)
+		if( language == -1)
 		{
 			if( Application.systemLanguage == SystemLanguage.Korean )
 			{
-				khmer = 0;
+				language = Constant.LANGUAGE_ID_KOREA;
 			}
 			else if( Application.systemLanguage == SystemLanguage.Chinese )
 			{
-				khmer = 2;
+				language = Constant.LANGUAGE_ID_CHINA;
 			}
 			else
 			{
-				khmer = 1;
+				language = Constant.LANGUAGE_ID_ENGLISH;
 			}
 		}
 		
-		return khmer;
+		return language;
 	}
 
 

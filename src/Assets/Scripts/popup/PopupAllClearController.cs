@@ -44,8 +44,8 @@ public class PopupAllClearController : PopupController
 	public override void moveComplete(string index) {
 		
 		Util.print(className, "moveComplete()"+index);
-		int flag = int.Parse(index);
-		switch(flag)
+		int indexValue = int.Parse(index);
+		switch(indexValue)
 		{
 		case STATE_SHOW:
 			break;

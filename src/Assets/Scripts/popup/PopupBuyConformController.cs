@@ -46,8 +46,8 @@ public class PopupBuyConformController : PopupController
 	public override void moveComplete(string index) {
 		moveCompleteFlag = true;
 		Util.print(className, "moveComplete()"+index);
-		int flag = int.Parse(index);
-		switch(flag)
+		int indexValue = int.Parse(index);
+		switch(indexValue)
 		{
 		case STATE_SHOW:
 			setState(STATE_START);
