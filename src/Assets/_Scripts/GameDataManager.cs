@@ -995,8 +995,7 @@ public class GameDataManager
 			rewardGroup.setRewardList(item);
 		}
 		
-		RewardInfo rewardInfo = rewardGroup.getRewardInfo(indexID);
-		return rewardInfo;
+		return rewardGroup.getRewardInfo(indexID);
 	}
 	
 	//-------------------
@@ -1046,9 +1045,7 @@ public class GameDataManager
 	
 		expValue = PlayerPrefs.GetString(EXP,expValue);
 
-		long value = long.Parse(expValue);
-
-		return value;
+		return long.Parse(expValue);
 	}
 	
 	//--------------------------------------

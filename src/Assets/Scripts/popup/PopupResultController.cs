@@ -46,12 +46,10 @@ public class PopupResultController : PopupController
 	//---------------------------------------------------------
 	public override void stateStart()
 	{
-		int tempKillMonsterNum = GameObject.Find("heros").GetComponent<HeroController>().KillMonsterNum;
-		killMonster.text = "" + tempKillMonsterNum;
+		killMonster.text = "" + GameObject.Find("heros").GetComponent<HeroController>().KillMonsterNum;
 		killMonster.Commit();
 
-		int tempWordClearNum = GameObject.Find("missionboard").GetComponent<MissionBoardController>().WordClearNum;
-		englishScore.text = "" + tempWordClearNum;
+		englishScore.text = "" + GameObject.Find("missionboard").GetComponent<MissionBoardController>().WordClearNum;
 		englishScore.Commit();
 
 		ScoreController infoDeskRight = GameObject.Find("infodeskright").GetComponent<ScoreController>();
