@@ -45,7 +45,7 @@ public class FriendButtonController : MonoBehaviour {
 	
 		Util.print(className,"Awake: time:"+Time.time);
 	
-		LevelInfo maxLevelInfo=GameDataManager.getLevelInfoList(98);
+		LevelInfo maxLevelInfo=GameDataManager.getLevelInfoList(MaxLevel-1);
 	
 		chapter=GameDataManager.getChapter();
 		
@@ -144,13 +144,13 @@ public class FriendButtonController : MonoBehaviour {
 		aniObj.SetActiveRecursively(flag);
 		
 		if(flag==true){
-			StageChController sa=aniObj.GetComponent<StageChController>();
+			StageChController chController=aniObj.GetComponent<StageChController>();
 			
-			if(sa.isTree){
-				aniObj.GetComponent<StageChController>().setStateAniTree(0);
+			if(chController.isTree){
+				aniObj.GetComponent<StageChController>().setStateAniTree(StageChController.ANI_IDLE);
 			}else{
-				sa.refreshCharacter();
-				aniObj.GetComponent<StageChController>().setStateAni(0);
+				chController.refreshCharacter();
+				aniObj.GetComponent<StageChController>().setStateAni(StageChController.ANI_IDLE);
 			}
 			
 		}
@@ -177,9 +177,9 @@ public class FriendButtonController : MonoBehaviour {
 				
 				refreshFriendInfo();
 				
-				aniObj.GetComponent<StageChController>().setStateAni(3);
+				aniObj.GetComponent<StageChController>().setStateAni(StageChController.ANI_JUMP);
 			}else{
-				GameObject.Find("popupUpgradeMax").GetComponent<PopupUpgradeRockController>().setState(2);
+				GameObject.Find("popupUpgradeMax").GetComponent<PopupUpgradeRockController>().setState(PopupController.STATE_SHOW);
 			}
 			
 			

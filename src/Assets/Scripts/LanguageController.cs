@@ -21,24 +21,24 @@ public class LanguageController : MonoBehaviour {
 	
 	public void pressButtonSelectKorea(){
 		Util.print(className,"pressButtonSelectKorea()");
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
-		GameDataManager.setLanguage(0);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
+		GameDataManager.setLanguage(Constant.LANGUAGE_ID_KOREA);
 		
 		refreshFocus();
 	}
 	
 	public void pressButtonSelectUSA(){
 		Util.print(className,"pressButtonSelectUSA()");
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
-		GameDataManager.setLanguage(1);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
+		GameDataManager.setLanguage(Constant.LANGUAGE_ID_ENGLISH);
 		
 		refreshFocus();
 	}
 	
 	public void pressButtonSelectChina(){
 		Util.print(className,"pressButtonSelectChina()");
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
-		GameDataManager.setLanguage(2);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
+		GameDataManager.setLanguage(Constant.LANGUAGE_ID_CHINA);
 		
 		refreshFocus();
 	}

@@ -837,28 +837,28 @@ public class GameDataManager
 		int id = 0;
 		switch( friendID )
 		{
-		case 0: // CHARACTER_ID_ABU
+		case HERO_ABU:
 			id = GameDataManager.ID_ABU_001;
 			break;
-		case 1: // CHARACTER_ID_EL
+		case HERO_EL:
 			id = GameDataManager.ID_EL_001;
 			break;
-		case 2: // CHARACTER_ID_KOKOMY
+		case HERO_KOKOMY:
 			id = GameDataManager.ID_KOKOMY_001;
 			break;
-		case 3: // CHARACTER_ID_PILO
+		case HERO_PILO:
 			id = GameDataManager.ID_PILO_001;
 			break;
-		case 4: // CHARACTER_ID_PIPI
+		case HERO_PIPI1:
 			id = GameDataManager.ID_PIPI_001;
 			break;
-		case 5: // CHARACTER_ID_PUTTY
+		case HERO_PUTTY:
 			id = GameDataManager.ID_PUTTY_001;
 			break;
-		case 6: // CHARACTER_ID_TOTO
+		case HERO_TOTO:
 			id = GameDataManager.ID_TOTO_001;
 			break;
-		case 8: // TREE
+		case HERO_TREE:
 			id = GameDataManager.ID_TREE_001;
 			break;			
 		}
@@ -995,8 +995,7 @@ public class GameDataManager
 			rewardGroup.setRewardList(item);
 		}
 		
-		RewardInfo rewardInfo = rewardGroup.getRewardInfo(indexID);
-		return rewardInfo;
+		return rewardGroup.getRewardInfo(indexID);
 	}
 	
 	//-------------------
@@ -1006,11 +1005,11 @@ public class GameDataManager
 		
 		for( int i = 0; i < item.Length; i++ )
 		{
-			int a = text.IndexOf('\t');
-			if( a >= 0 )
+			int tab = text.IndexOf('\t');
+			if( tab >= 0 )
 			{
-				item[i] = text.Substring(0,a);						
-				text = text.Substring(a).TrimStart();
+				item[i] = text.Substring(0,tab);						
+				text = text.Substring(tab).TrimStart();
 			}
 			else
 			{
@@ -1046,9 +1045,7 @@ public class GameDataManager
 	
 		expValue = PlayerPrefs.GetString(EXP,expValue);
 
-		long value = long.Parse(expValue);
-
-		return value;
+		return long.Parse(expValue);
 	}
 	
 	//--------------------------------------
@@ -1258,25 +1255,25 @@ public class GameDataManager
 	public const string LANGUAGE_NAME = "LANGUAGE_ID";
 	public static int getLanguage()
 	{
-		int khmer = PlayerPrefs.GetInt(LANGUAGE_NAME,-1);
+		int language = PlayerPrefs.GetInt(LANGUAGE_NAME,-1);
 		
-		if( khmer == -1)
+		if( language == -1)
 		{
 			if( Application.systemLanguage == SystemLanguage.Korean )
 			{
-				khmer = 0;
+				language = Constant.LANGUAGE_ID_KOREA;
 			}
 			else if( Application.systemLanguage == SystemLanguage.Chinese )
 			{
-				khmer = 2;
+				language = Constant.LANGUAGE_ID_CHINA;
 			}
 			else
 			{
-				khmer = 1;
+				language = Constant.LANGUAGE_ID_ENGLISH;
 			}
 		}
 		
-		return khmer;
+		return language;
 	}
 
 

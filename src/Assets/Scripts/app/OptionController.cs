@@ -10,10 +10,10 @@ public class OptionController : MonoBehaviour
 	{
 		GameDataManager.setPlayScene( "scene_option" );
 		checkSound();
-		checkBgm( 1 );
+		checkBgm( Constant.BGM_ID_1 );
 		
 		boardController = GameObject.Find( "board" ).GetComponent<BoardController>();
-		boardController.setState(0);
+		boardController.setState(BoardController.STATE_SHOW);
 	}
 
 	// Update is called once per frame

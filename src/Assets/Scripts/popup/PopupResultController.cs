@@ -23,7 +23,7 @@ public class PopupResultController : PopupController
 	//---------------------------------------------------------
 	void Awake()
 	{
-		popupID = 6;
+		popupID = PopupListController.POPUP_RESULT;
 
 		this.transform.position = this.transform.parent.transform.position;
 		StartPopup();
@@ -46,12 +46,10 @@ public class PopupResultController : PopupController
 	//---------------------------------------------------------
 	public override void stateStart()
 	{
-		int tempKillMonsterNum = GameObject.Find("heros").GetComponent<HeroController>().KillMonsterNum;
-		killMonster.text = "" + tempKillMonsterNum;
+		killMonster.text = "" + GameObject.Find("heros").GetComponent<HeroController>().KillMonsterNum;
 		killMonster.Commit();
 
-		int tempWordClearNum = GameObject.Find("missionboard").GetComponent<MissionBoardController>().WordClearNum;
-		englishScore.text = "" + tempWordClearNum;
+		englishScore.text = "" + GameObject.Find("missionboard").GetComponent<MissionBoardController>().WordClearNum;
 		englishScore.Commit();
 
 		ScoreController infoDeskRight = GameObject.Find("infodeskright").GetComponent<ScoreController>();
@@ -126,7 +124,7 @@ public class PopupResultController : PopupController
 	//---------------------------------------------------------
 	public override void pressButtonOk()
 	{
-		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(6);
+		GameObject.Find("sound").GetComponent<GameSoundManager>().playEffect(Constant.EFFECT_ID_BUTTON_CLICK);
 		base.pressButtonOk();
 		setState(STATE_POPUP_END);
 	}

@@ -1,19 +1,22 @@
 using UnityEngine;
+using System.Collections;
 
-public class PopupBuyConformController : PopupController 
+public class PopupAllClearController : PopupController 
 {
-	private const string className = "PopupBuyConformController";
+	private const string className = "PopupAllClearController";
 	
+	public GameObject popupBack;
 	// Use this for initialization
 	
 	private void Awake()
 	{
 		trans = transform;
 		
-		showPosit = trans.position;
-		hidePosit = showPosit + new Vector3(0, 2, 0);
+		hidePosit = trans.position;
+		showPosit = hidePosit + new Vector3(0, -2, 0);
 		
 		
+		popupBack.SetActiveRecursively(false);
 		setState(STATE_INIT);
 	}
 
@@ -22,37 +25,35 @@ public class PopupBuyConformController : PopupController
 		LateUpdatePopup();
 	}
 	
-	public override void stateInit()
-	{
-		trans.position = hidePosit;
-	}
-
 	public override void stateStart()
 	{
-		moveCompleteFlag = false;
-		
+		popupBack.SetActiveRecursively(true);
+	
 		trans.position = hidePosit;
 		iTween.MoveTo(gameObject, iTween.Hash("position", showPosit, "easeType", "easeOutExpo", "time", 1.0f, "delay", 0, "oncompletetarget", gameObject, "onComplete", "moveComplete", "onCompleteParams", ""+state));
 	}
 	
 	public override void stateEnd()
 	{
-		moveCompleteFlag = false;
-			
+		popupBack.SetActiveRecursively(false);
+
 		trans.position = showPosit;
 		iTween.MoveTo(gameObject, iTween.Hash("position", hidePosit, "easeType", "easeOutExpo", "time", 1.0f, "delay", 0, "oncompletetarget", gameObject, "onComplete", "moveComplete", "onCompleteParams", ""+state));
 	}
 	
 	public override void moveComplete(string index) {
-		moveCompleteFlag = true;
+		
 		Util.print(className, "moveComplete()"+index);
-		int flag = int.Parse(index);
-		switch(flag)
+		int indexValue = int.Parse(index);
+		switch(indexValue)
 		{
-		case 2:
-			setState(STATE_START);
+		case STATE_SHOW:
 			break;
 		case STATE_END:
+			if(pressID == PRESS_OK)
+			{
+				gotoMainScene();
+			}
 			break;
 		}
 	}
@@ -62,17 +63,20 @@ public class PopupBuyConformController : PopupController
 	{
 		GameObject.Find ("sound").GetComponent<GameSoundManager>().playEffect(Sound.BUTTON_OK);
 		base.pressButtonOk();
-		
 		setState(STATE_END);
+	}
+
+	public void gotoMainScene()
+	{
+		StartCoroutine(startMain());
 	}
 	
-	public override void pressButtonCancel()
-	{
-		GameObject.Find ("sound").GetComponent<GameSoundManager>().playEffect(Sound.BUTTON_OK);
-		
-		base.pressButtonCancel();
-		
-		setState(STATE_END);
-	}
+	IEnumerator startMain()
+    {
+		yield return new WaitForSeconds(0.5f);
+	
+		Application.LoadLevelAsync("scene_main");
+
+    }
 	
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
-public class StagePiloController : StageChController {
-    private const string className = "StagePiloController"; 
+public class StagePipiController : StageChController {
+    private const string className = "StagePipiController"; 
 
     public GameObject prob02;
     public GameObject prob03;
@@ -10,26 +10,27 @@ public class StagePiloController : StageChController {
     private int heroLevelID;
 
     public override void refreshCharacter() {
-        heroLevelID = GameDataManager.getFriendID(3, GameDataManager.getHeroLevel(3)); 
+        heroLevelID = GameDataManager.getFriendID(GameDataManager.HERO_PIPI1, GameDataManager.getHeroLevel(GameDataManager.HERO_PIPI1)); 
         Util.print(className, "refreshCharacter():" + heroLevelID);
 
         switch (heroLevelID) {
-		case 0:
-			prob02.SetActiveRecursively (false);
+		case GameDataManager.ID_PIPI_001:
+			prob02.SetActiveRecursively(false);
 			prob03.SetActiveRecursively(false);
 			material.SetTexture("_MainTex",texture[0]);
 			break;
-		case 1:
+		case GameDataManager.ID_PIPI_002:
 			prob02.SetActiveRecursively (true);
 			prob03.SetActiveRecursively(false);
 			material.SetTexture("_MainTex",texture[1]);
 			break;
-		case 2:
-			prob02.SetActiveRecursively (false);
+		case GameDataManager.ID_PIPI_003:
+			prob02.SetActiveRecursively(false);
 			prob03.SetActiveRecursively(true);
 			material.SetTexture("_MainTex",texture[2]);
 			break;
 		}
+
 
 	}
 }

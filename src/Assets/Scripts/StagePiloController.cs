@@ -1,7 +1,7 @@
 using UnityEngine;
 
-public class StagePipiController : StageChController {
-    private const string className = "StagePipiController"; 
+public class StagePiloController : StageChController {
+    private const string className = "StagePiloController"; 
 
     public GameObject prob02;
     public GameObject prob03;
@@ -10,27 +10,26 @@ public class StagePipiController : StageChController {
     private int heroLevelID;
 
     public override void refreshCharacter() {
-        heroLevelID = GameDataManager.getFriendID(4, GameDataManager.getHeroLevel(4)); 
+        heroLevelID = GameDataManager.getFriendID(GameDataManager.HERO_PILO, GameDataManager.getHeroLevel(GameDataManager.HERO_PILO)); 
         Util.print(className, "refreshCharacter():" + heroLevelID);
 
         switch (heroLevelID) {
-		case 3:
-			prob02.SetActiveRecursively(false);
+		case GameDataManager.ID_PILO_001:
+			prob02.SetActiveRecursively (false);
 			prob03.SetActiveRecursively(false);
 			material.SetTexture("_MainTex",texture[0]);
 			break;
-		case 4:
+		case GameDataManager.ID_PILO_002:
 			prob02.SetActiveRecursively (true);
 			prob03.SetActiveRecursively(false);
 			material.SetTexture("_MainTex",texture[1]);
 			break;
-		case 5:
-			prob02.SetActiveRecursively(false);
+		case GameDataManager.ID_PILO_003:
+			prob02.SetActiveRecursively (false);
 			prob03.SetActiveRecursively(true);
 			material.SetTexture("_MainTex",texture[2]);
 			break;
 		}
-
 
 	}
 }

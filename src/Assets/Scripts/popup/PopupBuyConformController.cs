@@ -1,22 +1,19 @@
 using UnityEngine;
-using System.Collections;
 
-public class PopupAllClearController : PopupController 
+public class PopupBuyConformController : PopupController 
 {
-	private const string className = "PopupAllClearController";
+	private const string className = "PopupBuyConformController";
 	
-	public GameObject popupBack;
 	// Use this for initialization
 	
 	private void Awake()
 	{
 		trans = transform;
 		
-		hidePosit = trans.position;
-		showPosit = hidePosit + new Vector3(0, -2, 0);
+		showPosit = trans.position;
+		hidePosit = showPosit + new Vector3(0, 2, 0);
 		
 		
-		popupBack.SetActiveRecursively(false);
 		setState(STATE_INIT);
 	}
 
@@ -25,35 +22,37 @@ public class PopupAllClearController : PopupController
 		LateUpdatePopup();
 	}
 	
+	public override void stateInit()
+	{
+		trans.position = hidePosit;
+	}
+
 	public override void stateStart()
 	{
-		popupBack.SetActiveRecursively(true);
-	
+		moveCompleteFlag = false;
+		
 		trans.position = hidePosit;
 		iTween.MoveTo(gameObject, iTween.Hash("position", showPosit, "easeType", "easeOutExpo", "time", 1.0f, "delay", 0, "oncompletetarget", gameObject, "onComplete", "moveComplete", "onCompleteParams", ""+state));
 	}
 	
 	public override void stateEnd()
 	{
-		popupBack.SetActiveRecursively(false);
-
+		moveCompleteFlag = false;
+			
 		trans.position = showPosit;
 		iTween.MoveTo(gameObject, iTween.Hash("position", hidePosit, "easeType", "easeOutExpo", "time", 1.0f, "delay", 0, "oncompletetarget", gameObject, "onComplete", "moveComplete", "onCompleteParams", ""+state));
 	}
 	
 	public override void moveComplete(string index) {
-		
+		moveCompleteFlag = true;
 		Util.print(className, "moveComplete()"+index);
-		int flag = int.Parse(index);
-		switch(flag)
+		int indexValue = int.Parse(index);
+		switch(indexValue)
 		{
-		case 2:
+		case STATE_SHOW:
+			setState(STATE_START);
 			break;
 		case STATE_END:
-			if(pressID == 0)
-			{
-				gotoMainScene();
-			}
 			break;
 		}
 	}
@@ -63,20 +62,17 @@ public class PopupAllClearController : PopupController
 	{
 		GameObject.Find ("sound").GetComponent<GameSoundManager>().playEffect(Sound.BUTTON_OK);
 		base.pressButtonOk();
+		
 		setState(STATE_END);
 	}
-
-	public void gotoMainScene()
+	
+	public override void pressButtonCancel()
 	{
-		StartCoroutine(startMain());
+		GameObject.Find ("sound").GetComponent<GameSoundManager>().playEffect(Sound.BUTTON_OK);
+		
+		base.pressButtonCancel();
+		
+		setState(STATE_END);
 	}
-	
-	IEnumerator startMain()
-    {
-		yield return new WaitForSeconds(0.5f);
-	
-		Application.LoadLevelAsync("scene_main");
-
-    }
 	
 }
